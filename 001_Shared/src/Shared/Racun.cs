@@ -1,0 +1,31 @@
+namespace DigitalnaFaktura.Transport
+{
+    using System.Collections.Generic;
+
+    public class Racun : IRacun
+    {
+        public Racun()
+        {
+            this.Stavka = new List<Stavka>();
+            this.PdvSpecifikacija = new PdvSpecifikacija();
+            this.IzdavalacRacuna = new Obveznik();
+            this.Kupac = new Kupac();
+        }
+
+        public string BrojRacuna { get; set; }
+        public string MestoIzdavanja { get; set; }
+        public string DatumIzdavanja { get; set; }
+        public string DatumPrometa { get; set; }
+        public string Valuta { get; set; }
+        public string UsloviPlacanja { get; set; }
+
+        public Obveznik IzdavalacRacuna { get; set; }
+        public Kupac Kupac { get; set; }
+        public ICollection<Stavka> Stavka { get; set; }
+        public string UkupanIznos { get; set; }
+        public string Napomena { get; set; }
+        public PdvSpecifikacija PdvSpecifikacija { get; set; }
+        public string PdfImage { get; set; }
+        public OdgovornoLice OdgovornoLice { get; set; }
+    }
+}

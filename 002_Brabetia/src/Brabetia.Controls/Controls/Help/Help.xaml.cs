@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using Brabetia.UI.Core;
+
+namespace Brabetia.Controls.Help
+{
+	/// <summary>
+	/// Interaction logic for Help.xaml
+	/// </summary>
+	public partial class Help : BaseUserControl
+	{
+		Blade _currentBlade;
+
+		public Help()
+		{
+			InitializeComponent();
+		}
+
+		private void InitBlade()
+		{
+			_currentBlade = CurrentBlade(BladeEnums.HelpName.List.ToString());
+		}
+
+		private void OnLoaded(object sender, RoutedEventArgs e)
+		{
+			InitBlade();
+		}
+
+		private void btnHelp_Click(object sender, RoutedEventArgs e)
+		{
+			Blade itemDetailsBlade = new Blade
+			{
+				Id = BladeEnums.HelpName.Details.ToString(),
+				Header = "Pomoć",
+				MinWidth = 450,
+			};
+
+			HelpDetails itemDetails = new HelpDetails();
+			
+			itemDetailsBlade.Content = itemDetails as HelpDetails;
+			Blades.ShowBlade(itemDetailsBlade, _currentBlade, true);
+		}
+
+		private void btnAbout_Click(object sender, RoutedEventArgs e)
+		{
+			Blade itemDetailsBlade = new Blade
+			{
+				Id = BladeEnums.HelpName.About.ToString(),
+				Header = "O nama",
+				MinWidth = 240,
+			};
+
+			About itemDetails = new About();
+
+			itemDetailsBlade.Content = itemDetails as About;
+			Blades.ShowBlade(itemDetailsBlade, _currentBlade, true);
+		}
+		
+	}
+}

@@ -1,0 +1,281 @@
+namespace Brabetia.Controls.Racun
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Security.Cryptography.X509Certificates;
+    using System.Text;
+    using System.Windows;
+    using System.Windows.Controls;
+
+    using Brabetia.UI.Core;
+    using Brabetia.Business.Contracts;
+    using Brabetia.Business.Core;
+    using Brabetia.Business.Core.Interface;
+    using Brabetia.Business.Repo;
+    using Brabetia.Business.Repo.Extensions;
+    using Brabetia.Business.ViewModel;
+    using Brabetia.UI.Contracts;
+    using ToastNotifications.Messages;
+    using DigitalnaFaktura.Transport;
+    using Business.Core.Enums;
+    using System.Xml.Serialization;
+    using MessageBox = System.Windows.MessageBox;
+    using System.Xml;
+    using System.IO;
+
+
+    using System.IO.Compression;
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// Interaction logic for ZipInvoice.xaml
+    /// </summary>
+    public partial class ZipInvoice : BaseUserControl
+    {
+        private Blade _currentBlade;
+        private List<InvoiceViewModel> _listOfInvoices;
+        private ApiViewModel _api;
+        public ZipInvoice()
+        {
+            InitializeComponent();
+        }
+
+        #region Methods
+
+        private void InitBlade()
+        {
+            _currentBlade = CurrentBlade(BladeEnums.InvoiceName.ZipInvoice.ToString());
+            _listOfInvoices = new List<InvoiceViewModel>();
+            _api = new ApiViewModel();
+
+            _api = _app.Settings.GetApiDetails();
+
+            ToolbarSetup();
+        }
+
+        private X509Certificate2 GetCertificate()
+        {
+           
+
+                string selectedCert = _app.Settings.GetSettingValue("DefaultCert");
+                X509Certificate2 cert1 = new X509Certificate2();
+                if (selectedCert == null)
+                {
+                    var blade = new Blade
+                    {
+                        Id = BladeEnums.SettingsName.Sertifikat.ToString(),
+                        Header = "Podešavanja sertifikata",
+                        MinWidth = 940
+                    };
+
+                    var settingsCert = new Brabetia.Controls.Config.Cert();
+
+                    blade.Content = settingsCert;
+
+                    this.Blades.ShowBlade(blade, _currentBlade);
+                }
+                else
+                {
+                    cert1 = _app.Settings.GetCertificate(selectedCert);
+                }
+
+                return cert1;
+           
+        }
+
+        private void ToolbarSetup()
+        {
+            var btnGetInvoices = new ToolbarButton
+            {
+                Name = "GetInvoices",
+                Title = "Preuzmi račune",
+                Icon = ResourcesUI.InvoiceIcon,
+            };
+
+            btnGetInvoices.Click += this.OnGetInvoicesButtonClick;
+
+            _currentBlade.ToolbarCommands.Add(btnGetInvoices);
+            
+            #region Refresh Command
+
+            var btnRefresh = new ToolbarButton
+            {
+                Name = "Refresh",
+                Title = "Osveži", 
+                Icon = ResourcesUI.RefreshIcon
+            };
+
+            btnRefresh.Click += this.OnRefreshButtonClick;
+
+            _currentBlade.ToolbarCommands.Add(btnRefresh);
+
+            #endregion
+            #region Send Command
+
+            var btn1 = new ToolbarButton
+            {
+                Name = "Send",
+                Title = "Pošalji fakture",
+                Icon = ResourcesUI.SendIcon,
+            };
+
+            btn1.Click += this.SendInvoicesClick;
+            btn1.IsEnabled = false;
+
+            _currentBlade.ToolbarCommands.Add(btn1);
+
+            #endregion
+
+            this.ToolbarCommands.CreateButtons(_currentBlade.Id);
+        }
+
+        private void TotalCost(ref InvoiceViewModel invoice)
+        {
+            var items = invoice.Stavke;
+            decimal ukupanIznos;
+            decimal ukupanPdv;
+            decimal poreskaOsnovica;
+            ukupanIznos = 0;
+            ukupanPdv = 0;
+            poreskaOsnovica = 0;
+            foreach (var a in items)
+            {
+                ukupanIznos += a.Ukupno;
+                poreskaOsnovica += a.PoreskaOsnovica;
+                ukupanPdv += a.IznosPdv;
+            }
+        }
+
+        async void Send(XmlDocument xml, string primaoci, byte[] pdfInBytes, InvoiceViewModel invoice, X509Certificate2 cert1)
+        {
+            ToolbarCommands.StartSpin();
+
+            if(string.IsNullOrWhiteSpace(_api.ClientId) && string.IsNullOrWhiteSpace(_api.ApiKeySecret))
+            {
+                notifier.ShowError("Niste podesili DF konekciju!");
+            }
+
+            ToolbarCommands.StopSpin();
+        }
+
+        #endregion
+
+        #region Events
+
+        private void OnLoaded(object sender, RoutedEventArgs e)
+        {
+            InitBlade();
+        }
+
+        private void SendInvoicesClick(object sender, RoutedEventArgs e)
+        {
+            foreach (var invoice in _listOfInvoices)
+            {
+                Brabetia.Business.Core.ViewModel.FirmViewModel f = _app.Settings.GetFirmDetails();
+
+                var racun = _app.Invoice.ToTransportRacun(invoice, f, invoice.Kupac);            
+
+                XmlDocument x = _app.Invoice.ConvertInvoiceObjectToXML(racun);
+                x.AddPartnerDescriptionNode(invoice.Dobavljac.Napomena);
+                x.AddStringToNumberNode(NumberToString.NumberToWord(invoice.UkupanIznos));
+                        x.AddInvoiceAutorNode(f.AutorName + " " + f.AutorLastname);
+
+                        var screen = Brabetia.Business.Core.Resources.GetXSLFile(_app.Settings.GetSettingValue("SelectedScreen"));
+
+                        string xmlToHtml = _app.Invoice.TransformXMLToHTML(x, screen, "");
+
+                        byte[] pdf = _app.Invoice.GeneratePDF(xmlToHtml);
+
+                        string primaoci = invoice.Kupac.EMail;
+
+                        X509Certificate2 cert1 = GetCertificate();
+
+                        if (cert1 != null && cert1.Handle != IntPtr.Zero && !string.IsNullOrWhiteSpace(cert1.SerialNumber))
+                        {
+                            Send(x, primaoci, pdf, invoice, cert1);
+                        }
+                        else
+                        {
+                            notifier.ShowError("Niste izabrali sertifikat! ");
+                        }         
+            }
+        }
+
+        private void OnGetInvoicesButtonClick(object sender, RoutedEventArgs e)
+        {
+            /*Otvaranje dijalog box prozora*/
+            var open = new OpenFileDialog();
+
+            open.Filter = "Zip Files(*.zip)|*.zip|Rar Files (*.rar)|*.rar";
+            if (open.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                using (var zip = ZipFile.OpenRead(open.FileName))
+                {
+                    foreach (var entry in zip.Entries)
+                    {
+                        byte[] filebytes = new byte[0];
+                        using (var stream = entry.Open())
+                        using (var ms = new MemoryStream())
+                        {
+                            stream.CopyTo(ms);
+                            filebytes = ms.ToArray();
+                        }
+
+                        var xml = new XmlDocument();
+                        xml.XmlResolver = null;
+                        
+                        string doc = Encoding.UTF8.GetString(filebytes).TrimStart('\uFEFF');
+                        xml.LoadXml(doc);
+
+                        var invoice = _app.Invoice.XmlToInvoiceViewModel(xml);
+
+                        PartnerViewModel p;
+                        if (!_app.Partner.CheckPibExist(invoice.Kupac.PIB))
+                        {
+                            p = new PartnerViewModel();
+                            p = invoice.Kupac;
+
+                            _app.Partner.AddToPartnerTable(p);
+                        }
+                        else
+                        {
+                            p = invoice.Kupac;
+                        }
+
+                        invoice.Dobavljac = _app.Partner.GetPartnerByPib(p.PIB);
+                        invoice.MestoIzdavanja = p.Place;
+                        invoice.BrojRacuna = _app.Settings.GetNumberJson("InvoiceJson");
+                        invoice.Id = _app.Invoice.GenereteID().ToString("N");
+                        invoice.Tip = InvoiceType_F.Racun.ToString();
+                        _app.Settings.SaveNumberJson("InvoiceJson");
+                        TotalCost(ref invoice);
+                        _app.Invoice.AddToInvoice(invoice);
+                        _listOfInvoices.Add(invoice);
+                    }
+                }
+
+                dgInvoices.ItemsSource = _listOfInvoices;
+                notifier.ShowSuccess("Uspešno ste učitali bazu!");
+            }
+
+            ToolbarCommands.tbBtnGrid.Children.OfType<System.Windows.Controls.Button>().FirstOrDefault(a => a.Name == "Send").IsEnabled = true;
+        }
+
+        private void OnRefreshButtonClick(object sender, RoutedEventArgs e)
+        {
+
+        }
+        #endregion
+
+        private void txtSearch_TextChanged(object sender, TextChangedEventArgs e)
+        {
+
+        }
+
+        private void dgInvoices_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+
+        }
+    }
+}

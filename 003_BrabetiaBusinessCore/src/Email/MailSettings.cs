@@ -1,0 +1,62 @@
+namespace Brabetia.Business.Core.Email
+{
+    public static class MailSettings
+	{
+		public static string SmtpClient
+		{
+			get
+			{
+				return "mailcluster.loopia.se";
+			}
+		}
+
+
+		public static string SmtpPort
+		{
+			get
+			{
+				return "587";
+			}
+		}
+
+		public static string MailUserName
+		{
+			get
+			{
+				return "info@invoicing.example";
+			}
+		}
+
+		public static string MailPassword
+		{
+			get
+			{
+				return "YOUR_MAIL_PASSWORD";
+			}
+		}
+
+		public static string MailFrom
+		{
+			get
+			{
+				return "info@invoicing.example";
+			}
+		}
+
+		public static string MailFromName
+		{
+			get
+			{
+				return "Invoice Service";
+			}
+		}
+
+		public static bool EnableSsl
+		{
+			get
+			{
+				return true;
+			}
+		}
+	}
+}

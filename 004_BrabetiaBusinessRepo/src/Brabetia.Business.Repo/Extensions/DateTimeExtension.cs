@@ -1,0 +1,12 @@
+using System;
+
+namespace Brabetia.Business.Repo.Extensions
+{
+    public static class DateTimeExtension
+    {
+        public static string ToUniversalDateTime(this DateTime date)
+        {
+            return date.ToString("yyyy-MM-dd hh:mm:ss");
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+
+namespace Brabetia.Business.ViewModel
+{
+    public class CardViewModel
+    {
+        public string Id { get; set; }
+        public string PartnerId { get; set; }
+        public string DocumentNumber { get; set; }
+        public string DocumentType { get; set; }
+        public DateTime CreateDate { get; set; }
+        public decimal Debt { get; set; }
+        public decimal Demand { get; set; }
+        public decimal Balance { get; set; }
+        public string Reference { get; set; }
+        public DateTime? DocumentDate { get; set; }
+    }
+}

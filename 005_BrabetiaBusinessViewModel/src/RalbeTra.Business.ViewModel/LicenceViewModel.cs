@@ -1,0 +1,7 @@
+namespace Brabetia.Business.ViewModel
+{
+    public class LicenceViewModel
+    {
+        public string LicenseCode { get; set; }
+    }
+}

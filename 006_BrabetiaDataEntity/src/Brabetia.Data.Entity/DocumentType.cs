@@ -1,0 +1,12 @@
+namespace Brabetia.Data.Entity
+{
+    using System.ComponentModel.DataAnnotations;
+    using Sef.Db.Attributes;
+
+    public class DocumentType
+    {
+        public string Id { get; set; }
+
+        public string Value { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+namespace Brabetia.Data.Entity
+{
+    using System;
+
+    using Sef.Db.Attributes;
+
+    public class MigrationHistory
+    {
+        public string Id { get; set; }
+
+        public string Version { get; set; }
+
+        public DateTime MigrationDate { get; set; }
+
+        public string ExceptionLog { get; set; }
+    }
+}

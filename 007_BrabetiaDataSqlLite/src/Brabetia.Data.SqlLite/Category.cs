@@ -1,0 +1,72 @@
+using System.Collections.Generic;
+using System.Text;
+using Brabetia.Data.Contracts;
+using Brabetia.Data.SqlLite.Extensions;
+
+using Entity = Brabetia.Data.Entity;
+
+using System.Data.SQLite;
+
+namespace Brabetia.Data.SqlLite
+{
+    public class Category : SqlLiteBase, ICategory
+    {
+        public void AddToCategoryTable(Entity.Category _category)
+        {
+            DbConnection.Open();
+
+            var sql = new StringBuilder();
+            sql.Append("INSERT INTO Category (Id,Value) ");
+            sql.Append("VALUES (@Id, @Value)");
+            var cmd = sql.ToString();
+            using (var command = new SQLiteCommand(cmd, DbConnection))
+            {
+                command.Parameters.AddWithValue("@Id", $"{_category.Id}");
+                command.Parameters.AddWithValue("@Value", $"{_category.Value}");
+                command.ExecuteNonQuery();
+            }
+
+            DbConnection.Close();
+        }
+
+        public List<Entity.Category> GetAll()
+        {
+            List<Entity.Category> listOfCategory = new List<Entity.Category>();
+            DbConnection.Open();
+            using (var command = new SQLiteCommand(
+                    "SELECT * FROM Category", DbConnection))
+            {
+                using (var sqLiteDataReader = command.ExecuteReader())
+                {
+                    while (sqLiteDataReader.Read())
+                    {
+                        listOfCategory.Add(sqLiteDataReader.ToCategoryEntity());
+                    }
+                }
+            }
+            DbConnection.Close();
+
+            return listOfCategory;
+        }
+
+        public Entity.Category GetCategoryById(string categoryID)
+        {
+            Entity.Category currentCategory = new Entity.Category();
+            DbConnection.Open();
+            using (var command = new SQLiteCommand(
+                    "SELECT * FROM Category WHERE Id = @Id;", DbConnection))
+            {
+                command.Parameters.AddWithValue("@Id", categoryID ?? string.Empty);
+                using (var sqLiteDataReader = command.ExecuteReader())
+                {
+                    while (sqLiteDataReader.Read())
+                    {
+                        currentCategory = sqLiteDataReader.ToCategoryEntity();
+                    }
+                }
+            }
+            DbConnection.Close();
+            return currentCategory;
+        }
+    }
+}

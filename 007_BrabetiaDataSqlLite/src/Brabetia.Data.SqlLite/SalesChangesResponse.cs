@@ -1,0 +1,4 @@
+namespace Brabetia.Data.SqlLite {
+    public class SalesChangesResponse {
+    }
+}

@@ -1,0 +1,59 @@
+using System;
+using System.Data.SQLite;
+using Brabetia.Data.Contracts;
+using Brabetia.Data.Entity;
+
+namespace Brabetia.Data.SqlLite
+{
+    class InvoiceRequest : SqlLiteBase,IInvoiceRequest
+    {
+        public string CreateRequestId(string invoiceId)
+        {
+            DbConnection.Open();
+            using (var dbCmd = new SQLiteCommand("INSERT INTO InvoiceRequest (InvoiceId, RequestId) VALUES (@InvoiceId, @RequestId)", DbConnection))
+            {
+                dbCmd.Parameters.AddWithValue("@InvoiceId", invoiceId ?? string.Empty);
+                dbCmd.Parameters.AddWithValue("@RequestId", Guid.NewGuid().ToString("N"));
+                dbCmd.ExecuteNonQuery();
+            }
+            DbConnection.Close();
+            return GetRequestIdForInvoice(invoiceId);
+        }
+
+        public string GetRequestIdForInvoice(string invoiceId)
+        {
+            var sql = "SELECT * FROM InvoiceRequest WHERE InvoiceId=@InvoiceId";
+            DbConnection.Open();
+            var reqId = string.Empty;
+            
+            using (var dbCmd = new SQLiteCommand(sql, DbConnection))
+            {
+                dbCmd.Parameters.AddWithValue("@InvoiceId", invoiceId ?? string.Empty);
+                using (var reader = dbCmd.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        reqId = reader["RequestId"].ToString();
+                    }
+                }
+            }
+            DbConnection.Close();
+            return reqId;
+        }
+
+        public string UpdateRequestId(string invoiceId)
+        {
+            var requestId = Guid.NewGuid().ToString("N");
+            var sql = "update InvoiceRequest set RequestId=@RequestId where InvoiceId=@InvoiceId";
+            DbConnection.Open();
+            using (var dbCmd = new SQLiteCommand(sql, DbConnection))
+            {
+                dbCmd.Parameters.AddWithValue("@RequestId", requestId);
+                dbCmd.Parameters.AddWithValue("@InvoiceId", invoiceId ?? string.Empty);
+                dbCmd.ExecuteNonQuery();
+            }
+            DbConnection.Close();
+            return requestId;
+        }
+    }
+}

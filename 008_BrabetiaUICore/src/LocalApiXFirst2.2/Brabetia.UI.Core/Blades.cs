@@ -1,0 +1,74 @@
+using MixModes.Synergy.VisualFramework.Windows;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Brabetia.UI.Core
+{
+    public class Blades : List<Blade>
+    {
+        WindowsManager _windowsManager;
+
+        public WindowsManager WindowsManager
+        {
+            get
+            {
+                if (_windowsManager == null)
+                {
+                    _windowsManager = Application.Current.Properties["WindowsManager"] as WindowsManager;
+                }
+                return _windowsManager;
+            }
+        }
+
+        public void ShowBlade(Blade blade)
+        {
+            ShowBlade(blade, null);
+        }
+
+        public void ShowBlade(Blade blade, Blade parentBlade)
+        {
+            ShowBlade(blade, parentBlade, false);
+        }
+
+        public void ShowBlade(Blade blade, Blade parentBlade, bool closeChildren)
+        {
+            var currentBlade = this.FirstOrDefault(a => a.Id == blade.Id);
+            if (closeChildren)
+            {
+                WindowsManager.RemovePinnedWindow(parentBlade.Children.ToDocPaneList());
+                parentBlade.Children.ForEach(b => RemoveBlade(b));
+            }
+
+            if (currentBlade != null)
+            {
+                RemoveBlade(currentBlade);
+            }
+
+            if (parentBlade != null)
+            {
+                blade.ParentBlade = parentBlade;
+                parentBlade.Children.Add(blade);
+            }
+            var dock = Dock.Left;
+            WindowsManager.AddPinnedWindow(blade, dock);
+            Add(blade);
+        }
+
+        public void RemoveBlade(Blade blade)
+        {
+            blade.Children.ForEach(a => RemoveBlade(a));
+            WindowsManager.RemovePinnedWindow(blade);
+            Remove(blade);
+        }
+    }
+
+    public static class BladesExtensions
+    {
+        public static List<DockPane> ToDocPaneList(this List<Blade> blades)
+        {
+            return blades.Cast<DockPane>().ToList();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using Brabetia.UI;
+
+namespace Brabetia.UI.Data
+{
+    public class BaseUi
+    {
+    }
+}

@@ -1,0 +1,16 @@
+namespace SEF
+{
+    public enum RequestStatus
+    {
+        Ok,
+        Created,
+        BadRequest,
+        Updated,
+        NotFound,
+        Deleted,
+        NothingModified,
+        Error,
+        NotAccepted,
+        TooManyRequests
+    }
+}

@@ -1,0 +1,8 @@
+namespace SEF.ViewModel
+{
+    public class ApproveInvoiceViewModel
+    {
+        public string InvoiceNumber { get; set; }
+        public string Status { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace SEF.ViewModel
+{
+    public class PurchaseChangesGroup:ChangesGroup
+    {
+        public List<PurchaseChangesResponse> SefResponse { get; set; }
+    }
+}

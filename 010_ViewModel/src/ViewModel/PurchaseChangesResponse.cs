@@ -1,0 +1,7 @@
+namespace SEF.ViewModel
+{
+    public class PurchaseChangesResponse:ChangesResponse
+    {
+        public string PurchaseInvoiceId { get; set; }
+    }
+}

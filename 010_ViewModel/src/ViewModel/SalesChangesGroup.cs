@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace SEF.ViewModel
+{
+    public class SalesChangesGroup:ChangesGroup
+    {
+        public List<SalesChangesResponse> SefResponse { get; set; }
+       
+    }
+}

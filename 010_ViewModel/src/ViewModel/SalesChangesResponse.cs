@@ -1,0 +1,7 @@
+namespace SEF.ViewModel
+{
+    public class SalesChangesResponse:ChangesResponse
+    {
+        public string SalesInvoiceId { get; set; }
+    }
+}
