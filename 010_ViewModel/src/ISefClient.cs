@@ -15,12 +15,6 @@ namespace SEF
         string ApiKey { get; set; }
         #endregion
 
-        #region Timeseries
-
-        void InvoiceStatusCheck();
-
-        #endregion
-
         #region Sales Invoice
         Task<RequestResult<JObject>> SendInvoice(string ublxml, byte[] pdfInBytes, string requestId, string saljeseucrf);
         Task<RequestResult<JObject>> GetStatus(string salesInvoiceId);

@@ -2,9 +2,9 @@ namespace DigitalnaFaktura.Transport
 {
     public interface IPdvSpecifikacijaStavka
     {
-        string PoreskaStopa { get; set; }
-        string PoreskaOsnovica { get; set; }
-        string PdvNaOsnovicu { get; set; }
+        decimal PoreskaStopa { get; set; }
+        decimal PoreskaOsnovica { get; set; }
+        decimal PdvNaOsnovicu { get; set; }
         string StavkaUkupno { get; set; }
     }
 }

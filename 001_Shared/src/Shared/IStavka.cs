@@ -6,15 +6,15 @@ namespace DigitalnaFaktura.Transport
         string SifraArtikla { get; set; } // id artikla
         string Opis { get; set; } // naziv artikla
         string JedinicaMere { get; set; } // Unit
-        string Kolicina { get; set; }
-        string JedinicnaCena { get; set; } // Unit Price
-        string BrutoCena { get; set; } // Unit Price * Quantity
-        string RabatProcenat { get; set; }
-        string RabatIznos { get; set; }
-        string PoreskaOsnovica { get; set; }
-        string PoreskaStopa { get; set; }
-        string IznosPdv { get; set; }
-        string Ukupno { get; set; }
+        decimal Kolicina { get; set; }
+        decimal JedinicnaCena { get; set; } // Unit Price
+        decimal BrutoCena { get; set; } // Unit Price * Quantity
+        decimal RabatProcenat { get; set; }
+        decimal RabatIznos { get; set; }
+        decimal PoreskaOsnovica { get; set; }
+        decimal PoreskaStopa { get; set; }
+        decimal IznosPdv { get; set; }
+        decimal Ukupno { get; set; }
         string InternaSifraArtikla { get; set; }
     }
 }

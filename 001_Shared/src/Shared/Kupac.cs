@@ -8,5 +8,7 @@ namespace DigitalnaFaktura.Transport
         public string SifraPartnera { get; set; }
         public Adresa MestoIsporuke { get; set; }
         public string InteraSifraDobavljaca { get; set; }
+        public string JBKJS { get; set; }
+        public bool BudzetskiKorisnik { get; set; }
     }
 }

@@ -16,5 +16,6 @@ namespace DigitalnaFaktura.Transport
         public Adresa Adresa { get; set; }
         public string KontaktEmail { get; set; }
         public string KontaktTelefon { get; set; }
+        public string TekuciRacun { get; set; }
     }
 }

@@ -38,17 +38,17 @@ namespace DigitalnaFaktura.Transport
         /// <summary>
         /// Primenjena stopa PDV-a u procentima. Primenjuje se „10.00“ umesto „10%“ ili „0.10“
         /// </summary>
-        public string PoreskaStopa { get; set; }
+        public decimal PoreskaStopa { get; set; }
 
         /// <summary>
         /// Vrednost osnovice za stavke računa obračunate po istoj stopi PDV-a
         /// </summary>
-        public string PoreskaOsnovica { get; set; }
+        public decimal PoreskaOsnovica { get; set; }
 
         /// <summary>
         /// Vrednost PDV-a za stavke računa obračunate po istoj stopi PDV-a
         /// </summary>
-        public string PdvNaOsnovicu { get; set; }
+        public decimal PdvNaOsnovicu { get; set; }
 
         /// <summary>
         /// Vrednost osnovice sa pripadajućim PDV-om za stavke računa obračunate po istoj stopi PDV-a

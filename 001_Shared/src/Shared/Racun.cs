@@ -10,6 +10,9 @@ namespace DigitalnaFaktura.Transport
             this.PdvSpecifikacija = new PdvSpecifikacija();
             this.IzdavalacRacuna = new Obveznik();
             this.Kupac = new Kupac();
+            this.Attachments = new List<Attachment>();
+            this.AvansniRacun = new List<AvansniRacun>();
+            this.PdvKategorije = new List<PdvKategorija>();
         }
 
         public string BrojRacuna { get; set; }
@@ -27,5 +30,17 @@ namespace DigitalnaFaktura.Transport
         public PdvSpecifikacija PdvSpecifikacija { get; set; }
         public string PdfImage { get; set; }
         public OdgovornoLice OdgovornoLice { get; set; }
+        public string CurrencyId { get; set; }
+        public string BrPonude { get; set; }
+        public string DokTip { get; set; }
+        public string DokTipTitle { get; set; }
+        public string DokTipTitleCir { get; set; }
+        public string DatumObracunaPDV { get; set; }
+        public decimal UkupnoBezPdv { get; set; }
+        public decimal UkupnoAvansaOsnovica { get; set; }
+        public decimal UkupnoAvansaPDV { get; set; }
+        public ICollection<Attachment> Attachments { get; set; }
+        public ICollection<AvansniRacun> AvansniRacun { get; set; }
+        public ICollection<PdvKategorija> PdvKategorije { get; set; }
     }
 }

@@ -12,22 +12,24 @@ namespace DigitalnaFaktura.Transport
         /// Unit
         /// </summary>
         public string JedinicaMere { get; set; }
-        public string Kolicina { get; set; }
+        public decimal Kolicina { get; set; }
         /// <summary>
         /// Unit Price
         /// </summary>
-        public string JedinicnaCena { get; set; }
+        public decimal JedinicnaCena { get; set; }
         /// <summary>
         /// Unit Price * Quantity
         /// </summary>
-        public string BrutoCena { get; set; } // total result
-        public string RabatProcenat { get; set; }
-        public string RabatIznos { get; set; }
-        public string PoreskaOsnovica { get; set; }
-        public string PoreskaStopa { get; set; }
-        public string IznosPdv { get; set; }
-        public string Ukupno { get; set; }
+        public decimal BrutoCena { get; set; } // total result
+        public decimal RabatProcenat { get; set; }
+        public decimal RabatIznos { get; set; }
+        public decimal PoreskaOsnovica { get; set; }
+        public decimal PoreskaStopa { get; set; }
+        public decimal IznosPdv { get; set; }
+        public decimal Ukupno { get; set; }
         public string InternaSifraArtikla { get; set; }
+        public string JedinicaMereTitle { get; set; }
+        public string TaxCategory { get; set; }
 
     }
 }

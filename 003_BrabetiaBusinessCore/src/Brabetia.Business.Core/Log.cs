@@ -32,12 +32,12 @@ namespace Brabetia.Business.Core
         private static void CreateLogFile(string fileName, string text)
         {
             var userDir = Resources.UserDir;
-            var logDir = userDir + "\\log";
+            var logDir = Path.Combine(userDir, "log");
             if (!Directory.Exists(logDir))
             {
                 Directory.CreateDirectory(logDir);
             }
-            FileStream fs = new FileStream(logDir + "\\" + fileName, FileMode.Create);
+            FileStream fs = new FileStream(Path.Combine(logDir, fileName), FileMode.Create);
             StreamWriter sw = new StreamWriter(fs);
             sw.Write(text);
             sw.Flush();

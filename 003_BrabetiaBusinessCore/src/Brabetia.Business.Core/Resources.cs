@@ -51,7 +51,7 @@ namespace Brabetia.Business.Core
             get
             {
                 var controlPath = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
-                controlPath += @"\Fakturion\license.lic";
+                controlPath = Path.Combine(controlPath, "Fakturion", "license.lic");
                 return controlPath;
 
             }
@@ -69,7 +69,7 @@ namespace Brabetia.Business.Core
         {
             get
             {
-                return UserDir + "\\Brabetia.sqlite";
+                return Path.Combine(UserDir, "Brabetia.sqlite");
             }
         }
         public static string UserDir
@@ -81,7 +81,7 @@ namespace Brabetia.Business.Core
                 {
                     return dbLocation;
                 }
-                return Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + @"\Fakturion";
+                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Fakturion");
 
             }
         }
@@ -113,7 +113,7 @@ namespace Brabetia.Business.Core
             get
             {
                 // root direktorijum C: ili bilo koji da jeste
-                var pathRoot = Path.GetPathRoot(Environment.SystemDirectory);
+                var pathRoot = Path.GetPathRoot(Environment.SystemDirectory) ?? Path.GetTempPath();
                 var logDirName = "brabetia-log";
                 return Path.Combine(pathRoot, logDirName);
             }

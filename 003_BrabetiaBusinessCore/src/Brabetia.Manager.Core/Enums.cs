@@ -2,7 +2,7 @@ using System.ComponentModel;
 
 namespace Brabetia.Business.Core
 {
-    public class Enums
+    namespace Enums
     {
         public enum BrabetiaLicenseCodeStatus
         {
@@ -40,7 +40,15 @@ namespace Brabetia.Business.Core
             [Description("Knjižno odobrenje")]
             KnjiznoOdobrenje,
             [Description("Knjižno zaduženje")]
-            KnjiznoZaduzenje
+            KnjiznoZaduzenje,
+            [Description("Račun")]
+            Faktura,
+            [Description("Avansni račun")]
+            AvansniRacun,
+            [Description("Predračun")]
+            Preracun,
+            [Description("Račun")]
+            Standardni
         }
         public enum DocumentType
         {
@@ -51,7 +59,15 @@ namespace Brabetia.Business.Core
             [Description("Početno stanje")]
             Pocetno,
             [Description("Ulazni račun")]
-            Ulazni
+            Ulazni,
+            [Description("Zahtev za uplatu")]
+            ZAHTEV_ZA_UPLATU,
+            [Description("Primljeni avans")]
+            PRIMLJENI_AVANS,
+            [Description("Data u obe valute")]
+            DATA_U_OBE_VALUTE,
+            [Description("Interni prenos")]
+            INTERNI_PRENOS
         }
         public enum InvoiceCommandType
         {

@@ -1,7 +1,6 @@
 namespace Brabetia.Data.Entity
 {
     using System.ComponentModel.DataAnnotations;
-    using Sef.Db.Attributes;
 
     public class DocumentType
     {

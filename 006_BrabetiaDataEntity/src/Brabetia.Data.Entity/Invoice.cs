@@ -2,7 +2,6 @@ namespace Brabetia.Data.Entity
 {
     using System;
     using System.ComponentModel.DataAnnotations;
-    using Sef.Db.Attributes;
 
     public class Invoice
     {

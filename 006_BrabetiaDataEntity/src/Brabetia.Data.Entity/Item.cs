@@ -2,9 +2,7 @@ namespace Brabetia.Data.Entity
 {
     using System.ComponentModel.DataAnnotations;
     using System.ComponentModel.DataAnnotations.Schema;
-    using Sef.Db.Attributes;
 
-    using Sef;
 
     public class Item
     {

@@ -2,7 +2,6 @@ namespace Brabetia.Data.Entity
 {
     using System;
 
-    using Sef.Db.Attributes;
 
     public class MigrationHistory
     {

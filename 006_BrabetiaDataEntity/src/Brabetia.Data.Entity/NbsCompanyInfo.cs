@@ -1,6 +1,5 @@
 namespace Brabetia.Data.Entity
 {
-    using Sef.Db.Attributes;
 
     public class NbsCompanyInfo
     {

@@ -13,7 +13,7 @@ namespace Brabetia.Data.SqlLite
 {
     public class AvansniRacun : SqlLiteBase, IAvansniRacun
     {
-        public void AddToInvoicePreinvoiceTable(ViewModel.AvansniRacun entity)
+        public void AddToInvoicePreinvoiceTable(Business.ViewModel.AvansniRacun entity)
         {
             try
             {

@@ -625,7 +625,7 @@ namespace Brabetia.Data.SqlLite
             JObject o1 = new JObject();
             o1 = JObject.Parse(text);
 
-            MigrationHistory migration = new MigrationHistory();
+            Entity.MigrationHistory migration = new Entity.MigrationHistory();
 
             FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location);
             string version = string.Format("{0}.{1}.{2}", versionInfo.FileMajorPart, versionInfo.FileMinorPart, versionInfo.FileBuildPart);
@@ -742,7 +742,7 @@ namespace Brabetia.Data.SqlLite
             }
         }
 
-        private void AddToMigrationHistoryTable(MigrationHistory migration)
+        private void AddToMigrationHistoryTable(Entity.MigrationHistory migration)
         {
 
             try

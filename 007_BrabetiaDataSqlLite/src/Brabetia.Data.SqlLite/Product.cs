@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
-using Brabetia.Business.Core.Helpers;
 using Brabetia.Data.Contracts;
 using Brabetia.Data.Entity;
 using Brabetia.Data.SqlLite.Extensions;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
-using Brabetia.Business.Core.Helpers;
-using Brabetia.Business.ViewModel.Modeli;
 using Brabetia.Data.Entity;
 using Brabetia.Data.Contracts;
 using Brabetia.Data.SqlLite.Extensions;

@@ -1,6 +1,5 @@
 using System;
 using System.Data.SQLite;
-using Brabetia.Business.Core.Helpers;
 using Brabetia.Data.Contracts;
 using Entity = Brabetia.Data.Entity;
 using Brabetia.Data.SqlLite.Extensions;

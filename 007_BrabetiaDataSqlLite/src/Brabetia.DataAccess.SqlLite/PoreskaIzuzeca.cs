@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data.SQLite;
-using Brabetia.Business.Core.Helpers;
 using Brabetia.Data.Contracts;
 using Brabetia.Data.SqlLite.Extensions;
 

@@ -11,6 +11,10 @@ namespace SEF
         NothingModified,
         Error,
         NotAccepted,
-        TooManyRequests
+        TooManyRequests,
+        Success = Ok,
+        Exception,
+        BrowserError,
+        NotFoundError
     }
 }

@@ -11,7 +11,6 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Xml;
 using Brabetia.Business.Core;
-using SEF.Helper;
 using SEF.ViewModel;
 
 namespace SEF

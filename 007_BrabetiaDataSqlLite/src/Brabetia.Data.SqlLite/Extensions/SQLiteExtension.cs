@@ -1,10 +1,10 @@
 using System;
 using System.Data.SQLite;
-using Brabetia.Business.ViewModel;
-using Brabetia.Data.Entity;
-
 namespace Brabetia.Data.SqlLite.Extensions
 {
+    using Brabetia.Business.ViewModel;
+    using Brabetia.Data.Entity;
+
     public static class SQLiteExtension
     {
         public static PoreskaIzuzeca ToPoreskaIzuzecaEntity(this SQLiteDataReader reader) 

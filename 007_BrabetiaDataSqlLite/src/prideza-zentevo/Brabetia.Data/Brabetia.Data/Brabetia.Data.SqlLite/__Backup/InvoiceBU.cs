@@ -63,9 +63,9 @@ namespace Brabetia.Data.SqlLite
             DbConnection.Close();
         }
 
-	    public List<AvansniRacun> GetAvansniRacunByInvoiceId(string invoiceId)
+	    public List<Business.ViewModel.AvansniRacun> GetAvansniRacunByInvoiceId(string invoiceId)
 	    {
-	        List<AvansniRacun> avansniRacunList = new List<AvansniRacun>();
+	        List<Business.ViewModel.AvansniRacun> avansniRacunList = new List<Business.ViewModel.AvansniRacun>();
             DbConnection.Open();;
 	        using (var dbCmd = new SQLiteCommand("SELECT * FROM InvoicePreinvoice WHERE InvoiceId = @InvoiceId", DbConnection))
 	        {

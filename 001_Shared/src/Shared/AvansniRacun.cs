@@ -1,0 +1,26 @@
+namespace DigitalnaFaktura.Transport
+{
+    using System;
+
+    /// <summary>
+    /// Avansni račun koji se umanjuje na računu
+    /// </summary>
+    public class AvansniRacun
+    {
+        public string InvoiceId { get; set; }
+        public string BrojRacuna { get; set; }
+        public decimal S20 { get; set; }
+        public decimal PdvS20Iznos { get; set; }
+        public decimal S10 { get; set; }
+        public decimal PdvS10Iznos { get; set; }
+        public decimal AEIznos { get; set; }
+        public decimal OIznos { get; set; }
+        public decimal EIznos { get; set; }
+        public decimal RIznos { get; set; }
+        public decimal ZIznos { get; set; }
+        public decimal SSIznos { get; set; }
+        public decimal OEIznos { get; set; }
+        public decimal NIznos { get; set; }
+        public DateTime Datum { get; set; }
+    }
+}
