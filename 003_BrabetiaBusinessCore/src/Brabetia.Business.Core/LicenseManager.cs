@@ -18,7 +18,7 @@ namespace Brabetia.Business.Core
 
         private TokenResponse _tokenResponse;
 
-        private DiscoveryResponse _disco;
+        private DiscoveryDocumentResponse _disco;
 
         public string AccessToken
         {
@@ -130,13 +130,13 @@ namespace Brabetia.Business.Core
 
         private TokenResponse TokenResponse => _tokenResponse ?? (_tokenResponse = GetTokenResponse().Result);
 
-        private DiscoveryResponse Disco => _disco ?? (_disco = DiscoveryClient.GetAsync(IdentityHost).Result);
+        private DiscoveryDocumentResponse Disco => _disco ?? (_disco = new HttpClient().GetDiscoveryDocumentAsync(IdentityHost).Result);
 
 
         private async Task<TokenResponse> GetTokenResponse()
         {
-            var tokenClient = new TokenClient(Disco.TokenEndpoint, ClientId, ClientSecret);
-            _tokenResponse = tokenClient.RequestClientCredentialsAsync(Scopes).Result;
+            var tokenClient = new TokenClient(new HttpClient(), new TokenClientOptions { Address = Disco.TokenEndpoint, ClientId = ClientId, ClientSecret = ClientSecret });
+            _tokenResponse = tokenClient.RequestClientCredentialsTokenAsync(Scopes).Result;
 
             if (_tokenResponse.IsError)
             {

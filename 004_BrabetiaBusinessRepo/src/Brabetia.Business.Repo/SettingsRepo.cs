@@ -5,7 +5,6 @@ using Brabetia.Business.Contracts;
 using Brabetia.Business.Core;
 using Brabetia.Business.Core.Enums;
 using Brabetia.Business.Core.ViewModel;
-using Brabetia.Business.Core.ViewModel.Utils;
 using Brabetia.Business.ViewModel;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

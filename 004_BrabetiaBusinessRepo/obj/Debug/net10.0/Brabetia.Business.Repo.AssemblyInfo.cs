@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("Brabetia.Business.Repo")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.3.6.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.3.6.0+68fa2d871d06caaf8a0bbefd2ea20dc02a2a79e7")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.3.6.0+9eb0778e7b7aff9623a4b487feb968ddca294c3e")]
 [assembly: System.Reflection.AssemblyProductAttribute("Brabetia.Business.Repo")]
 [assembly: System.Reflection.AssemblyTitleAttribute("Brabetia.Business.Repo")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.3.6.0")]

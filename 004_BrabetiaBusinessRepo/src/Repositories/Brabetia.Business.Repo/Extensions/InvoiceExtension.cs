@@ -1,5 +1,4 @@
 using Brabetia.Business.Core.Enums;
-using Brabetia.Business.Core.Helpers;
 using Brabetia.Business.ViewModel;
 using Brabetia.Data.Entity;
 using Newtonsoft.Json;

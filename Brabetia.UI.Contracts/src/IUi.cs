@@ -1,0 +1,12 @@
+namespace Brabetia.UI.Contracts
+{
+    public interface IInterface
+    {
+        void Setup();
+    }
+
+    public interface IUi
+    {
+        IInterface Interface { get; }
+    }
+}
