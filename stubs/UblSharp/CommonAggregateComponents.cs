@@ -7,8 +7,6 @@ namespace UblSharp.CommonAggregateComponents
 {
     public class PeriodType
     {
-        public DateType StartDate { get => field ??= new(); set; }
-        public DateType EndDate { get => field ??= new(); set; }
         public List<CodeType> DescriptionCode { get => field ??= new(); set; }
     }
 
@@ -101,7 +99,6 @@ namespace UblSharp.CommonAggregateComponents
     public class PaymentMeansType
     {
         public CodeType PaymentMeansCode { get => field ??= new(); set; }
-        public IdentifierType PaymentID { get => field ??= new(); set; }
         public FinancialAccountType PayeeFinancialAccount { get => field ??= new(); set; }
     }
 
@@ -142,7 +139,6 @@ namespace UblSharp.CommonAggregateComponents
         public AmountType LineExtensionAmount { get => field ??= new(); set; }
         public AmountType TaxExclusiveAmount { get => field ??= new(); set; }
         public AmountType TaxInclusiveAmount { get => field ??= new(); set; }
-        public AmountType AllowanceTotalAmount { get => field ??= new(); set; }
         public AmountType PrepaidAmount { get => field ??= new(); set; }
         public AmountType PayableAmount { get => field ??= new(); set; }
     }

@@ -15,7 +15,9 @@ namespace Brabetia.Tests
     public static class TestSetup
     {
         public static readonly string DbDir = Path.Combine(Path.GetTempPath(), "brabetia-tests-" + Guid.NewGuid().ToString("N"));
+        public const string SefApiKey = "test-api-key";
         private static IApp _app;
+        private static Microsoft.AspNetCore.Builder.WebApplication _stubs;
 
         [ModuleInitializer]
         public static void Init()
@@ -29,6 +31,9 @@ namespace Brabetia.Tests
             config.Save(file);
             AppDomain.CurrentDomain.SetData("APP_CONFIG_FILE", file);
         }
+
+        /// <summary>The stand-in servers of stubs/Brabetia.Stubs, started once at the hosts of the program's App.config.</summary>
+        public static Microsoft.AspNetCore.Builder.WebApplication Stubs => _stubs ??= Brabetia.Stubs.Program.Start(SefApiKey);
 
         public static IApp App
         {

@@ -13,8 +13,8 @@ namespace Brabetia.Business.Core
         }
         public enum UblDocumentType
         {
-            InvoiceType = 0,
-            CreditNoteType = 1,
+            Invoice = 0,
+            CreditNote = 1,
             UnknowType = 2
 
         }

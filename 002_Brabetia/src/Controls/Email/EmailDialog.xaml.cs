@@ -164,7 +164,7 @@ namespace Brabetia.Controls.Email
                 }
 
             }
-            else if (ublXml.DocumentType() == UblDocumentType.DebitorCreditNote)
+            else if (ublXml.DocumentType() == UblDocumentType.CreditNote)
             {
                 nazivFirme = ((UblSharp.CreditNoteType)ubl).AccountingSupplierParty.Party.PartyName?.FirstOrDefault()?.Name;
                 brojFakture = ((UblSharp.CreditNoteType)ubl).ID;
@@ -321,7 +321,7 @@ namespace Brabetia.Controls.Email
                     nazivPartnera = ((UblSharp.InvoiceType)ubl).AccountingCustomerParty.Party.PartyName?.FirstOrDefault()?.Name;
                     
                 }
-                else if (value.DocumentType() == UblDocumentType.DebitorCreditNote)
+                else if (value.DocumentType() == UblDocumentType.CreditNote)
                 {
                     nazivFirme = ((UblSharp.CreditNoteType)ubl).AccountingSupplierParty.Party.PartyName?.FirstOrDefault()?.Name;
                     brojFakture = ((UblSharp.CreditNoteType)ubl).ID;

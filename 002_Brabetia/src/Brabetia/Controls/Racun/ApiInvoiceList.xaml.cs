@@ -184,11 +184,11 @@ namespace Brabetia.Controls.Racun
                 InvoiceViewModel invoice;
                
 
-                if (this.UblXml.DocumentType() == UblDocumentType.INVOICE)
+                if (this.UblXml.DocumentType() == UblDocumentType.Invoice)
                 {
                     invoice = ((InvoiceType)UblInvoice).FromUblInvoiceTypeTypeToViewModel();
                 }
-                else if (this.UblXml.DocumentType() == UblDocumentType.CREDITNOTE)
+                else if (this.UblXml.DocumentType() == UblDocumentType.CreditNote)
                 {
                     invoice = ((CreditNoteType)UblInvoice).FromUblCreditNoteTypeToViewModel();
 
@@ -523,11 +523,11 @@ namespace Brabetia.Controls.Racun
                     if (UblInvoice != null)
                     {
                         InvoiceViewModel invoice;
-                        if (this.UblXml.DocumentType() == UblDocumentType.INVOICE)
+                        if (this.UblXml.DocumentType() == UblDocumentType.Invoice)
                         {
                             invoice = ((InvoiceType)UblInvoice).FromUblInvoiceTypeTypeToViewModel();
                         }
-                        else if (this.UblXml.DocumentType() == UblDocumentType.CREDITNOTE)
+                        else if (this.UblXml.DocumentType() == UblDocumentType.CreditNote)
                         {
                             invoice = ((CreditNoteType)UblInvoice).FromUblCreditNoteTypeToViewModel();
 
