@@ -33,7 +33,7 @@ namespace UblSharp
             var element = new XElement(name);
             if (value is UblValue ublValue)
             {
-                if (ublValue.Text == null) return null;
+                if (string.IsNullOrEmpty(ublValue.Text)) return null;
                 element.Value = ublValue.Text;
                 foreach (var property in value.GetType().GetProperties().Where(p => p.Name != "Value" && p.GetValue(value) != null))
                     element.Add(new XAttribute(property.Name, property.GetValue(value)));

@@ -4,7 +4,6 @@ using Brabetia.Business.Core.ViewModel;
 using Brabetia.Business.Repo;
 using Brabetia.Controls.Racun;
 using Brabetia.UI.Core;
-using Brabetia.UI.Core.ViewModel;
 using Brabetia.UI.Data;
 using Brabetia.UI.Contracts;
 using MixModes.Synergy.VisualFramework.Windows;
@@ -21,7 +20,6 @@ using Newtonsoft.Json.Linq;
 using Brabetia.Controls.Help;
 using Brabetia.Data.SqlLite;
 using Brabetia.Data.Entity;
-using Brabetia.SEF;
 
 namespace Brabetia
 {
@@ -37,7 +35,7 @@ namespace Brabetia
         {
             InitializeComponent();
         
-            IApp app = new App();
+            IApp app = new Business.Repo.App();
             Application.Current.Properties.Add("App", app);
             app.Setup.AppStart();
 
@@ -93,7 +91,7 @@ namespace Brabetia
         private void OnMainWindowClose(object sender, CancelEventArgs e)
         {
             string bPath = _app.Settings.GetSettingValue("BackUpDbLoc");
-            string dbPath = Resources.DBFile;
+            string dbPath = DBFile;
             if (!string.IsNullOrWhiteSpace(bPath))
             {
                 if (Directory.Exists(bPath))

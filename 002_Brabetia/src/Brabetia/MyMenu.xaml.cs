@@ -5,12 +5,10 @@ using Brabetia.Controls.Product;
 using Brabetia.Controls.Racun;
 using Brabetia.Controls.Help;
 using Brabetia.UI.Core;
-using Brabetia.UI.Core.ViewModel;
 using Brabetia.UI.Data;
 using Brabetia.Business.Core;
 using Brabetia.Business.Core.Enums;
 using Brabetia.UI.Contracts;
-using Brabetia.Data.SqlLite;
 using Microsoft.Win32;
 using System;
 using System.Configuration;
@@ -215,7 +213,7 @@ namespace Brabetia
         {
             
             bool ret = false;
-            if (File.Exists(Resources.LicenseFile))
+            if (File.Exists(LicenseFile))
             {
                 BrabetiaLicenseCode lic = _app.License.GenerateBrabetiaLicense();
                 if (lic != null)

@@ -11,7 +11,7 @@ namespace Brabetia.Business.Core
             var txtJed1 = new string[] { "jedna", "dve", "tri", "četiri", "pet", "šest", "sedam", "osam", "devet", "deset", "jedanaest", "dvanaest", "trinaest", "četrnaest", "petnaest", "šesnaest", "sedamnaest", "osamnaest", "devetnaest" };
             var txtJed2 = new string[] { "jedan", "dva", "tri", "četiri", "pet", "šest", "sedam", "osam", "devet", "deset", "jedanaest", "dvanaest", "trinaest", "četrnaest", "petnaest", "šesnaest", "sedamnaest", "osamnaest", "devetnaest" };
             var txtDes = new string[] { "", "", "dvadeset", "trideset", "četrdeset", "pedeset", "šezdeset", "sedamdeset", "osamdeset", "devedeset" };
-            var txtSto = new string[] { "", "sto", "dvesta", "trista", "četirsto", "petsto", "šesto", "sedamsto", "osamsto", "devetsto" };
+            var txtSto = new string[] { "", "sto", "dvesta", "trista", "četiristo", "petsto", "šesto", "sedamsto", "osamsto", "devetsto" };
             var postTxt = new string[] { "hiljad", "milion", "milijard", "bilion" };
 
             var postFix = new string[,] { { "a", "e", "e", "e", "a" },
@@ -26,7 +26,7 @@ namespace Brabetia.Business.Core
             var strPart = "";
             var dinFix = "";
 
-            if (strNum.Substring(strNum.Length - 4, 1) != "1")
+            if (strNum.Substring(strNum.Length - 4, 1) != "1" || (strNum.Length > 4 && strNum.Substring(strNum.Length - 5, 1) == "1"))
                 dinFix = "a";
 
             int strCount = 0;
@@ -115,13 +115,13 @@ namespace Brabetia.Business.Core
                             if (Convert.ToInt32(strPart.Substring(1, 2)) > 0)
                                 strPost += txtJed1[Convert.ToInt32(strPart.Substring(1, 2)) - 1];
                         }
-                        if (Convert.ToInt32(strPart.Substring(2, 1)) > 4)
+                        if (Convert.ToInt32(strPart.Substring(2, 1)) > 4 || strPart.Substring(1, 1) == "1")
                             strPost += postTxt[strCount - 2] + postFix[strCount - 2, 4];
                         else if (Convert.ToInt32(strPart.Substring(2, 1)) > 0)
                             strPost += postTxt[strCount - 2] + postFix[strCount - 2, Convert.ToInt32(strPart.Substring(2, 1)) - 1];
                         else
                         {
-                            if (Convert.ToInt32(strPart.Substring(1, 2)) == 10 || Convert.ToInt32(strPart.Substring(1, 2)) == 0)
+                            if (Convert.ToInt32(strPart.Substring(1, 2)) == 10 || (Convert.ToInt32(strPart.Substring(1, 2)) == 0 && Convert.ToInt32(strPart) > 0))
                                 strPost += postTxt[strCount - 2] + postFix[strCount - 2, 4];
                         }
                     }

@@ -7,7 +7,7 @@ namespace Brabetia.Business.Core
     public static class StringExtension
     {
 
-        public static string GetHashedTime(string creationTime)
+        public static string GetHashedTime(this string creationTime)
         {
             var codedBytes = Encoding.UTF8.GetBytes(creationTime);
             SHA1CryptoServiceProvider sha1 = new SHA1CryptoServiceProvider();

@@ -48,7 +48,10 @@ namespace Brabetia.Business.Core
             [Description("Predračun")]
             Preracun,
             [Description("Račun")]
-            Standardni
+            Standardni,
+            // imena koja koriste ekrani
+            Racun, UlazniRacun, RacunAutomatskiIzracunPDV, Input, Output, PreInvoice, Advance, Ulazne, Izlazne, Preracuni, PosaljiFakture, ULAZNA, IZLAZNA,
+            Invoice, IncomingInvoice, Basic, Proforma, ProForma, ProformaInvoice, AdvanceInvoice, DebitNote, CreditNote, KalkulacijaZaObradu
         }
         public enum DocumentType
         {
@@ -67,7 +70,11 @@ namespace Brabetia.Business.Core
             [Description("Data u obe valute")]
             DATA_U_OBE_VALUTE,
             [Description("Interni prenos")]
-            INTERNI_PRENOS
+            INTERNI_PRENOS,
+            [Description("Odobrenje")]
+            Odobrenje,
+            [Description("Dokument")]
+            Dokument
         }
         public enum InvoiceCommandType
         {

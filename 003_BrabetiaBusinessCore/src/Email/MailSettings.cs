@@ -1,3 +1,5 @@
+using System.Configuration;
+
 namespace Brabetia.Business.Core.Email
 {
     public static class MailSettings
@@ -6,7 +8,7 @@ namespace Brabetia.Business.Core.Email
 		{
 			get
 			{
-				return "mailcluster.loopia.se";
+				return ConfigurationManager.AppSettings["MailHost"] ?? "mailcluster.loopia.se";
 			}
 		}
 
@@ -15,7 +17,7 @@ namespace Brabetia.Business.Core.Email
 		{
 			get
 			{
-				return "587";
+				return ConfigurationManager.AppSettings["MailPort"] ?? "587";
 			}
 		}
 
@@ -55,7 +57,7 @@ namespace Brabetia.Business.Core.Email
 		{
 			get
 			{
-				return true;
+				return bool.Parse(ConfigurationManager.AppSettings["MailEnableSsl"] ?? "true");
 			}
 		}
 	}

@@ -6,8 +6,10 @@ using Brabetia.Business.ViewModel;
 using Brabetia.Data.Entity;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data;
 using System.Linq;
+using System.ServiceModel;
 
 namespace Brabetia.Business.Repo
 
@@ -41,7 +43,8 @@ namespace Brabetia.Business.Repo
             {
                 NbsCoreService.AuthenticationHeader authenticationHeader = new NbsCoreService.AuthenticationHeader()
                 { UserName = "USERNAME", Password = "PASSWORD", LicenceID = new Guid("00000000-0000-0000-0000-000000000000")};
-                NbsCoreService.CoreServiceSoapClient soapApi = new NbsCoreService.CoreServiceSoapClient();
+                var nbsHost = ConfigurationManager.AppSettings["NbsHost"];
+                NbsCoreService.CoreServiceSoapClient soapApi = new NbsCoreService.CoreServiceSoapClient(new BasicHttpBinding(nbsHost.StartsWith("https") ? BasicHttpSecurityMode.Transport : BasicHttpSecurityMode.None), new EndpointAddress(nbsHost));
                 var nbsPib = pib.ToNullableInt();
                 var nbsMatBroj = matBroj.ToNullableInt();
                 var tabelaKompanije = soapApi.GetCompanyAsync(authenticationHeader, null, null, null, null, nbsMatBroj, nbsPib, null, null).Result.GetCompanyResult.Tables["Company"];

@@ -266,7 +266,7 @@ namespace Brabetia.Business.Repo
                 }
                 else
                 {                   
-                    number = 1;
+                    number = 2;
                     result["date"] = DateTime.Now.Year;
                     result["number"] = number.ToString();
                     var jSettingsValue = JsonConvert.SerializeObject(result);

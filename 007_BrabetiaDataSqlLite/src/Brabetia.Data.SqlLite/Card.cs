@@ -103,7 +103,7 @@ namespace Brabetia.Data.SqlLite
             updateCardSql.Append("UPDATE Card SET Id = @Id,PartnerId = @PartnerId,DocumentNumber = @DocumentNumber,DocumentType = @DocumentType" +
                                ",CreateDate = @CreateDate,DocumentDate = @DocumentDate,Debt = @Debt" +
                                ",Demand = @Demand" +
-                               ",Balance = @Balance,Reference = @Reference WHERE PartnerId = @PartnerId");
+                               ",Balance = @Balance,Reference = @Reference WHERE Id = @Id");
 
 
             using (var command = new SQLiteCommand(updateCardSql.ToString(), DbConnection))

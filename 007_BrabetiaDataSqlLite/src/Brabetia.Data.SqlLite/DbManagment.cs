@@ -112,7 +112,7 @@ namespace Brabetia.Data.SqlLite
                     result = command.ExecuteNonQuery();
                 }
 
-                if (result >= 0)
+                if (IsEmpty("Settings"))
                 {
                     #region  &Fill Settings Table with data&
 
@@ -209,7 +209,7 @@ namespace Brabetia.Data.SqlLite
                     result = command.ExecuteNonQuery();
                 }
 
-                if (result >= 0)
+                if (IsEmpty("PoreskaIzuzeca"))
                 {
                     #region  &Fill PoreskaIzuzeca Table with data&
 
@@ -614,6 +614,13 @@ namespace Brabetia.Data.SqlLite
             return query.ToString();
         }
 
+        // CREATE TABLE IF NOT EXISTS vraća 0 i kada tabela postoji: seme se upisuje samo u praznu tabelu
+        private bool IsEmpty(string table)
+        {
+            using (var command = new SQLiteCommand($"SELECT COUNT(*) FROM {table}", DbConnection))
+                return Convert.ToInt32(command.ExecuteScalar()) == 0;
+        }
+
         private static string Escape(JToken token)
         {
             return token?.ToString().Replace("'", "''");
@@ -632,7 +639,7 @@ namespace Brabetia.Data.SqlLite
 
             var verzija = o1["Verzija"].ToString();
 
-            if (CheckMigrationExist(version) == false)
+            if (CheckMigrationExist(verzija) == false)
             {
                 //Update DB
                 #region Update DB

@@ -24,7 +24,7 @@ namespace Brabetia.Data.SqlLite{
                 command.Parameters.AddWithValue("@SifraArtikla", ToSqlText(item.SifraArtikla));
                 command.Parameters.AddWithValue("@Opis", ToSqlText(item.Opis));
                 command.Parameters.AddWithValue("@JedinicaMere", ToSqlText(item.JedinicaMere));
-                command.Parameters.AddWithValue("@Kolicina", ToSqlText(item.Kolicina));
+                command.Parameters.AddWithValue("@Kolicina", item.Kolicina.ToString(culture));
                 command.Parameters.AddWithValue("@JedinicnaCena", item.JedinicnaCena.ToString(culture));
                 command.Parameters.AddWithValue("@BrutoCena", item.BrutoCena.ToString(culture));
                 command.Parameters.AddWithValue("@RabatProcenat", item.RabatProcenat.ToString(culture));
@@ -108,7 +108,7 @@ namespace Brabetia.Data.SqlLite{
                 command.Parameters.AddWithValue("@Opis", ToSqlText(_item.Opis));
                 command.Parameters.AddWithValue("@RedniBroj", ToSqlText(_item.RedniBroj));
                 command.Parameters.AddWithValue("@JedinicaMere", ToSqlText(_item.JedinicaMere));
-                command.Parameters.AddWithValue("@Kolicina", ToSqlText(_item.Kolicina));
+                command.Parameters.AddWithValue("@Kolicina", _item.Kolicina.ToString(culture));
                 command.Parameters.AddWithValue("@JedinicnaCena", _item.JedinicnaCena.ToString(culture));
                 command.Parameters.AddWithValue("@BrutoCena", _item.BrutoCena.ToString(culture));
                 command.Parameters.AddWithValue("@RabatProcenat", _item.RabatProcenat.ToString(culture));

@@ -36,7 +36,7 @@ namespace Brabetia.Controls.Excel
 
             List<ExpandoObject> data = new List<ExpandoObject>();
 
-            if (_currentBlade.ParentBlade.Id == BladeEnums.ProductName.Artikli.ToString())
+            if (_currentBlade.ParentBlade.Id == BladeEnums.ProductName.ProductList.ToString())
             {
                 data = _app.ExcelReporting.ExecuteSql(query);
             }
@@ -69,7 +69,7 @@ namespace Brabetia.Controls.Excel
 
         void Screensetup()
         {
-            if (_currentBlade.ParentBlade.Id == BladeEnums.ProductName.Artikli.ToString())
+            if (_currentBlade.ParentBlade.Id == BladeEnums.ProductName.ProductList.ToString())
             {
                 string t = "select p.Id, p.Sifra, p.KategorijaID, c.Value as Kategorija, p.BarKod, p.Naziv,p.OznakaProizvoda,p.StandardnaKolicina,p.JedinicaMere, p.DobavljacID, p.VPCDobavljaca, p.RabatPr,p.PorezPrDobavljaca,p.MPCDobavljaca,p.ZavisniTrosak,p.ZadnjaNabavnaCena,p.MarzaPr,p.MarzaIznos,p.VeleprodajnaCena,p.Porez, p.MaloprodajnaCena, p.Popust, ps.Name as partner from Product as p" +
                     $" left join category as c on c.Id = p.KategorijaID" +

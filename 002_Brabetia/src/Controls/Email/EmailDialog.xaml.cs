@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net.Mail;
+using Attachment = System.Net.Mail.Attachment;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -13,11 +14,9 @@ using Brabetia.Business.Repo.Extensions;
 using Brabetia.Business.ViewModel;
 using Brabetia.Properties;
 using Brabetia.UI.Core;
-using Brabetia.UI.Core.Converters;
 using ToastNotifications.Lifetime;
 using ToastNotifications.Messages;
 using ToastNotifications.Position;
-using ToastNotifications.Lifetime.Clear;
 using static Brabetia.UI.Core.BladeEnums;
 using Brabetia.Business.Core.Enums;
 using DigitalnaFaktura.Transport;
@@ -212,7 +211,7 @@ namespace Brabetia.Controls.Email
         {
             MailMessage poruka = new MailMessage();
 
-            Racun racun = _app.Invoice.ToTransportRacun(CurrentEntity, _izdavalac, CurrentEntity.Kupac);
+            DigitalnaFaktura.Transport.Racun racun = _app.Invoice.ToTransportRacun(CurrentEntity, _izdavalac, CurrentEntity.Kupac);
 
             PartnerViewModel partner = _app.Partner.GetPartnerByPib(((Obveznik)racun.Kupac).Pib);
 
@@ -235,17 +234,17 @@ namespace Brabetia.Controls.Email
 
             if (!string.IsNullOrEmpty(_invoiceType))
             {
-                html = _app.Invoice.TransformXMLToHTML(doc, selectedSablon, _invoiceType);
-
                 if (_invoiceType != InvoiceType_F.ProformaInvoice.ToString())
                 {
                     doc.AddPartnerDescriptionNode(partner.Napomena);
                 }
+
+                html = _app.Invoice.TransformXMLToHTML(doc, selectedSablon, _invoiceType);
             }
             else
             {
-                html = _app.Invoice.TransformXMLToHTML(doc, selectedSablon, "");
                 doc.AddPartnerDescriptionNode(partner.Napomena);
+                html = _app.Invoice.TransformXMLToHTML(doc, selectedSablon, "");
             }
 
             var pdf = _app.Invoice.GeneratePDF(html);
@@ -331,9 +330,7 @@ namespace Brabetia.Controls.Email
 
                 txtSubject.Text = nazivFirme + "-" + brojFakture + "-" + "za" + "-" + nazivPartnera;
             }
-
-
-            if (_invoiceType == InvoiceType_F.ProformaInvoice.ToString())
+            else if (_invoiceType == InvoiceType_F.ProformaInvoice.ToString())
             {
                 chkXml.Visibility = Visibility.Hidden;
                 chkXml.IsChecked = false;

@@ -322,7 +322,7 @@ namespace Brabetia.Controls.Product
             ProductViewModel selected = dgProducts.SelectedItem as ProductViewModel;
             if (_currentBlade.ParentBlade.Id != BladeEnums.BladeNames.DokumentDetails.ToString())
             {
-                Item itemControl = _currentBlade.ParentBlade.Content as Item;
+                Stavka.Item itemControl = _currentBlade.ParentBlade.Content as Stavka.Item;
                 if (itemControl != null)
                 {
                     itemControl.txtOpis.Text = selected.Naziv;

@@ -11,8 +11,7 @@ namespace Brabetia.Controls.Racun
     using Brabetia.UI.Core;
     using Brabetia.Business.Contracts;
     using Brabetia.Business.Core;
-    using Brabetia.Business.Core.Interface;
-    using Brabetia.Business.Repo;
+        using Brabetia.Business.Repo;
     using Brabetia.Business.Repo.Extensions;
     using Brabetia.Business.ViewModel;
     using Brabetia.UI.Contracts;
@@ -27,6 +26,10 @@ namespace Brabetia.Controls.Racun
 
     using System.IO.Compression;
     using System.Windows.Forms;
+    using System.Configuration;
+    using Brabetia.Business.Core.Extension;
+    using SEF;
+    using SEF.Enums;
 
     /// <summary>
     /// Interaction logic for ZipInvoice.xaml
@@ -147,13 +150,39 @@ namespace Brabetia.Controls.Racun
             }
         }
 
-        async void Send(XmlDocument xml, string primaoci, byte[] pdfInBytes, InvoiceViewModel invoice, X509Certificate2 cert1)
+        async void Send(Racun racun, string primaoci, byte[] pdfInBytes, InvoiceViewModel invoice, X509Certificate2 cert1)
         {
             ToolbarCommands.StartSpin();
 
             if(string.IsNullOrWhiteSpace(_api.ClientId) && string.IsNullOrWhiteSpace(_api.ApiKeySecret))
             {
                 notifier.ShowError("Niste podesili DF konekciju!");
+            }
+            else
+            {
+                try
+                {
+                    racun.PdfImage = Convert.ToBase64String(pdfInBytes);
+                    var sefClient = new SefClient(ConfigurationManager.AppSettings["SefHost"], _api.ApiKeySecret);
+                    var response = await sefClient.SendInvoice(racun.ToUblInvoice21().ToXmlDocument(), pdfInBytes, racun.BrojRacuna, invoice.Kupac.SaljeSeUCRF ? "Yes" : "No");
+                    if (response.Status == RequestStatus.Success)
+                    {
+                        invoice.InvoiceId = response.Data["InvoiceId"].ToString();
+                        invoice.SalesInvoiceId = response.Data["SalesInvoiceId"].ToString();
+                        invoice.DatumSlanja = DateTime.Now;
+                        _app.Invoice.UpdateInvoiceStatus(invoice);
+                        notifier.ShowSuccess($"Uspešno ste poslali račun {invoice.BrojRacuna}! ");
+                    }
+                    else
+                    {
+                        notifier.ShowError(response.Message);
+                    }
+                }
+                catch (Exception e)
+                {
+                    Log.LogToFile(e);
+                    notifier.ShowError("Greska prilikom slanja fakture. Proverite SEF podešavanja!");
+                }
             }
 
             ToolbarCommands.StopSpin();
@@ -193,7 +222,7 @@ namespace Brabetia.Controls.Racun
 
                         if (cert1 != null && cert1.Handle != IntPtr.Zero && !string.IsNullOrWhiteSpace(cert1.SerialNumber))
                         {
-                            Send(x, primaoci, pdf, invoice, cert1);
+                            Send(racun, primaoci, pdf, invoice, cert1);
                         }
                         else
                         {

@@ -18,12 +18,9 @@ namespace Brabetia.Business.Core.Extension
                     var row = new ExpandoObject();
                     for (var fieldCount = 0; fieldCount < rd.FieldCount; fieldCount++)
                     {
-                        if (!rd.IsDBNull(fieldCount))
-                        {
-                            var colName = rd.GetName(fieldCount);
-                            var colValue = rd.GetValue(fieldCount).ToString();
-                            ((IDictionary<string, object>)row).Add(colName, colValue);
-                        }
+                        var colName = rd.GetName(fieldCount);
+                        var colValue = rd.IsDBNull(fieldCount) ? null : rd.GetValue(fieldCount).ToString();
+                        ((IDictionary<string, object>)row).Add(colName, colValue);
                     }
                     rows.Add(row);
                 }

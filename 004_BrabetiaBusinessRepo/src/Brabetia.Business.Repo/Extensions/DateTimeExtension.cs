@@ -6,7 +6,7 @@ namespace Brabetia.Business.Repo.Extensions
     {
         public static string ToUniversalDateTime(this DateTime date)
         {
-            return date.ToString("yyyy-MM-dd hh:mm:ss");
+            return date.ToString("yyyy-MM-dd HH:mm:ss");
         }
     }
 }

@@ -81,7 +81,7 @@ namespace Brabetia.Business.Repo
                 return null;
             }
             InvoiceViewModel ivm = invoice.ToInvoiceViewModel();
-            ivm.Kupac = DataApp.Partner.GetPartnerById(invoice.IdPartner).ToPartnerViewModel();
+            ivm.Dobavljac = ivm.Kupac = DataApp.Partner.GetPartnerById(invoice.IdPartner).ToPartnerViewModel();
             ivm.Stavke = DataApp.Item.GetItemByInvoiceId(invoice.Id).ToItemViewModelList();
             ivm.PoreskeKategorije = DataApp.Invoice.GetPoreskeKategorijeByInvoiceId(invoice.Id).ToInvoicePoreskeKategorijeViewModelList();
             ivm.AvansniRacun = DataApp.Invoice.GetAvansniRacunByInvoiceId(invoice.Id);
@@ -147,7 +147,7 @@ namespace Brabetia.Business.Repo
         public string TransformXMLToHTML(XmlDocument inputXml, string xsltString, string invoiceType)
         {
             XslCompiledTransform xslCompiledTransform = new XslCompiledTransform();
-            xslCompiledTransform.Load(xsltString);
+            xslCompiledTransform.Load(Path.Combine(AppContext.BaseDirectory, xsltString));
             StringBuilder htmlOutput = new StringBuilder();
             TextWriter stringWriter = new StringWriter(htmlOutput);
             XmlReader xmlReader = new XmlNodeReader(inputXml);

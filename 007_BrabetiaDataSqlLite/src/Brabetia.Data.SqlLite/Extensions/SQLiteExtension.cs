@@ -125,13 +125,13 @@ namespace Brabetia.Data.SqlLite.Extensions
 
                 BrojRacuna = reader["BrojRacuna"].ToString(),
                 UsloviPlacanja = reader["UsloviPlacanja"].ToString(),
-                DatumIzdavanja = DateTime.Parse(reader["DatumIzdavanja"].ToString()),
+                DatumIzdavanja = !string.IsNullOrEmpty(reader["DatumIzdavanja"].ToString()) ? DateTime.Parse(reader["DatumIzdavanja"].ToString()) : new DateTime?(),
 
                 DatumPrometa = !string.IsNullOrEmpty(reader["DatumPrometa"].ToString()) ? DateTime.Parse(reader["DatumPrometa"].ToString()) : new DateTime?(),
                 //datum prometa trenutno nije obavezan!!!
 
                 MestoIzdavanja = reader["MestoIzdavanja"].ToString(),
-                Valuta = DateTime.Parse(reader["Valuta"].ToString()),
+                Valuta = !string.IsNullOrEmpty(reader["Valuta"].ToString()) ? DateTime.Parse(reader["Valuta"].ToString()) : new DateTime?(),
                 UkupanIznos = decimal.Parse(reader["UkupanIznos"].ToString()),
                 Napomena = reader["Napomena"].ToString(),
                 IdPartner = reader["IdPartner"].ToString(),
@@ -161,7 +161,7 @@ namespace Brabetia.Data.SqlLite.Extensions
                 DocumentNumber = reader["DocumentNumber"].ToString(),
                 DocumentType = reader["DocumentType"].ToString(),
                 CreateDate = DateTime.Parse(reader["CreateDate"].ToString()),
-                DocumentDate = DateTime.Parse(reader["DocumentDate"].ToString()),
+                DocumentDate = !string.IsNullOrEmpty(reader["DocumentDate"].ToString()) ? DateTime.Parse(reader["DocumentDate"].ToString()) : new DateTime?(),
                 Debt = decimal.Parse(reader["Debt"].ToString()),
                 Demand = decimal.Parse(reader["Demand"].ToString()),
                 Balance = decimal.Parse(reader["Balance"].ToString()),

@@ -11,6 +11,7 @@ namespace Brabetia.UI.Core
             PartnerDetails,
             MenuDetails,
             PodesavanjaDokumenataDetails,
+            Bottom, Partners, Sifarnici, NOVI_PARTNER, ProductList, DokumentDetails
         }
 
         public enum SettingsName
@@ -24,14 +25,16 @@ namespace Brabetia.UI.Core
             BackupDB,
             ScreenDetails,
             LicenseDetails,
-            PodesavanjaDokumenataDetails
+            PodesavanjaDokumenataDetails,
+            SettingsList, Main, API, Firm, FirmData, Certificat, Cert, Sertifikat, Logo, Backup, Templates, ApiReceiver, License
         }
 
         public enum CardName
         {
             CardDetails,
             CardDetailsFirst,
-            CardList
+            CardList,
+            Status, None, NOVO_POCETNO_STANJE
         }
 
         public enum HelpName
@@ -39,17 +42,20 @@ namespace Brabetia.UI.Core
             HelpMenu,
             HelpDetails,
             AboutDetails,
-            ContactDetails
+            ContactDetails,
+            HelpList, List, Details, About
         }
 
         public enum PriloziName
         {
-            PriloziList
+            PriloziList,
+            List, Prilozi
         }
 
         public enum ExportToExcellName
         {
-            ExportToExcel
+            ExportToExcel,
+            ExportToExcell
         }
 
         public enum InvoiceName
@@ -62,29 +68,35 @@ namespace Brabetia.UI.Core
             ConfirmDialog,
             PreInvoiceList,
             PreInvoicePick,
-            EmailDialog
+            EmailDialog,
+            ZipInvoiceList, ZipInvoice, SefInvoiceList, INVOICE_LIST, INVOICE, APPROVE_INVOICE, Ulazne, PreuzeteFakture, FakturaDetaljno, PosaljiFakture,
+            Item, StornoPrompt, Email, Invoice, InvoiceSearch, InvoiceImport, InvoiceImportTemp, AvansniRacuni
         }
 
         public enum PreInvoiceName
         {
-            AvansniRacunList
+            AvansniRacunList,
+            Invoice, List, Racun
         }
 
         public enum PoreskeKategorijeName
         {
             PoreskaKategorijaList,
-            PoreskaKategorijaDetails
+            PoreskaKategorijaDetails,
+            List, ItemList, ItemDetails
         }
 
         public enum ProductName
         {
             ProductDetails,
-            ProductList
+            ProductList,
+            Products, Artikli
         }
         public enum ItemName
         {
             ItemDetails,
-            ItemList
+            ItemList,
+            Item, List, Stavka, Stavke
         }
     }
 }

@@ -7,6 +7,6 @@ namespace Brabetia.UI.Core
     {
         public string Title { get; set; }
         public ImageSource Icon { get; set; }
-        public object Bag { get; set; }
+        public dynamic Bag { get; set; }
     }
 }

@@ -26,7 +26,7 @@ using UblSharp.CoreComponentTypes;
 using SEF;
 using SEF.Enums;
 using static System.Windows.Application;
-using Brabetia.UI.Core.BladeEnums;
+using static Brabetia.UI.Core.BladeEnums;
 using Brabetia.Business.Core.Extension;
 using Brabetia.Data.Entity;
 using Contacts = Brabetia.Business.Contracts;
@@ -881,7 +881,7 @@ namespace Brabetia.Controls.Racun
                 CardViewModel cardItem = new CardViewModel();
                 cardItem.Id = _app.Card.GenerateCardId().ToString();
                 cardItem.PartnerId = _currentEntity.Dobavljac.Id;
-                cardItem.DocumentType = EnumHelper.GetDescription(Brabetia.Business.Core.Enums.DocumentType.Izlazna);
+                cardItem.DocumentType = EnumHelper.GetDescription(Brabetia.Business.Core.Enums.DocumentType.Izlazni);
                 cardItem.DocumentNumber = _currentEntity.BrojRacuna;
                 cardItem.CreateDate = System.DateTime.Now.Date;
                 cardItem.DocumentDate = _currentEntity.DatumIzdavanja;
@@ -891,13 +891,13 @@ namespace Brabetia.Controls.Racun
                 {
                     if (_invoiceType == InvoiceType_F.Racun.ToString())
                     {
-                        cardItem.DocumentType = EnumHelper.GetDescription(Brabetia.Business.Core.Enums.DocumentType.Izlazna);
+                        cardItem.DocumentType = EnumHelper.GetDescription(Brabetia.Business.Core.Enums.DocumentType.Izlazni);
                         cardItem.Debt = _currentEntity.UkupanIznos;
                         cardItem.Demand = 0;
                     }
                     if (_invoiceType == InvoiceType_F.UlazniRacun.ToString())
                     {
-                        cardItem.DocumentType = EnumHelper.GetDescription(Brabetia.Business.Core.Enums.DocumentType.Ulazna);
+                        cardItem.DocumentType = EnumHelper.GetDescription(Brabetia.Business.Core.Enums.DocumentType.Ulazni);
                         cardItem.Debt = 0;
                         cardItem.Demand = _currentEntity.UkupanIznos;
                     }
@@ -925,7 +925,7 @@ namespace Brabetia.Controls.Racun
                     GetStatus(CurrentEntity.SalesInvoiceId);
                     ToolbarSetup();
                 }
-                else if (response.Status == RequestStatus.Error)
+                else if (response.Status == RequestStatus.Error || response.Status == RequestStatus.BadRequest)
                 {
                     //odgovor ima elemente kao sto je message u sebi
                     string msg = response.Message;
@@ -994,12 +994,12 @@ namespace Brabetia.Controls.Racun
                 else if (response.Status == RequestStatus.Error)
                 {
                     //odgovor ima elemente kao sto je message u sebi
-                    string msg = (response.Data["Message"]).ToString() ?? "";
+                    string msg = response.Message;
                     notifier.ShowError(msg);
                 }
                 else if (response.Status == RequestStatus.Exception)
                 {
-                    string msg = (response.Data["Message"]).ToString() ?? "";
+                    string msg = response.Message;
                     notifier.ShowError(msg);
                 }
             }
@@ -1075,7 +1075,7 @@ namespace Brabetia.Controls.Racun
 
                                 var saljeseucrf = _partner.SaljeSeUCRF ? "Yes" : "No";
 
-                                Send(ublXmlInvoice, pdfInBytes, ttRacun.BrojRacuna, saljeseucrf);
+                                Send(ublXmlInvoice, pdfInBytes, requestId, saljeseucrf);
                             }
                             else
                             {
@@ -1187,7 +1187,7 @@ namespace Brabetia.Controls.Racun
                         CardViewModel cardItem = new CardViewModel();
                         cardItem.Id = _app.Card.GenerateCardId().ToString();
                         cardItem.PartnerId = CurrentEntity.Dobavljac.Id;
-                        cardItem.DocumentType = Brabetia.Business.Core.Enums.DocumentType.Izlazna.ToString();
+                        cardItem.DocumentType = Brabetia.Business.Core.Enums.DocumentType.Izlazni.ToString();
                         cardItem.DocumentNumber = "STORNO_"+CurrentEntity.BrojRacuna;
                         cardItem.CreateDate = System.DateTime.Now;
                         cardItem.DocumentDate = CurrentEntity.DatumIzdavanja;
@@ -1432,11 +1432,7 @@ namespace Brabetia.Controls.Racun
                 var ublXmlInvoice = ttInvoice.ToUblInvoice21().ToXmlDocument();
 
                 var saljeseucrf = _partner.SaljeSeUCRF ? "Yes" : "No";
-                var requestId = ttInvoice.BrojRacuna;
-                if (CurrentEntity.EFakStatus == InvoiceStatusType.Draft.ToString())
-                {
-                    requestId = _app.InvoiceRequest.GetRequestIdForInvoice(CurrentEntity.Id);
-                }
+                var requestId = _app.InvoiceRequest.GetRequestIdForInvoice(CurrentEntity.Id);
 
                 Send(ublXmlInvoice, pdfInBytes, requestId, saljeseucrf);
             }

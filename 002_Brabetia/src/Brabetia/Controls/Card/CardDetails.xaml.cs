@@ -7,7 +7,7 @@ using Brabetia.Business.Core;
 using Brabetia.Business.Core.Enums;
 using Brabetia.Business.ViewModel;
 using Brabetia.UI.Core;
-using Brabetia.UI.Core.BladeEnums;
+using static Brabetia.UI.Core.BladeEnums;
 using ToastNotifications.Messages;
 
 namespace Brabetia.Controls.Card

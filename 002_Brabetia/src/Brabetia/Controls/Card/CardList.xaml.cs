@@ -2,7 +2,7 @@ using System.Windows;
 using Brabetia.Business.ViewModel;
 using Brabetia.Controls.Partner;
 using Brabetia.UI.Core;
-using Brabetia.UI.Core.BladeEnums;
+using static Brabetia.UI.Core.BladeEnums;
 using System.Collections.Generic;
 
 namespace Brabetia.Controls.Card
@@ -107,7 +107,7 @@ namespace Brabetia.Controls.Card
                 Header = "Početno stanje",
                 MinWidth = 260,
                 Entity = _currentBlade.Entity,
-                HelpEntity = Business.Core.Enums.DocumentType.StartingStatus.ToString()
+                HelpEntity = Business.Core.Enums.DocumentType.Pocetno.ToString()
             };
 
             CardDetails control = new CardDetails();

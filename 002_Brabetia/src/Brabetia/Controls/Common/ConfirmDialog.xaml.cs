@@ -8,7 +8,7 @@ using Brabetia.Business.ViewModel;
 using Brabetia.Controls.Racun;
 using Brabetia.Data.Entity;
 using Brabetia.UI.Core;
-using Brabetia.UI.Core.BladeEnums;
+using static Brabetia.UI.Core.BladeEnums;
 using MixModes.Synergy.VisualFramework.Windows;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -96,7 +96,7 @@ namespace Brabetia.Controls.Common
                     CancelInvoice(CurrentEntity.Invoice.SalesInvoiceId, txtKomentar.Text);
                     break;
 
-                case InvoiceCommandType.Accept:
+                case InvoiceCommandType.Approve:
                     if (string.IsNullOrEmpty(txtKomentar.Text))
                     {
                         notifier.ShowWarning(CurrentEntity.WarningMessage);
@@ -105,7 +105,7 @@ namespace Brabetia.Controls.Common
                     ApproveInvoice(CurrentEntity.PurchaseInvoiceId, true, txtKomentar.Text);
                     break;
 
-                case InvoiceCommandType.Reject:
+                case InvoiceCommandType.Decline:
                     if (string.IsNullOrEmpty(txtKomentar.Text))
                     {
                         notifier.ShowWarning(CurrentEntity.WarningMessage);
@@ -219,7 +219,7 @@ namespace Brabetia.Controls.Common
 
                         if (_currentEntity.ParentBlade != null)
                         {
-                            var invoiceDetails = (_currentEntity.ParentBlade as Blade).Content as Invoice;
+                            var invoiceDetails = (_currentEntity.ParentBlade as Blade).Content as Racun.Invoice;
                             invoiceDetails.lblSefStatus.Content = status.Status;
                             invoiceDetails.ToolbarSetup();
                         }
@@ -228,16 +228,16 @@ namespace Brabetia.Controls.Common
                     }
                     else
                     {
-                        if (getStatus.Status.Equals(RequestStatus.BrowserError) || getStatus.Status.Equals(RequestStatus.NotFoundError))
+                        if (getStatus.Status.Equals(RequestStatus.Error) || getStatus.Status.Equals(RequestStatus.BadRequest))
                         {
-                            var msg = getStatus.Data["Message"].ToString() ?? "";
+                            var msg = getStatus.Message;
                             notifier.ShowError(msg);
                         }
                     }
                 }
-                else if (result.Status.Equals(RequestStatus.BrowserError) || result.Status.Equals(RequestStatus.NotFoundError))
+                else if (result.Status.Equals(RequestStatus.Error) || result.Status.Equals(RequestStatus.BadRequest))
                 {
-                    var msg = result.Data["Message"].ToString() ?? "";
+                    var msg = result.Message;
                     notifier.ShowError(msg);
                 }
             }

@@ -3,14 +3,11 @@ using Brabetia.Business.Core;
 using Brabetia.Business.Core.Enums;
 using Brabetia.Business.Core.Extension;
 using Brabetia.Business.Repo.Extensions;
-using Brabetia.Business.Repo.Partner;
 using Brabetia.Business.ViewModel;
 using Brabetia.Controls.Card;
 using Brabetia.Controls.Common;
-using Brabetia.Controls.Invoice;
 using Brabetia.Controls.Partner;
 using Brabetia.UI.Core;
-using Brabetia.UI.Core.Dialogs;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using SEF;
@@ -26,10 +23,11 @@ using Brabetia.Controls.Racun;
 using SEF.Extensions;
 using System.Windows.Forms;
 using System.Configuration;
-using Brabetia.Business.ViewModel.Account;
 using Brabetia.Business.Core.ViewModel;
-using Brabetia.UI.Core.BladeEnums;
+using static Brabetia.UI.Core.BladeEnums;
 using Card = Brabetia.Data.Entity.Card;
+using DocumentType = Brabetia.Business.Core.Enums.DocumentType;
+using SEF.Enums;
 using Brabetia.Data.Entity;
 using System.IO;
 using UblSharp;
@@ -121,7 +119,7 @@ namespace Brabetia.Controls.Racun
                     Name = "ApproveInvoice",
                     Title = "Odobri",
                     Icon = ResourcesUI.CheckSquerO,
-                    Bag = new { Command = InvoiceCommandType.APPROVED },
+                    Bag = new { Command = InvoiceCommandType.Approve },
                     IsEnabled = false
                 };
                 toolbarBtnApprove.Click += Approve_Click;
@@ -132,7 +130,7 @@ namespace Brabetia.Controls.Racun
                     Name = "DeclineInvoice",
                     Title = "Odbij fakturu",
                     Icon = ResourcesUI.WindowCloseO,
-                    Bag = new { Command = InvoiceCommandType.DECLINED },
+                    Bag = new { Command = InvoiceCommandType.Decline },
                     IsEnabled = false
                 };
                 toolbarBtnRejected.Click += Approve_Click;
@@ -160,7 +158,7 @@ namespace Brabetia.Controls.Racun
                 if (statusFakture.Status == RequestStatus.Success)
                 {
                     var fakturaStatus = statusFakture.Data.ToObject<InvoiceStatus>();
-                    if (fakturaStatus.Status != InvoiceStatusType.APPROVED)
+                    if (fakturaStatus.Status != InvoiceStatusType.Approved)
                     {
                         DialogResult dialogRes = MessageBox.Show("Da li ste sigurni da želite da uvezete faktutu koja nije odobrena?", "Faktura nije odobrena!", MessageBoxButtons.YesNo);
                         if (dialogRes == System.Windows.Forms.DialogResult.Yes)
@@ -262,7 +260,7 @@ namespace Brabetia.Controls.Racun
                         Header = "Početno stanje za " + invoice.Dobavljac.Name,
                         MinWidth = 250,
                         Entity = invoice.Dobavljac,
-                        HelpEntity = DocumentType.POTVRDA.ToString(),
+                        HelpEntity = DocumentType.Odobrenje.ToString(),
 
                     };
 
@@ -288,7 +286,7 @@ namespace Brabetia.Controls.Racun
 
                 card.Id = _app.Card.GenerateCardId().ToString();
                 card.PartnerId = invoice.Dobavljac.Id;
-                card.DocumentType = DocumentType.FAKTURA.ToString();
+                card.DocumentType = DocumentType.Ulazni.ToString();
                 card.DocumentNumber = invoice.BrojRacuna;
                 card.CreateDate = DateTime.Now;
                 card.DocumentDate = invoice.DatumIzdavanja;
@@ -334,12 +332,12 @@ namespace Brabetia.Controls.Racun
             Blade approveInv = new Blade
             {
                 Id = InvoiceName.APPROVE_INVOICE.ToString(),
-                Header = btn.Bag.Command == InvoiceCommandType.APPROVED ? "Odobri fakturu" : "Odbij fakturu",
+                Header = btn.Bag.Command == InvoiceCommandType.Approve ? "Odobri fakturu" : "Odbij fakturu",
                 MinWidth = 300,
                 Entity = new ConfirmDialogViewModel
                 {
-                    WarningMessage = btn.Bag.Command == InvoiceCommandType.APPROVED ? "Navedite razlog odobravanja!" : "Navedite razlog odbijanja!",
-                    PopupMessage = btn.Bag.Command == InvoiceCommandType.APPROVED ? "Uspešno ste odobrili fakturu!" : "Uspešno set odbili fakturu!",
+                    WarningMessage = btn.Bag.Command == InvoiceCommandType.Approve ? "Navedite razlog odobravanja!" : "Navedite razlog odbijanja!",
+                    PopupMessage = btn.Bag.Command == InvoiceCommandType.Approve ? "Uspešno ste odobrili fakturu!" : "Uspešno set odbili fakturu!",
                     PurchaseInvoiceId = selektovanaUlaznaIzmena.PurchaseInvoiceId.ToString(),
                     Command = btn.Bag.Command
                 }
@@ -474,7 +472,7 @@ namespace Brabetia.Controls.Racun
                     dgInvoices.ItemsSource = promene.Data;
                     promene.Data.ForEach(promena =>
                     {
-                        var ChangeResponse = JsonConvert.SerializeObject(promena).ToString();
+                        var ChangeResponse = JsonConvert.SerializeObject(new { Status = promena.NewInvoiceStatus, LastModifiedUtc = promena.Date.ToUniversalDateTime(), promena.Comment });
 
 
                        _app.Invoice.UpdateSaleInvoiceStatus(promena.SalesInvoiceId, promena.NewInvoiceStatus, promena.Date.ToUniversalDateTime(),ChangeResponse);
@@ -571,7 +569,7 @@ namespace Brabetia.Controls.Racun
 
                 if (dgInvoices.SelectedItem != null)
                 {
-                    if (((PurchaseChangesResponse)dgInvoices.SelectedItem).NewInvoiceStatus != InvoiceStatusType.APPROVED.ToString())
+                    if (((PurchaseChangesResponse)dgInvoices.SelectedItem).NewInvoiceStatus != InvoiceStatusType.Approved.ToString())
                     {
                         btnApprove.IsEnabled = true;
                         btnDecline.IsEnabled = true;

@@ -1,17 +1,13 @@
-using Brabetia.Business.Contracts.SefApi;
-using Brabetia.Business.Core.Controller;
 using Brabetia.Business.Core.Enums;
 using Brabetia.Business.Core.Extension;
 using Brabetia.Business.Repo.Extensions;
 using Brabetia.Business.ViewModel;
 using Brabetia.Controls.Partner;
-using Brabetia.Data.Entity.Models;
 using Brabetia.Data.SqlLite.Extensions;
 using Brabetia.UI.Core;
-using Brabetia.UI.Core.BladeEnums;
+using static Brabetia.UI.Core.BladeEnums;
 using MixModes.Synergy.VisualFramework.Windows;
 using SEF;
-using SEF.Models.Invoices;
 using System;
 using System.Collections.Generic;
 using System.Configuration;

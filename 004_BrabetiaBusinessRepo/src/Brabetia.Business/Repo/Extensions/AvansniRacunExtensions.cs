@@ -19,28 +19,28 @@ namespace Brabetia.Business.Repo.Extensions
                 BrojRacuna = invoice.BrojRacuna,
                 Datum = invoice.DatumIzdavanja.Value
             };
-            var S20 = invoice.Stavke.FirstOrDefault(a => a.TaxCategory == "S" && a.PoreskaStopa == 20);
-            retVal.S20 = S20 != null ? S20.PoreskaOsnovica : 0;
-            retVal.PdvS20Iznos = S20 != null ? S20.IznosPdv : 0;
-            var S10 = invoice.Stavke.FirstOrDefault(a => a.TaxCategory == "S" && a.PoreskaStopa == 10);
-            retVal.S10 = S10 != null ? S10.PoreskaOsnovica : 0;
-            retVal.PdvS10Iznos = S10 != null ? S10.IznosPdv : 0;
-            var AE = invoice.Stavke.FirstOrDefault(a => a.TaxCategory.ToLower() == "AE".ToLower());
-            retVal.AEIznos = AE != null ? AE.PoreskaOsnovica : 0;
-            var O = invoice.Stavke.FirstOrDefault(a => a.TaxCategory.ToLower() == "O".ToLower());
-            retVal.OIznos = O != null ? O.PoreskaOsnovica : 0;
-            var E = invoice.Stavke.FirstOrDefault(a => a.TaxCategory.ToLower() == "E".ToLower());
-            retVal.EIznos = E != null ? E.PoreskaOsnovica : 0;
-            var R = invoice.Stavke.FirstOrDefault(a => a.TaxCategory.ToLower() == "R".ToLower());
-            retVal.RIznos = R != null ? R.PoreskaOsnovica : 0;
-            var Z = invoice.Stavke.FirstOrDefault(a => a.TaxCategory.ToLower() == "Z".ToLower());
-            retVal.ZIznos = Z != null ? Z.PoreskaOsnovica : 0;
-            var SS = invoice.Stavke.FirstOrDefault(a => a.TaxCategory.ToLower() == "SS".ToLower());
-            retVal.SSIznos = SS != null ? SS.PoreskaOsnovica : 0;
-            var OE = invoice.Stavke.FirstOrDefault(a => a.TaxCategory.ToLower() == "OE".ToLower());
-            retVal.OEIznos = OE != null ? OE.PoreskaOsnovica : 0;
-            var N = invoice.Stavke.FirstOrDefault(a => a.TaxCategory.ToLower() == "N".ToLower());
-            retVal.NIznos = N != null ? N.PoreskaOsnovica : 0;
+            var S20 = invoice.Stavke.Where(a => a.TaxCategory == "S" && a.PoreskaStopa == 20).ToList();
+            retVal.S20 = S20.Sum(a => a.PoreskaOsnovica);
+            retVal.PdvS20Iznos = S20.Sum(a => a.IznosPdv);
+            var S10 = invoice.Stavke.Where(a => a.TaxCategory == "S" && a.PoreskaStopa == 10).ToList();
+            retVal.S10 = S10.Sum(a => a.PoreskaOsnovica);
+            retVal.PdvS10Iznos = S10.Sum(a => a.IznosPdv);
+            var AE = invoice.Stavke.Where(a => a.TaxCategory.ToLower() == "AE".ToLower()).ToList();
+            retVal.AEIznos = AE.Sum(a => a.PoreskaOsnovica);
+            var O = invoice.Stavke.Where(a => a.TaxCategory.ToLower() == "O".ToLower()).ToList();
+            retVal.OIznos = O.Sum(a => a.PoreskaOsnovica);
+            var E = invoice.Stavke.Where(a => a.TaxCategory.ToLower() == "E".ToLower()).ToList();
+            retVal.EIznos = E.Sum(a => a.PoreskaOsnovica);
+            var R = invoice.Stavke.Where(a => a.TaxCategory.ToLower() == "R".ToLower()).ToList();
+            retVal.RIznos = R.Sum(a => a.PoreskaOsnovica);
+            var Z = invoice.Stavke.Where(a => a.TaxCategory.ToLower() == "Z".ToLower()).ToList();
+            retVal.ZIznos = Z.Sum(a => a.PoreskaOsnovica);
+            var SS = invoice.Stavke.Where(a => a.TaxCategory.ToLower() == "SS".ToLower()).ToList();
+            retVal.SSIznos = SS.Sum(a => a.PoreskaOsnovica);
+            var OE = invoice.Stavke.Where(a => a.TaxCategory.ToLower() == "OE".ToLower()).ToList();
+            retVal.OEIznos = OE.Sum(a => a.PoreskaOsnovica);
+            var N = invoice.Stavke.Where(a => a.TaxCategory.ToLower() == "N".ToLower()).ToList();
+            retVal.NIznos = N.Sum(a => a.PoreskaOsnovica);
             return retVal;
         }
     }

@@ -5,6 +5,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 using UblSharp;
@@ -210,20 +211,22 @@ namespace Brabetia.Business.Repo.Extensions
             {
                 ItemViewModel stavkaView = new ItemViewModel();
 
-                stavkaView.Id = stavkaObject["StavkaId"].ToString();
+                stavkaView.Id = Guid.NewGuid().ToString();
+                stavkaView.RedniBroj = stavkaObject["StavkaId"].ToString();
                 stavkaView.SifraArtikla = stavkaObject["SifraArtikla"].ToString();
                 stavkaView.Opis = stavkaObject["Opis"].ToString();
                 stavkaView.JedinicaMere = stavkaObject["JedinicaMere"].ToString();
-                stavkaView.Kolicina = decimal.Parse(stavkaObject["Kolicina"].ToString() == "" ? "0" : stavkaObject["Kolicina"].ToString());
-                stavkaView.JedinicnaCena = decimal.Parse(stavkaObject["JedinicnaCena"].ToString() == "" ? "0" : stavkaObject["JedinicnaCena"].ToString());
-                stavkaView.BrutoCena = decimal.Parse(stavkaObject["BrutoCena"].ToString() == "" ? "0" : stavkaObject["BrutoCena"].ToString());
-                stavkaView.RabatProcenat = decimal.Parse(stavkaObject["RabatProcenat"].ToString() == "" ? "0" : stavkaObject["RabatProcenat"].ToString());
-                stavkaView.RabatIznos = decimal.Parse(stavkaObject["RabatIznos"].ToString() == "" ? "0" : stavkaObject["RabatIznos"].ToString());
-                stavkaView.PoreskaOsnovica = decimal.Parse(stavkaObject["PoreskaOsnovica"].ToString() == "" ? "0" : stavkaObject["PoreskaOsnovica"].ToString());
-                stavkaView.PoreskaStopa = (int)(double.Parse(stavkaObject["PoreskaStopa"].ToString() == "" ? "0" : stavkaObject["PoreskaStopa"].ToString()));
-                stavkaView.IznosPdv = decimal.Parse(stavkaObject["IznosPdv"].ToString() == "" ? "0" : stavkaObject["IznosPdv"].ToString());
-                stavkaView.Ukupno = decimal.Parse(stavkaObject["Ukupno"].ToString() == "" ? "0" : stavkaObject["Ukupno"].ToString());
+                stavkaView.Kolicina = decimal.Parse(stavkaObject["Kolicina"].ToString() == "" ? "0" : stavkaObject["Kolicina"].ToString(), CultureInfo.InvariantCulture);
+                stavkaView.JedinicnaCena = decimal.Parse(stavkaObject["JedinicnaCena"].ToString() == "" ? "0" : stavkaObject["JedinicnaCena"].ToString(), CultureInfo.InvariantCulture);
+                stavkaView.BrutoCena = decimal.Parse(stavkaObject["BrutoCena"].ToString() == "" ? "0" : stavkaObject["BrutoCena"].ToString(), CultureInfo.InvariantCulture);
+                stavkaView.RabatProcenat = decimal.Parse(stavkaObject["RabatProcenat"].ToString() == "" ? "0" : stavkaObject["RabatProcenat"].ToString(), CultureInfo.InvariantCulture);
+                stavkaView.RabatIznos = decimal.Parse(stavkaObject["RabatIznos"].ToString() == "" ? "0" : stavkaObject["RabatIznos"].ToString(), CultureInfo.InvariantCulture);
+                stavkaView.PoreskaOsnovica = decimal.Parse(stavkaObject["PoreskaOsnovica"].ToString() == "" ? "0" : stavkaObject["PoreskaOsnovica"].ToString(), CultureInfo.InvariantCulture);
+                stavkaView.PoreskaStopa = (int)(double.Parse(stavkaObject["PoreskaStopa"].ToString() == "" ? "0" : stavkaObject["PoreskaStopa"].ToString(), CultureInfo.InvariantCulture));
+                stavkaView.IznosPdv = decimal.Parse(stavkaObject["IznosPdv"].ToString() == "" ? "0" : stavkaObject["IznosPdv"].ToString(), CultureInfo.InvariantCulture);
+                stavkaView.Ukupno = decimal.Parse(stavkaObject["Ukupno"].ToString() == "" ? "0" : stavkaObject["Ukupno"].ToString(), CultureInfo.InvariantCulture);
                 stavkaView.InternaSifraArtikla = stavkaObject["InternaSifraArtikla"].ToString();
+                stavkaView.TaxCategory = stavkaObject["TaxCategory"]?.ToString();
 
                 invoiceView.Stavke.Add(stavkaView);
             }

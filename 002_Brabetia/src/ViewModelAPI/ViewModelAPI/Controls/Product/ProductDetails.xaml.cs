@@ -1,6 +1,5 @@
 using Brabetia.Business.Core;
 using Brabetia.Business.Core.JediniceMere;
-using Brabetia.Business.Core.Products;
 using Brabetia.Business.ViewModel;
 using Brabetia.Data.SqlLite;
 using Brabetia.UI.Core;

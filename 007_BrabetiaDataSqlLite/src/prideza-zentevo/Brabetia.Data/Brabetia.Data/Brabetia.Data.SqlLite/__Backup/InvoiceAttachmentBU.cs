@@ -15,11 +15,12 @@ namespace Brabetia.Data.SqlLite
             try
             {
                 DbConnection.Open();
-                string run = "INSERT INTO InvoiceAttachment (InvoiceId,FileName,File,MimeType) ";
-                string values = "VALUES (@InvoiceId, @FileName, @File, @MimeType)";
+                string run = "INSERT INTO InvoiceAttachment (Id,InvoiceId,FileName,File,MimeType) ";
+                string values = "VALUES (@Id, @InvoiceId, @FileName, @File, @MimeType)";
                 run = run + values;
                 using (var dbCmd = new SQLiteCommand(run, DbConnection))
                 {
+                    dbCmd.Parameters.AddWithValue("@Id", attachment.Id);
                     dbCmd.Parameters.AddWithValue("@InvoiceId", attachment.InvoiceId);
                     dbCmd.Parameters.AddWithValue("@FileName", attachment.FileName);
                     dbCmd.Parameters.AddWithValue("@File", attachment.File);

@@ -75,7 +75,6 @@ namespace Brabetia.Data.SqlLite
 	                while (reader.Read())
 	                {
                         avansniRacunList.Add(reader.ToAvansniRacunEntity());
-                        break;
 	                }
 	            }
 	        }

@@ -1,0 +1,52 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Brabetia.Business.Core;
+using Brabetia.Business.Core.Enums;
+using Brabetia.Business.Repo.Extensions;
+using Brabetia.Business.ViewModel;
+using Xunit;
+
+namespace Brabetia.Tests
+{
+    public class PrintTests
+    {
+        [Fact]
+        public void SavedInvoiceIsPrintedWithTheStandardTemplate()
+        {
+            var app = TestSetup.App;
+            var kupac = new PartnerViewModel { Id = Guid.NewGuid().ToString("N"), Name = "Štamparija Dunav d.o.o.", PIB = "104455667", Napomena = "Isporuka u magacin", Kupac = true };
+            app.Partner.AddToPartnerTable(kupac);
+            var invoice = new InvoiceViewModel { Id = Guid.NewGuid().ToString("N"), BrojRacuna = "R-77/2024", Dobavljac = kupac, Tip = InvoiceType_F.Standardni.ToString(),
+                DatumIzdavanja = new DateTime(2024, 5, 6), DatumPrometa = new DateTime(2024, 5, 6), Valuta = new DateTime(2024, 5, 21) };
+            invoice.Stavke.Add(new ItemViewModel { Id = "1", RedniBroj = "1", Opis = "Papir A4", JedinicaMere = "H87", Kolicina = 2, JedinicnaCena = 1500, BrutoCena = 3000, PoreskaOsnovica = 3000, PoreskaStopa = 20, IznosPdv = 600, Ukupno = 3600, TaxCategory = "S" });
+            invoice.Stavke.Add(new ItemViewModel { Id = "2", RedniBroj = "2", Opis = "Usluga dostave", JedinicaMere = "HUR", Kolicina = 1, JedinicnaCena = 1000, BrutoCena = 1000, PoreskaOsnovica = 1000, PoreskaStopa = 10, IznosPdv = 100, Ukupno = 1100, TaxCategory = "S" });
+            app.Invoice.AddToInvoice(invoice);
+            var saved = app.Invoice.GetInvoiceById(invoice.Id);
+
+            string text = Print(saved, saved.Tip);
+            foreach (var expected in new[] { "RAČUN R-77/2024", "Štamparija Dunav d.o.o.", "Papir A4", "Usluga dostave", "4.700,00", "četirihiljadesedamstodinara", "Isporuka u magacin" })
+                Assert.Contains(expected, text);
+            Assert.DoesNotContain("PREDRAČUN", text);
+            Assert.Contains("PREDRAČUN R-77/2024", Print(saved, InvoiceType_F.Preracun.ToString()));
+        }
+
+        // as Invoice.xaml.cs OnPdfButtonClick: transport invoice, XML, the nodes the screen adds, template, PDF
+        private static string Print(InvoiceViewModel invoice, string invoiceType)
+        {
+            var app = TestSetup.App;
+            var racun = app.Invoice.ToTransportRacun(invoice, app.Settings.GetFirmDetails(), invoice.Kupac);
+            var xml = app.Invoice.ConvertInvoiceObjectToXML(racun);
+            xml.AddStringToNumberNode(NumberToString.NumberToWord(invoice.UkupanIznos));
+            xml.AddInvoiceAutorNode(racun.OdgovornoLice.PunoIme);
+            xml.AddPartnerDescriptionNode(app.Partner.GetPartnerByPib(racun.Kupac.Pib).Napomena);
+            string html = app.Invoice.TransformXMLToHTML(xml, Resources.GetXSLFile(app.Settings.GetSettingValue("SelectedScreen")), invoiceType);
+            string pdf = Path.Combine(TestSetup.DbDir, Guid.NewGuid().ToString("N") + ".pdf");
+            File.WriteAllBytes(pdf, app.Invoice.GeneratePDF(html));
+            using var pdftotext = Process.Start(new ProcessStartInfo("pdftotext", new[] { "-layout", pdf, "-" }) { RedirectStandardOutput = true });
+            string text = pdftotext.StandardOutput.ReadToEnd();
+            pdftotext.WaitForExit();
+            return text;
+        }
+    }
+}
