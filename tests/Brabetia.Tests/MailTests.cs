@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net.Mail;
+using System.Text;
 using System.Xml.Linq;
 using Brabetia.Business.Core;
 using Brabetia.Business.Core.Email;
@@ -49,7 +50,7 @@ namespace Brabetia.Tests
             Assert.Equal("Brabetia d.o.o.-EM-1/24-za-Kupac EM-1/24", mail.Subject);
             var prilozi = mail.Attachments.ToDictionary(a => a.Name, a => new BinaryReader(a.ContentStream).ReadBytes((int)a.ContentStream.Length));
             Assert.Equal(pdf, prilozi[naziv + ".pdf"]);
-            Assert.StartsWith("%PDF", System.Text.Encoding.ASCII.GetString(pdf, 0, 8));
+            Assert.StartsWith("%PDF", Encoding.ASCII.GetString(pdf, 0, 8));
             var ubl = XDocument.Load(new MemoryStream(prilozi[naziv + ".xml"]));
             Assert.Equal("EM-1/24", ubl.Root.Elements().First(e => e.Name.LocalName == "ID").Value);
         }

@@ -1,10 +1,15 @@
 using System;
 using System.Diagnostics;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Brabetia.Business.Core;
 using Brabetia.Business.Core.Enums;
+using Brabetia.Business.Core.JediniceMere;
+using Brabetia.Business.Core.Params;
 using Brabetia.Business.Repo.Extensions;
 using Brabetia.Business.ViewModel;
+using Newtonsoft.Json;
 using Xunit;
 
 namespace Brabetia.Tests
@@ -29,6 +34,17 @@ namespace Brabetia.Tests
                 Assert.Contains(expected, text);
             Assert.DoesNotContain("PREDRAČUN", text);
             Assert.Contains("PREDRAČUN R-77/2024", Print(saved, InvoiceType_F.Preracun.ToString()));
+        }
+
+        [Fact]
+        public void ScreenDataFilesHoldUnitsAndPdvCategories()
+        {
+            // read as Item.xaml.cs and PoreskaKategorija.xaml.cs read them
+            var units = JsonConvert.DeserializeObject<List<JedinicaMere>>(File.ReadAllText(Resources.JediniceMereJson));
+            Assert.Equal("kom", units.First(a => a.Code == "H87").NameSrbLtn);
+            var param = JsonConvert.DeserializeObject<List<QParam>>(File.ReadAllText(Resources.ParamsJson));
+            Assert.Contains(param.First(a => a.SifParam == "StavkaPDVStatus").Stavke, a => a.Id == "S");
+            Assert.All(param.First(a => a.SifParam == "FakturaPDVStatus").Stavke, a => Assert.NotEmpty(TestSetup.App.PoreskaIzuzeca.GetListByCategoryId(a.Id)));
         }
 
         // as Invoice.xaml.cs OnPdfButtonClick: transport invoice, XML, the nodes the screen adds, template, PDF

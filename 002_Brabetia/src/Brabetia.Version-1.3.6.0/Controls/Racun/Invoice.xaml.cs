@@ -1053,17 +1053,17 @@ namespace Brabetia.Controls.Racun
 
                                 if (!string.IsNullOrEmpty(_invoiceType))
                                 {
-                                    strInvoice = _app.Invoice.TransformXMLToHTML(xDocInvoice, xslPath, _invoiceType);
-
                                     if(_invoiceType != InvoiceType_F.AvansniRacun.ToString())
                                     {
                                         xDocInvoice.AddPartnerDescriptionNode(tmpDobavljac.Napomena);
                                     }
+
+                                    strInvoice = _app.Invoice.TransformXMLToHTML(xDocInvoice, xslPath, _invoiceType);
                                 }
                                 else
                                 {
-                                    strInvoice = _app.Invoice.TransformXMLToHTML(xDocInvoice, xslPath, "");
                                     xDocInvoice.AddPartnerDescriptionNode(tmpDobavljac.Napomena);
+                                    strInvoice = _app.Invoice.TransformXMLToHTML(xDocInvoice, xslPath, "");
                                 }
 
                                 var pdfInBytes = _app.Invoice.GeneratePDF(strInvoice);
@@ -1239,17 +1239,17 @@ namespace Brabetia.Controls.Racun
 
                 if (!string.IsNullOrEmpty(_invoiceType))
                 {
-                    strInvoice = _app.Invoice.TransformXMLToHTML(xDocInvoice, xslPath, _invoiceType);
-
                     if (_invoiceType != InvoiceType_F.AvansniRacun.ToString())
                     {
                         xDocInvoice.AddPartnerDescriptionNode(tmpDobavljac.Napomena);
                     }
+
+                    strInvoice = _app.Invoice.TransformXMLToHTML(xDocInvoice, xslPath, _invoiceType);
                 }
                 else
                 {
-                    strInvoice = _app.Invoice.TransformXMLToHTML(xDocInvoice, xslPath, "");
                     xDocInvoice.AddPartnerDescriptionNode(tmpDobavljac.Napomena);
+                    strInvoice = _app.Invoice.TransformXMLToHTML(xDocInvoice, xslPath, "");
                 }
 
                 var pdfInBytes = _app.Invoice.GeneratePDF(strInvoice);
@@ -1413,17 +1413,17 @@ namespace Brabetia.Controls.Racun
 
                 if (!string.IsNullOrEmpty(_invoiceType))
                 {
-                    strInvoice = _app.Invoice.TransformXMLToHTML(xDocInvoice, xslPath, _invoiceType);
-
                     if (_invoiceType != InvoiceType_F.AvansniRacun.ToString())
                     {
                         xDocInvoice.AddPartnerDescriptionNode(tmpDobavljac.Napomena);
                     }
+
+                    strInvoice = _app.Invoice.TransformXMLToHTML(xDocInvoice, xslPath, _invoiceType);
                 }
                 else
                 {
-                    strInvoice = _app.Invoice.TransformXMLToHTML(xDocInvoice, xslPath, "");
                     xDocInvoice.AddPartnerDescriptionNode(tmpDobavljac.Napomena);
+                    strInvoice = _app.Invoice.TransformXMLToHTML(xDocInvoice, xslPath, "");
                 }
 
                 var pdfInBytes = _app.Invoice.GeneratePDF(strInvoice);
