@@ -22,7 +22,7 @@ namespace Brabetia.Tests
             var app = TestSetup.App;
             var kupac = new PartnerViewModel { Id = Guid.NewGuid().ToString("N"), Name = "Štamparija Dunav d.o.o.", PIB = "104455667", Napomena = "Isporuka u magacin", Kupac = true };
             app.Partner.AddToPartnerTable(kupac);
-            var invoice = new InvoiceViewModel { Id = Guid.NewGuid().ToString("N"), BrojRacuna = "R-77/2024", Dobavljac = kupac, Tip = InvoiceType_F.Standardni.ToString(),
+            var invoice = new InvoiceViewModel { Id = Guid.NewGuid().ToString("N"), BrojRacuna = "R-77/2024", Dobavljac = kupac, Tip = InvoiceType_F.Racun.ToString(),
                 DatumIzdavanja = new DateTime(2024, 5, 6), DatumPrometa = new DateTime(2024, 5, 6), Valuta = new DateTime(2024, 5, 21) };
             invoice.Stavke.Add(new ItemViewModel { Id = "1", RedniBroj = "1", Opis = "Papir A4", JedinicaMere = "H87", Kolicina = 2, JedinicnaCena = 1500, BrutoCena = 3000, PoreskaOsnovica = 3000, PoreskaStopa = 20, IznosPdv = 600, Ukupno = 3600, TaxCategory = "S" });
             invoice.Stavke.Add(new ItemViewModel { Id = "2", RedniBroj = "2", Opis = "Usluga dostave", JedinicaMere = "HUR", Kolicina = 1, JedinicnaCena = 1000, BrutoCena = 1000, PoreskaOsnovica = 1000, PoreskaStopa = 10, IznosPdv = 100, Ukupno = 1100, TaxCategory = "S" });

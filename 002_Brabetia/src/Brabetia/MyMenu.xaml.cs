@@ -54,8 +54,8 @@ namespace Brabetia
             blade.Id = InvoiceName.InvoiceList.ToString();
             blade.Header = "Ulazni računi";
             blade.MinWidth = 500;
-            blade.Entity = InvoiceType_F.Input;
-            blade.HelpEntity = InvoiceType_F.Input.ToString();
+            blade.Entity = InvoiceType_F.UlazniRacun;
+            blade.HelpEntity = InvoiceType_F.UlazniRacun.ToString();
 
             InvoiceList invoiceList = new InvoiceList();
             blade.Content = invoiceList;
@@ -68,8 +68,8 @@ namespace Brabetia
             blade.Id = InvoiceName.InvoiceList.ToString();
             blade.Header = "Izlazni računi";
             blade.MinWidth = 500;
-            blade.Entity = InvoiceType_F.Output;
-            blade.HelpEntity = InvoiceType_F.Output.ToString(); 
+            blade.Entity = InvoiceType_F.Racun;
+            blade.HelpEntity = InvoiceType_F.Racun.ToString(); 
 
             InvoiceList invoiceList = new InvoiceList();
             blade.Content = invoiceList;
@@ -143,8 +143,8 @@ namespace Brabetia
             blade.Id = InvoiceName.InvoiceList.ToString();
             blade.Header = "Predračuni";
             blade.MinWidth = 500;
-            blade.Entity = InvoiceType_F.PreInvoice;
-            blade.HelpEntity = InvoiceType_F.PreInvoice.ToString();
+            blade.Entity = InvoiceType_F.Preracun;
+            blade.HelpEntity = InvoiceType_F.Preracun.ToString();
 
             InvoiceList invoiceList = new InvoiceList();
             blade.Content = invoiceList;
@@ -158,7 +158,7 @@ namespace Brabetia
             blade.Id = InvoiceName.SefInvoiceList.ToString();
             blade.Header = "Preuzimanje faktura";
             blade.MinWidth = 740;
-            blade.HelpEntity = InvoiceType_F.Input.ToString();
+            blade.HelpEntity = InvoiceType_F.UlazniRacun.ToString();
 
             ApiInvoiceList apiInvoiceList = new ApiInvoiceList();
             blade.Content = apiInvoiceList;
@@ -171,8 +171,8 @@ namespace Brabetia
             blade.Id = InvoiceName.InvoiceList.ToString();
             blade.Header = "Avasni računi";
             blade.MinWidth = 500;
-            blade.Entity = InvoiceType_F.Advance;
-            blade.HelpEntity = InvoiceType_F.Advance.ToString();
+            blade.Entity = InvoiceType_F.AvansniRacun;
+            blade.HelpEntity = InvoiceType_F.AvansniRacun.ToString();
 
             InvoiceList invoiceList = new InvoiceList();
             blade.Content = invoiceList;

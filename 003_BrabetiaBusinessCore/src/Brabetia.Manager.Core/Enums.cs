@@ -41,17 +41,11 @@ namespace Brabetia.Business.Core
             KnjiznoOdobrenje,
             [Description("Knjižno zaduženje")]
             KnjiznoZaduzenje,
-            [Description("Račun")]
-            Faktura,
             [Description("Avansni račun")]
             AvansniRacun,
             [Description("Predračun")]
             Preracun,
-            [Description("Račun")]
-            Standardni,
-            // imena koja koriste ekrani
-            Racun, UlazniRacun, RacunAutomatskiIzracunPDV, Input, Output, PreInvoice, Advance, Ulazne, Izlazne, Preracuni, PosaljiFakture, ULAZNA, IZLAZNA,
-            Invoice, IncomingInvoice, Basic, Proforma, ProForma, ProformaInvoice, AdvanceInvoice, DebitNote, CreditNote, KalkulacijaZaObradu
+            Racun, UlazniRacun, RacunAutomatskiIzracunPDV
         }
         public enum DocumentType
         {

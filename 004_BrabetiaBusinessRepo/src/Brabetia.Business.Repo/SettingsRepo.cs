@@ -186,7 +186,7 @@ namespace Brabetia.Business.Repo
 
         public string GetNumberJsonYear(string settingsKey)
         {
-            return GetNumberJsonYear(settingsKey, Core.Enums.InvoiceType_F.Faktura);
+            return GetNumberJsonYear(settingsKey, Core.Enums.InvoiceType_F.Racun);
         }
 
         public string GetNumberJsonYear(string settingsKey, Core.Enums.InvoiceType_F tipDok)
@@ -199,6 +199,18 @@ namespace Brabetia.Business.Repo
             int number = 0;
 
             string yearToday="";
+
+            var prefiks = "";
+            switch (tipDok)
+            {
+                default:
+                    prefiks = podesavanjaDokumenta.PrefiksBroja;
+                    break;
+                case InvoiceType_F.AvansniRacun:
+                    prefiks = ConfigurationManager.AppSettings["PrefiksBrojacaAvansniRacun"];
+                    break;
+
+            }
 
             if (json != null)
             {
@@ -218,18 +230,6 @@ namespace Brabetia.Business.Repo
                     number = 1;
                 }
 
-                var prefiks = "";
-                switch (tipDok)
-                {
-                    case InvoiceType_F.Faktura:
-                        prefiks = podesavanjaDokumenta.PrefiksBroja;
-                        break;
-                    case InvoiceType_F.AvansniRacun:
-                        prefiks = ConfigurationManager.AppSettings["PrefiksBrojacaAvansniRacun"];
-                        break;
-
-                }
-
                 return prefiks + number.ToString("D2").PadLeft(int.Parse(podesavanjaDokumenta.Brojac), '0') + podesavanjaDokumenta.SufiksBroja + "-" + yearToday;
             }
             else
@@ -238,7 +238,7 @@ namespace Brabetia.Business.Repo
                 yearToday = DateTime.Now.Year.ToString();
                 number = 1;              
 
-                return podesavanjaDokumenta.PrefiksBroja + number.ToString("D2").PadLeft(int.Parse(podesavanjaDokumenta.Brojac), '0') + podesavanjaDokumenta.SufiksBroja + "-" + yearToday;
+                return prefiks + number.ToString("D2").PadLeft(int.Parse(podesavanjaDokumenta.Brojac), '0') + podesavanjaDokumenta.SufiksBroja + "-" + yearToday;
             }
         }
 

@@ -60,7 +60,7 @@ namespace Brabetia.Controls.Email
 
             MailMessage poruka = null;
 
-            if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.AdvanceInvoice.ToString() || _currentBlade.HelpEntity.ToString()== InvoiceType_F.Invoice.ToString())
+            if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.AvansniRacun.ToString() || _currentBlade.HelpEntity.ToString()== InvoiceType_F.Racun.ToString())
             {
                 if (!string.IsNullOrEmpty(CurrentEntity.InvoiceId) && Validacija())
                 {
@@ -74,7 +74,7 @@ namespace Brabetia.Controls.Email
                     }
                 }
             } 
-            else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.ProformaInvoice.ToString())
+            else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.Preracun.ToString())
             {
                 try
                 {
@@ -85,7 +85,7 @@ namespace Brabetia.Controls.Email
                 {
                 }
             }
-            else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.IncomingInvoice.ToString())
+            else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.UlazniRacun.ToString())
             {
                 if (Validacija())
                 {
@@ -234,7 +234,7 @@ namespace Brabetia.Controls.Email
 
             if (!string.IsNullOrEmpty(_invoiceType))
             {
-                if (_invoiceType != InvoiceType_F.ProformaInvoice.ToString())
+                if (_invoiceType != InvoiceType_F.Preracun.ToString())
                 {
                     doc.AddPartnerDescriptionNode(partner.Napomena);
                 }
@@ -305,7 +305,7 @@ namespace Brabetia.Controls.Email
 
             string value = _currentBlade.ViewBag?.ToString();
 
-            if (_invoiceType == InvoiceType_F.IncomingInvoice.ToString())
+            if (_invoiceType == InvoiceType_F.UlazniRacun.ToString())
             {
                 var nazivFirme = "";
                 var brojFakture = "";
@@ -330,7 +330,7 @@ namespace Brabetia.Controls.Email
 
                 txtSubject.Text = nazivFirme + "-" + brojFakture + "-" + "za" + "-" + nazivPartnera;
             }
-            else if (_invoiceType == InvoiceType_F.ProformaInvoice.ToString())
+            else if (_invoiceType == InvoiceType_F.Preracun.ToString())
             {
                 chkXml.Visibility = Visibility.Hidden;
                 chkXml.IsChecked = false;

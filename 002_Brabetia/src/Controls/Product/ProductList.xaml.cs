@@ -330,7 +330,7 @@ namespace Brabetia.Controls.Product
                     itemControl.txtRabata.Text = Math.Round((decimal)selected.RabatPr, 2).ToString();
                     itemControl.txtJedCena.Text = Math.Round((decimal)selected.VeleprodajnaCena, 2).ToString();
                     itemControl.cmbPDV.SelectedValue = selected.Porez.ToString();
-                    if ((_currentBlade.ParentBlade.ParentBlade.Entity as InvoiceViewModel).DokTip == InvoiceType_F.KalkulacijaZaObradu.ToString())
+                    if ((_currentBlade.ParentBlade.ParentBlade.Entity as InvoiceViewModel).DokTip == InvoiceType_F.AvansniRacun.ToString())
                         itemControl.cmbJedinicaMere.SelectedValue = "H87";
                     else
                         itemControl.cmbJedinicaMere.SelectedValue = selected.JedinicaMere.ToString();

@@ -24,7 +24,7 @@ namespace Brabetia.Business.Core.Extension
             invoice.ID = racun.BrojRacuna;
             invoice.IssueDate = racun.DatumIzdavanja.ToUblDate();
             invoice.DueDate = racun.Valuta.ToUblDate();
-            invoice.InvoiceTypeCode = ((int)(racun.DokTip == InvoiceType_F.Avansni.ToString() ? UblDocumentCode.AvansniRacun : UblDocumentCode.Racun)).ToString();
+            invoice.InvoiceTypeCode = ((int)(racun.DokTip == InvoiceType_F.AvansniRacun.ToString() ? UblDocumentCode.AvansniRacun : UblDocumentCode.Racun)).ToString();
             invoice.Note.Add(racun.Napomena);
             invoice.DocumentCurrencyCode = racun.CurrencyId;
             invoice.InvoicePeriod.Add(new PeriodType { DescriptionCode = { racun.DatumObracunaPDV } });

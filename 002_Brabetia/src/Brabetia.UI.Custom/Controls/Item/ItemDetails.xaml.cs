@@ -383,13 +383,13 @@ namespace Brabetia.Controls.Partner
 
 
 
-                blade.HelpEntity = Business.Core.Enums.InvoiceType_F.Basic.ToString();
+                blade.HelpEntity = Business.Core.Enums.InvoiceType_F.Racun.ToString();
 
                 var invoice = new Controls.Racun.Invoice();
 
                 _currentBlade.ParentBlade.Entity = CurrentEntity;
 
-                _currentBlade.ParentBlade.HelpEntity = Business.Core.Enums.InvoiceType_F.Basic.ToString();
+                _currentBlade.ParentBlade.HelpEntity = Business.Core.Enums.InvoiceType_F.Racun.ToString();
 
                 blade.Content = invoice;
 
@@ -415,13 +415,13 @@ namespace Brabetia.Controls.Partner
 
 
 
-                blade.HelpEntity = Business.Core.Enums.InvoiceType_F.Proforma.ToString();
+                blade.HelpEntity = Business.Core.Enums.InvoiceType_F.Preracun.ToString();
 
                 var invoice = new Controls.Racun.Invoice();
 
                 _currentBlade.ParentBlade.Entity = CurrentEntity;
 
-                _currentBlade.ParentBlade.HelpEntity = Business.Core.Enums.InvoiceType_F.Proforma.ToString();
+                _currentBlade.ParentBlade.HelpEntity = Business.Core.Enums.InvoiceType_F.Preracun.ToString();
 
                 blade.Content = invoice;
 

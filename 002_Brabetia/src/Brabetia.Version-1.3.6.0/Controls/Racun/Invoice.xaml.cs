@@ -163,7 +163,7 @@ namespace Brabetia.Controls.Racun
             }
             else if (!string.IsNullOrEmpty(_invoiceType))
             {
-                if (_invoiceType == InvoiceType_F.Racun.ToString() || _invoiceType == InvoiceType_F.RacunAutomatskiIzracunPDV.ToString())
+                if (_invoiceType == InvoiceType_F.Racun.ToString() || _invoiceType == InvoiceType_F.RacunAutomatskiIzracunPDV.ToString() || _invoiceType == InvoiceType_F.AvansniRacun.ToString())
                 {
                     ToolbarCommands.tbBtnGrid.Children.Clear();
                     _currentBlade.ToolbarCommands.Clear();
@@ -276,7 +276,7 @@ namespace Brabetia.Controls.Racun
                         _currentBlade.ToolbarCommands.Add(emailButton);
                     }
                 }
-                if (_invoiceType == InvoiceType_F.AvansniRacun.ToString())
+                if (_invoiceType == InvoiceType_F.Preracun.ToString())
                 {
                     ToolbarCommands.tbBtnGrid.Children.Clear();
                     _currentBlade.ToolbarCommands.Clear();
@@ -472,7 +472,7 @@ namespace Brabetia.Controls.Racun
 
                     if(_invoiceType == InvoiceType_F.Racun.ToString() ||
                         _invoiceType == InvoiceType_F.RacunAutomatskiIzracunPDV.ToString() ||
-                        _invoiceType == InvoiceType_F.AvansniRacun.ToString())
+                        _invoiceType == InvoiceType_F.AvansniRacun.ToString() || _invoiceType == InvoiceType_F.Preracun.ToString())
                     {
                         _tekuciRacuni = _app.Settings.GetAllTekuciRacuni();
                         if(_tekuciRacuni.Count > 1)
@@ -484,7 +484,7 @@ namespace Brabetia.Controls.Racun
                             cmbTekuciRacunNaplata.SelectedValue = _izdavalac.TekRacun;
                         }
                     }
-                    if (_invoiceType == InvoiceType_F.AvansniRacun.ToString())
+                    if (_invoiceType == InvoiceType_F.Preracun.ToString())
                     {
                         lblTekuciRacunNaplata.Margin = new Thickness(5, 502, 0, 0);
                         cmbTekuciRacunNaplata.Margin = new Thickness(5, 525, 0, 0);
@@ -533,7 +533,7 @@ namespace Brabetia.Controls.Racun
 
         private void SetupStackPanels()
         {
-            if (_currentBlade.HelpEntity?.ToString() == InvoiceType_F.AvansniRacun.ToString())
+            if (_currentBlade.HelpEntity?.ToString() == InvoiceType_F.Preracun.ToString())
             {
                 priloziStackBorder.Visibility = Visibility.Hidden;
                 pdvKategorijeStackBorder.Visibility = Visibility.Hidden;
@@ -651,17 +651,17 @@ namespace Brabetia.Controls.Racun
                 }
                 else
                 {
-                    if (_invoiceType == InvoiceType_F.AvansniRacun.ToString())
+                    if (_invoiceType == InvoiceType_F.Preracun.ToString())
                     {
                         txtBrojRacuna.Text = _app.Settings.GetPreInvoiceNumberJson();
                     }
                     else
                     {
-                        if (_invoiceType == InvoiceType_F.RacunAutomatskiIzracunPDV.ToString())
+                        if (_invoiceType == InvoiceType_F.RacunAutomatskiIzracunPDV.ToString() || _invoiceType == InvoiceType_F.AvansniRacun.ToString())
                         {
                             if (_app.Settings.GetPodesavanjaDokumenataDetails().BrojRacunaNacin.ToLower() == "true")
                             {
-                                txtBrojRacuna.Text = _app.Settings.GetNumberJsonYear("InvoiceJsonYear", InvoiceType_F.RacunAutomatskiIzracunPDV);
+                                txtBrojRacuna.Text = _app.Settings.GetNumberJsonYear("InvoiceJsonYear", (InvoiceType_F)Enum.Parse(typeof(InvoiceType_F), _invoiceType));
                             }
                             else
                             {
@@ -728,9 +728,9 @@ namespace Brabetia.Controls.Racun
                         {
                             CurrentEntity.Tip = InvoiceType_F.RacunAutomatskiIzracunPDV.ToString();
                         }
-                        if (_invoiceType == InvoiceType_F.AvansniRacun.ToString())
+                        if (_invoiceType == InvoiceType_F.AvansniRacun.ToString() || _invoiceType == InvoiceType_F.Preracun.ToString())
                         {
-                            CurrentEntity.Tip = InvoiceType_F.AvansniRacun.ToString();
+                            CurrentEntity.Tip = _invoiceType;
                         }
                     }
                     else
@@ -819,7 +819,7 @@ namespace Brabetia.Controls.Racun
                 {
                     _app.Invoice.AddToInvoice(CurrentEntity);
                     notifier.ShowSuccess("Uspešno sačuvan račun!");
-                    if(_invoiceType != InvoiceType_F.AvansniRacun.ToString())
+                    if(_invoiceType != InvoiceType_F.Preracun.ToString())
                     {
                         if (jsonItem.BrojRacunaNacin.ToLower() == "true")
                         {
@@ -876,7 +876,7 @@ namespace Brabetia.Controls.Racun
 
         private void CreateCard()
         {
-            if (_invoiceType != InvoiceType_F.AvansniRacun.ToString())
+            if (_invoiceType != InvoiceType_F.AvansniRacun.ToString() && _invoiceType != InvoiceType_F.Preracun.ToString())
             {
                 CardViewModel cardItem = new CardViewModel();
                 cardItem.Id = _app.Card.GenerateCardId().ToString();
@@ -955,7 +955,7 @@ namespace Brabetia.Controls.Racun
             try
             {
                 var response = new RequestResult<JObject>();
-                if (_invoiceType == InvoiceType_F.Racun.ToString() || _invoiceType == InvoiceType_F.RacunAutomatskiIzracunPDV.ToString())
+                if (_invoiceType == InvoiceType_F.Racun.ToString() || _invoiceType == InvoiceType_F.RacunAutomatskiIzracunPDV.ToString() || _invoiceType == InvoiceType_F.AvansniRacun.ToString())
                 {
                     response = await SefClient.GetStatus(salesInvoiceId);
                 }
@@ -970,7 +970,7 @@ namespace Brabetia.Controls.Racun
                     CurrentEntity.InvoiceStatus = status;
                     CurrentEntity.EFakStatus = status.Status.ToString();
 
-                    if (_invoiceType == InvoiceType_F.Racun.ToString() || _invoiceType == InvoiceType_F.RacunAutomatskiIzracunPDV.ToString())
+                    if (_invoiceType == InvoiceType_F.Racun.ToString() || _invoiceType == InvoiceType_F.RacunAutomatskiIzracunPDV.ToString() || _invoiceType == InvoiceType_F.AvansniRacun.ToString())
                     {
                         var statusSerialized = JsonConvert.SerializeObject(status).ToString();
                         _app.Invoice.UpdateSaleInvoiceStatus(salesInvoiceId, status.Status.ToString(),
@@ -1053,7 +1053,7 @@ namespace Brabetia.Controls.Racun
 
                                 if (!string.IsNullOrEmpty(_invoiceType))
                                 {
-                                    if(_invoiceType != InvoiceType_F.AvansniRacun.ToString())
+                                    if(_invoiceType != InvoiceType_F.Preracun.ToString())
                                     {
                                         xDocInvoice.AddPartnerDescriptionNode(tmpDobavljac.Napomena);
                                     }
@@ -1239,7 +1239,7 @@ namespace Brabetia.Controls.Racun
 
                 if (!string.IsNullOrEmpty(_invoiceType))
                 {
-                    if (_invoiceType != InvoiceType_F.AvansniRacun.ToString())
+                    if (_invoiceType != InvoiceType_F.Preracun.ToString())
                     {
                         xDocInvoice.AddPartnerDescriptionNode(tmpDobavljac.Napomena);
                     }
@@ -1413,7 +1413,7 @@ namespace Brabetia.Controls.Racun
 
                 if (!string.IsNullOrEmpty(_invoiceType))
                 {
-                    if (_invoiceType != InvoiceType_F.AvansniRacun.ToString())
+                    if (_invoiceType != InvoiceType_F.Preracun.ToString())
                     {
                         xDocInvoice.AddPartnerDescriptionNode(tmpDobavljac.Napomena);
                     }
@@ -1446,7 +1446,7 @@ namespace Brabetia.Controls.Racun
 
         public void OnStatusButtonClick(object sender, EventArgs e)
         {
-            if (_invoiceType == InvoiceType_F.Racun.ToString() || _invoiceType == InvoiceType_F.RacunAutomatskiIzracunPDV.ToString())
+            if (_invoiceType == InvoiceType_F.Racun.ToString() || _invoiceType == InvoiceType_F.RacunAutomatskiIzracunPDV.ToString() || _invoiceType == InvoiceType_F.AvansniRacun.ToString())
             {
                 GetStatus(CurrentEntity.SalesInvoiceId);
             }

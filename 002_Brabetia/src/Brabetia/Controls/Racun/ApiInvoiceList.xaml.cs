@@ -112,7 +112,7 @@ namespace Brabetia.Controls.Racun
 
 
 
-            if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.ULAZNA.ToString())
+            if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.UlazniRacun.ToString())
             {
                 var toolbarBtnApprove = new ToolbarButton
                 {
@@ -460,13 +460,13 @@ namespace Brabetia.Controls.Racun
             {
                 List<DateTime> dates = dpDatumOd.SelectedDate.Value.GetDateRange(dpDatumDo.SelectedDate.Value).ToList();
 
-                if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.ULAZNA.ToString())
+                if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.UlazniRacun.ToString())
                 {
 
                     var promene = await SefClient.GetUlazneFaktureChanges(dates);
                     dgInvoices.ItemsSource = promene.Data;
                 }
-                else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.IZLAZNA.ToString())
+                else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.Racun.ToString())
                 {
                     var promene = await SefClient.GetIzlazneFaktureChanges(dates);
                     dgInvoices.ItemsSource = promene.Data;
@@ -508,7 +508,7 @@ namespace Brabetia.Controls.Racun
 
         private async void dgInvoices_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.ULAZNA.ToString())
+            if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.UlazniRacun.ToString())
             {
                 selektovanaUlaznaIzmena = (PurchaseChangesResponse)dgInvoices.SelectedItem;
 
@@ -595,7 +595,7 @@ namespace Brabetia.Controls.Racun
                     btnImport.IsEnabled = false;
                 }
             }
-            else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.IZLAZNA.ToString())
+            else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.Racun.ToString())
             {
                 //Prikaz
                 selektovanaIzlaznaIzmena = (SalesChangesResponse)dgInvoices.SelectedItem;
@@ -622,11 +622,11 @@ namespace Brabetia.Controls.Racun
         {
             var dg = (DataGrid)sender;
 
-            if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.ULAZNA.ToString())
+            if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.UlazniRacun.ToString())
             {
                 dg.Columns[1].Visibility = Visibility.Hidden;
             }
-            else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.IZLAZNA.ToString())
+            else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.Racun.ToString())
             {
                 dg.Columns[0].Visibility = Visibility.Hidden;
             }

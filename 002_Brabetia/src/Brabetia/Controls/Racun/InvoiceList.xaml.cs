@@ -96,7 +96,7 @@ namespace Brabetia.Controls.Racun
             else
             {
                 // Dodavanje opcije za novi racun
-                if(_currentBlade.Entity.ToString() != InvoiceType_F.Preracuni.ToString())
+                if(_currentBlade.Entity.ToString() != InvoiceType_F.Preracun.ToString())
                 {
                     var newInvoice = new ToolbarButton
                     {
@@ -109,7 +109,7 @@ namespace Brabetia.Controls.Racun
                 }
 
                 // Dodavanje opcije za novi predracun
-                if (_currentBlade.Entity.ToString() == InvoiceType_F.Preracuni.ToString())
+                if (_currentBlade.Entity.ToString() == InvoiceType_F.Preracun.ToString())
                 {
                     var newPreInvoice = new ToolbarButton
                     {
@@ -132,7 +132,7 @@ namespace Brabetia.Controls.Racun
                 _currentBlade.ToolbarCommands.Add(refresh);
 
                 //Vidi promene 
-                if (_currentBlade.Entity.ToString() == InvoiceType_F.Izlazne.ToString())
+                if (_currentBlade.Entity.ToString() == InvoiceType_F.Racun.ToString())
                 {
                     var changes = new ToolbarButton
                     {
@@ -145,7 +145,7 @@ namespace Brabetia.Controls.Racun
                 }
 
                 // Dodajemo opciju za preuzimanje svih faktura
-                if (_currentBlade.Entity.ToString() == InvoiceType_F.Ulazne.ToString())
+                if (_currentBlade.Entity.ToString() == InvoiceType_F.UlazniRacun.ToString())
                 {
                     var GetAll = new ToolbarButton
                     {
@@ -174,7 +174,7 @@ namespace Brabetia.Controls.Racun
             CheckSelection();
 
             //podešava kolone u tabeli, ukoliko je u pitanju pregled ulaznih faktura prikazujemo naziv dobavljača u koloni 
-            if (_currentBlade.Entity.ToString() == InvoiceType_F.Ulazne.ToString())
+            if (_currentBlade.Entity.ToString() == InvoiceType_F.UlazniRacun.ToString())
             {
                 dgInvoices.Columns[1].Header = "Dobavljač";
             }
@@ -231,7 +231,7 @@ namespace Brabetia.Controls.Racun
                 Id = InvoiceName.PreuzeteFakture.ToString(),
                 Header = "Preuzete fakture",
                 MinWidth = 740,
-                HelpEntity = InvoiceType_F.Ulazne.ToString(),
+                HelpEntity = InvoiceType_F.UlazniRacun.ToString(),
             };          
             
             var invoices = new ApiInvoiceList();
@@ -327,7 +327,7 @@ namespace Brabetia.Controls.Racun
                 Id = InvoiceName.PreuzeteFakture.ToString(),
                 Header = "Izlazne fakture - Promene",
                 MinWidth = 740,
-                HelpEntity = InvoiceType_F.Izlazne.ToString()
+                HelpEntity = InvoiceType_F.Racun.ToString()
 
             };
            
@@ -388,7 +388,7 @@ namespace Brabetia.Controls.Racun
                     var invoiceFromDb = _app.Invoice.GetInvoiceById(invoice.Id);
 
                     //set xml
-                    if(_currentBlade.HelpEntity.ToString() == InvoiceType_F.Ulazne.ToString())
+                    if(_currentBlade.HelpEntity.ToString() == InvoiceType_F.UlazniRacun.ToString())
                     {
                         var ulaznaFaktura = await GetUlaznaInvoiceXml(invoice.PurchaseInvoiceId);
 
@@ -397,7 +397,7 @@ namespace Brabetia.Controls.Racun
 
                         selectedInvoice.ViewBag = ulaznaFaktura;
                     }
-                    else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.Izlazne.ToString() && !string.IsNullOrEmpty(invoice.SalesInvoiceId))
+                    else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.Racun.ToString() && !string.IsNullOrEmpty(invoice.SalesInvoiceId))
                     {
                         var izlaznaFaktura = await GetizlaznaInvoiceXml(invoice.SalesInvoiceId);
 
@@ -487,15 +487,15 @@ namespace Brabetia.Controls.Racun
         {
             var dataGrid = (DataGrid)sender;
 
-            if (_currentBlade.Entity.ToString() == InvoiceType_F.Ulazne.ToString())
+            if (_currentBlade.Entity.ToString() == InvoiceType_F.UlazniRacun.ToString())
             {
                 dataGrid.Columns[3].Visibility = Visibility.Hidden;
             }
-            else if (_currentBlade.Entity.ToString() == InvoiceType_F.Izlazne.ToString() || _currentBlade.Entity.ToString() == InvoiceType_F.PosaljiFakture.ToString())
+            else if (_currentBlade.Entity.ToString() == InvoiceType_F.Racun.ToString())
             {
                 dataGrid.Columns[4].Visibility = Visibility.Hidden;
             }
-            else if (_currentBlade.Entity.ToString() == InvoiceType_F.Preracuni.ToString())
+            else if (_currentBlade.Entity.ToString() == InvoiceType_F.Preracun.ToString())
             {
                 dataGrid.Columns[3].Visibility = Visibility.Hidden;
                 dataGrid.Columns[4].Visibility = Visibility.Hidden;

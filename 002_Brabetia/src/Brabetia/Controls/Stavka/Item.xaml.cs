@@ -85,7 +85,7 @@ namespace Brabetia.Controls.Stavka
 
             cmbJedinicaMere.ItemsSource = JedMereList;
 
-            if (_parent.DokTip == InvoiceType_F.Avansni.ToString())
+            if (_parent.DokTip == InvoiceType_F.AvansniRacun.ToString())
             {
                 txtKolicina.Text = 1.ToString();
                 txtKolicina.IsEnabled = false;
@@ -361,7 +361,7 @@ namespace Brabetia.Controls.Stavka
                     txtKolicina.BorderBrush = Brushes.Red;
                     checkAllTxt = false;
                 }
-                if (_parent.DokTip == InvoiceType_F.Avansni.ToString() && dTxtKolicina > 1)
+                if (_parent.DokTip == InvoiceType_F.AvansniRacun.ToString() && dTxtKolicina > 1)
                 {
                     txtKolicina.BorderBrush = Brushes.Red;
                     notifier.ShowWarning("Kod avansnog računa količina mora biti 1!");
@@ -392,7 +392,7 @@ namespace Brabetia.Controls.Stavka
                 cmbJedinicaMere.BorderBrush = Brushes.Red;
                 checkAllTxt = false;
             }
-            else if (_parent.DokTip == InvoiceType_F.Avansni.ToString() && cmbJedinicaMere.SelectedValue.ToString() != "H87")
+            else if (_parent.DokTip == InvoiceType_F.AvansniRacun.ToString() && cmbJedinicaMere.SelectedValue.ToString() != "H87")
             {
                 notifier.ShowWarning("Kod avansnog računa jedinica mere mora biti komad!");
                 return false;

@@ -231,7 +231,7 @@ namespace Brabetia.Business.Repo.Extensions
                 invoiceView.Stavke.Add(stavkaView);
             }
 
-            invoiceView.Tip = InvoiceType_F.Standardni.ToString();
+            invoiceView.Tip = InvoiceType_F.Racun.ToString();
 
             return invoiceView;
         }
@@ -313,7 +313,7 @@ namespace Brabetia.Business.Repo.Extensions
                 invoiceView.Stavke.Add(stavka);
             }
 
-            invoiceView.Tip = InvoiceType_F.Standardni.ToString();
+            invoiceView.Tip = InvoiceType_F.UlazniRacun.ToString();
             return invoiceView;
         }
 
@@ -392,7 +392,7 @@ namespace Brabetia.Business.Repo.Extensions
                 invoiceView.Stavke.Add(stavka);
             }
 
-            invoiceView.Tip = InvoiceType_F.Standardni.ToString();
+            invoiceView.Tip = InvoiceType_F.UlazniRacun.ToString();
             return invoiceView;
         }
 

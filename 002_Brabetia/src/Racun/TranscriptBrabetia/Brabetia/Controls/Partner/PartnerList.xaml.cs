@@ -61,23 +61,23 @@ namespace Brabetia.Controls.Partner
                 {
                     var invoiceSearch = new Blade();
                     invoiceSearch.Id = BladeEnums.InvoiceName.InvoiceList.ToString();
-                    if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.Invoice.ToString())
+                    if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.Racun.ToString())
                     {
                         invoiceSearch.Header = "Novi račun za: " + Environment.NewLine + " " + partner.Name.ToFitHeader();
                     }
-                    else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.AdvanceInvoice.ToString())
+                    else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.AvansniRacun.ToString())
                     {
                         invoiceSearch.Header = "Novi avansni račun za:" + Environment.NewLine + " " + partner.Name.ToFitHeader();
                     }
-                    else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.DebitNote.ToString())
+                    else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.KnjiznoZaduzenje.ToString())
                     {
                         invoiceSearch.Header = "Novo knjižno zaduženje račun za:" + Environment.NewLine + " " + partner.Name.ToFitHeader();
                     }
-                    else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.CreditNote.ToString())
+                    else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.KnjiznoOdobrenje.ToString())
                     {
                         invoiceSearch.Header = "Novo knjižno odobrenje račun za:" + Environment.NewLine + " " + partner.Name.ToFitHeader();
                     }
-                    else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.ProForma.ToString())
+                    else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.Preracun.ToString())
                     {
                         invoiceSearch.Header = "Novi predračun za:" + Environment.NewLine + " " + partner.Name.ToFitHeader();
                     }

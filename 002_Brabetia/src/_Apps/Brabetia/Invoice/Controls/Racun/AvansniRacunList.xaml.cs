@@ -32,8 +32,8 @@ namespace Brabetia.Controls.Racun
                 Id = InvoiceName.AvansniRacuni.ToString(),
                 Header = "Avasni računi",
                 MinWidth = 500,
-                Entity = Business.Core.Enums.InvoiceType_F.Preracun,
-                HelpEntity = Business.Core.Enums.InvoiceType_F.Preracun.ToString()
+                Entity = Business.Core.Enums.InvoiceType_F.AvansniRacun,
+                HelpEntity = Business.Core.Enums.InvoiceType_F.AvansniRacun.ToString()
             };
 
             var analitikaList = new InvoiceList();
