@@ -155,7 +155,7 @@ namespace Brabetia
         private void btnSef_Click(object sender, RoutedEventArgs e)
         {
             var blade = new Blade();
-            blade.Id = InvoiceName.SefInvoiceList.ToString();
+            blade.Id = InvoiceName.PreuzeteFakture.ToString();
             blade.Header = "Preuzimanje faktura";
             blade.MinWidth = 740;
             blade.HelpEntity = InvoiceType_F.UlazniRacun.ToString();

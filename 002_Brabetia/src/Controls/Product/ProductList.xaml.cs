@@ -59,7 +59,7 @@ namespace Brabetia.Controls.Product
 
         private void InitBlade()
         {
-            _currentBlade = CurrentBlade(UI.Core.BladeEnums.BladeNames.ProductList.ToString());
+            _currentBlade = CurrentBlade(UI.Core.BladeEnums.ProductName.ProductList.ToString());
             CheckSelection();
             ToolbarSetup();
             FillGrid();
@@ -131,7 +131,7 @@ namespace Brabetia.Controls.Product
 
         private void CheckSelection()
         {
-            if (_currentBlade.ParentBlade.Id == BladeEnums.ItemName.Item.ToString())
+            if (_currentBlade.ParentBlade.Id == BladeEnums.ItemName.Stavka.ToString())
             {
                 _selectionMode = true;
             }
@@ -320,7 +320,7 @@ namespace Brabetia.Controls.Product
         private void OnMouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             ProductViewModel selected = dgProducts.SelectedItem as ProductViewModel;
-            if (_currentBlade.ParentBlade.Id != BladeEnums.BladeNames.DokumentDetails.ToString())
+            if (_currentBlade.ParentBlade.Id != BladeEnums.BladeNames.Bottom.ToString())
             {
                 Stavka.Item itemControl = _currentBlade.ParentBlade.Content as Stavka.Item;
                 if (itemControl != null)

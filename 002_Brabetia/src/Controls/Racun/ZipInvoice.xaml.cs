@@ -48,7 +48,7 @@ namespace Brabetia.Controls.Racun
 
         private void InitBlade()
         {
-            _currentBlade = CurrentBlade(BladeEnums.InvoiceName.ZipInvoice.ToString());
+            _currentBlade = CurrentBlade(BladeEnums.InvoiceName.ZipInvoiceList.ToString());
             _listOfInvoices = new List<InvoiceViewModel>();
             _api = new ApiViewModel();
 
@@ -67,7 +67,7 @@ namespace Brabetia.Controls.Racun
                 {
                     var blade = new Blade
                     {
-                        Id = BladeEnums.SettingsName.Sertifikat.ToString(),
+                        Id = BladeEnums.SettingsName.Cert.ToString(),
                         Header = "Podešavanja sertifikata",
                         MinWidth = 940
                     };

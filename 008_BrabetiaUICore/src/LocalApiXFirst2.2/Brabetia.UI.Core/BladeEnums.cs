@@ -11,7 +11,7 @@ namespace Brabetia.UI.Core
             PartnerDetails,
             MenuDetails,
             PodesavanjaDokumenataDetails,
-            Bottom, Partners, Sifarnici, NOVI_PARTNER, ProductList, DokumentDetails
+            Bottom, Sifarnici
         }
 
         public enum SettingsName
@@ -26,7 +26,7 @@ namespace Brabetia.UI.Core
             ScreenDetails,
             LicenseDetails,
             PodesavanjaDokumenataDetails,
-            SettingsList, Main, API, Firm, FirmData, Certificat, Cert, Sertifikat, Logo, Backup, Templates, ApiReceiver, License
+            SettingsList, API, Firm, FirmData, Cert, Logo, Backup, Templates, ApiReceiver, License
         }
 
         public enum CardName
@@ -34,7 +34,7 @@ namespace Brabetia.UI.Core
             CardDetails,
             CardDetailsFirst,
             CardList,
-            Status, None, NOVO_POCETNO_STANJE
+            Status
         }
 
         public enum HelpName
@@ -43,13 +43,13 @@ namespace Brabetia.UI.Core
             HelpDetails,
             AboutDetails,
             ContactDetails,
-            HelpList, List, Details, About
+            HelpList, Details, About
         }
 
         public enum PriloziName
         {
             PriloziList,
-            List, Prilozi
+            Prilozi
         }
 
         public enum ExportToExcellName
@@ -69,34 +69,32 @@ namespace Brabetia.UI.Core
             PreInvoiceList,
             PreInvoicePick,
             EmailDialog,
-            ZipInvoiceList, ZipInvoice, SefInvoiceList, INVOICE_LIST, INVOICE, APPROVE_INVOICE, Ulazne, PreuzeteFakture, FakturaDetaljno, PosaljiFakture,
-            Item, StornoPrompt, Email, Invoice, InvoiceSearch, InvoiceImport, InvoiceImportTemp, AvansniRacuni
+            ZipInvoiceList, PreuzeteFakture, PosaljiFakture, Email, Invoice, InvoiceImport, InvoiceImportTemp, AvansniRacuni
         }
 
         public enum PreInvoiceName
         {
             AvansniRacunList,
-            Invoice, List, Racun
+            Racun
         }
 
         public enum PoreskeKategorijeName
         {
             PoreskaKategorijaList,
             PoreskaKategorijaDetails,
-            List, ItemList, ItemDetails
+            ItemList, ItemDetails
         }
 
         public enum ProductName
         {
             ProductDetails,
-            ProductList,
-            Products, Artikli
+            ProductList
         }
         public enum ItemName
         {
             ItemDetails,
             ItemList,
-            Item, List, Stavka, Stavke
+            Stavka, Stavke
         }
     }
 }

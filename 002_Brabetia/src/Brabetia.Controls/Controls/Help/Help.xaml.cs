@@ -20,7 +20,7 @@ namespace Brabetia.Controls.Help
 
 		private void InitBlade()
 		{
-			_currentBlade = CurrentBlade(BladeEnums.HelpName.List.ToString());
+			_currentBlade = CurrentBlade(BladeEnums.HelpName.HelpList.ToString());
 		}
 
 		private void OnLoaded(object sender, RoutedEventArgs e)

@@ -339,7 +339,7 @@ namespace Brabetia.Controls.Partner
                             GetCards();
 
 
-                            if (_currentBlade.ParentBlade.Id == BladeEnums.InvoiceName.InvoiceImportTemp.ToString())
+                            if (_currentBlade.ParentBlade.Id == BladeEnums.InvoiceName.PreuzeteFakture.ToString())
                             {
                                 _manager.RemovePinnedWindow(_currentBlade);
                             }

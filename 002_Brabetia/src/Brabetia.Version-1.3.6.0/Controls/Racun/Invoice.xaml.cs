@@ -432,7 +432,7 @@ namespace Brabetia.Controls.Racun
         {
             try
             {
-                _currentBlade = CurrentBlade(InvoiceName.Item.ToString());
+                _currentBlade = CurrentBlade(InvoiceName.Invoice.ToString());
                 SetupStackPanels();
 
                 if (_currentBlade.ParentBlade.HelpEntity != null)
@@ -521,7 +521,7 @@ namespace Brabetia.Controls.Racun
                     avansniRacuniBorder.Visibility = Visibility.Collapsed;
                 }
 
-                _partner = _currentBlade.ParentBlade.Entity as PartnerViewModel;
+                _partner = _currentBlade.ParentBlade.Entity as PartnerViewModel ?? CurrentEntity.Dobavljac;
                 _poreskaIzuceca = _app.PoreskaIzuzeca.GetList();
                 OnRefreshButtonClick(this, null);
             }
@@ -1154,7 +1154,7 @@ namespace Brabetia.Controls.Racun
         {
             ToolbarCommands.StartSpin();
             var blade = new Blade();
-            blade.Id = ItemName.Item.ToString();
+            blade.Id = ItemName.Stavka.ToString();
             blade.Header = "Nova stavka";
             blade.MinWidth = 260;
 
@@ -1174,7 +1174,7 @@ namespace Brabetia.Controls.Racun
             if (result == System.Windows.Forms.DialogResult.Yes)
             {
                 var blade = new Blade();
-                blade.Id = InvoiceName.StornoPrompt.ToString();
+                blade.Id = InvoiceName.ConfirmDialog.ToString();
                 blade.Header = "Storniranje fakture";
                 blade.MinWidth = 300;
                 blade.Entity = new ConfirmDialogViewModel
@@ -1195,7 +1195,7 @@ namespace Brabetia.Controls.Racun
                         cardItem.Demand = CurrentEntity.UkupanIznos;
                         var prevBalance = _app.Card.GetSalod(cardItem.PartnerId);
 
-                        cardItem.Balance = prevBalance + cardItem.Debt - cardItem.Demand;
+                        cardItem.Balance = prevBalance + cardItem.Demand - cardItem.Debt;
 
                         _app.Card.AddToCardTable(cardItem);
 
@@ -1481,7 +1481,7 @@ namespace Brabetia.Controls.Racun
         public void OnCancelButtonClick(object sender, EventArgs e)
         {
             var blade = new Blade();
-            blade.Id = InvoiceName.StornoPrompt.ToString();
+            blade.Id = InvoiceName.ConfirmDialog.ToString();
             blade.Header = "Otkazivanje fakture";
             blade.MinWidth = 300;
             blade.Entity = new ConfirmDialogViewModel
@@ -1508,7 +1508,7 @@ namespace Brabetia.Controls.Racun
         private void PdvKategorijeStackPanel_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             var blade = new Blade();
-            blade.Id = PoreskeKategorijeName.List.ToString();
+            blade.Id = PoreskeKategorijeName.ItemList.ToString();
             blade.Header = "Poreske kategorije";
             blade.MinWidth = 400;
             blade.Entity = CurrentEntity;
@@ -1521,7 +1521,7 @@ namespace Brabetia.Controls.Racun
         private void InvoiceStackPanel_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             var blade = new Blade();
-            blade.Id = ItemName.List.ToString();
+            blade.Id = ItemName.Stavke.ToString();
             blade.Header = "Lista stavki";
             blade.MinWidth = 785;
             blade.Entity = CurrentEntity;
@@ -1534,7 +1534,7 @@ namespace Brabetia.Controls.Racun
         private void priloziStack_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             var blade = new Blade();
-            blade.Id = PriloziName.List.ToString();
+            blade.Id = PriloziName.Prilozi.ToString();
             blade.Header = "Priloženi dokumeni";
             blade.MinWidth = 300;
             blade.Entity = CurrentEntity;
@@ -1547,7 +1547,7 @@ namespace Brabetia.Controls.Racun
         private void AvansniRacuniStack_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             var blade = new Blade();
-            blade.Id = PreInvoiceName.List.ToString();
+            blade.Id = PreInvoiceName.Racun.ToString();
             blade.Header = "Priloženi avansni računi";
             blade.MinWidth = 400;
             blade.Entity = CurrentEntity;

@@ -86,7 +86,7 @@ namespace Brabetia.Controls.Card
         {
             Blade blade = new Blade
             {
-                Id = CardName.None.ToString(),
+                Id = CardName.CardDetails.ToString(),
                 Header = "Nova stavka",
                 MinWidth = 260,
                 Entity = _currentBlade.Entity,
@@ -103,7 +103,7 @@ namespace Brabetia.Controls.Card
         {                       
             Blade blade = new Blade
             {
-                Id = CardName.None.ToString(),
+                Id = CardName.CardDetails.ToString(),
                 Header = "Početno stanje",
                 MinWidth = 260,
                 Entity = _currentBlade.Entity,

@@ -49,7 +49,6 @@ namespace Brabetia.Controls.Racun
         private Blade _currentBlade;
         private InvoiceSearchModel searchModel = new InvoiceSearchModel();
         private ApiReceiverViewModel _apiReceiver = new ApiReceiverViewModel();
-        private Invoice invoiceUserControl = new Invoice();
         private PurchaseChangesResponse selektovanaUlaznaIzmena;
         private SalesChangesResponse selektovanaIzlaznaIzmena;
         private ISefClient _sefClient;
@@ -218,7 +217,7 @@ namespace Brabetia.Controls.Racun
                     {
                         Blade filter = new Blade
                         {
-                            Id = BladeNames.NOVI_PARTNER.ToString(),
+                            Id = BladeNames.Sifarnici.ToString(),
                             Header = "Novi partner",
                             MinWidth = 358,
                             HelpEntity = new PartnerViewModel
@@ -256,7 +255,7 @@ namespace Brabetia.Controls.Racun
 
                     Blade blade = new Blade
                     {
-                        Id = CardName.NOVO_POCETNO_STANJE.ToString(),
+                        Id = CardName.CardDetails.ToString(),
                         Header = "Početno stanje za " + invoice.Dobavljac.Name,
                         MinWidth = 250,
                         Entity = invoice.Dobavljac,
@@ -331,7 +330,7 @@ namespace Brabetia.Controls.Racun
             var btn = (ToolbarButton)sender;
             Blade approveInv = new Blade
             {
-                Id = InvoiceName.APPROVE_INVOICE.ToString(),
+                Id = InvoiceName.ConfirmDialog.ToString(),
                 Header = btn.Bag.Command == InvoiceCommandType.Approve ? "Odobri fakturu" : "Odbij fakturu",
                 MinWidth = 300,
                 Entity = new ConfirmDialogViewModel
@@ -359,7 +358,7 @@ namespace Brabetia.Controls.Racun
 
         private void InitBlade()
         {
-            _currentBlade = CurrentBlade(InvoiceName.INVOICE_LIST.ToString());
+            _currentBlade = CurrentBlade(InvoiceName.PreuzeteFakture.ToString());
             ToolbarSetup();
             FillComboBox();
         }
@@ -540,7 +539,7 @@ namespace Brabetia.Controls.Racun
 
                         Blade invoiceBlade = new Blade
                         {
-                            Id = InvoiceName.INVOICE.ToString(),
+                            Id = InvoiceName.Invoice.ToString(),
                             Header = invoice.BrojRacuna ?? "",
                             MinWidth = 387,
                             HelpEntity = _currentBlade.HelpEntity,
@@ -548,9 +547,7 @@ namespace Brabetia.Controls.Racun
                             Entity = invoice,
                         };
 
-                        invoiceBlade.Content = invoiceUserControl;
-
-                        _currentBlade.Entity = invoice.Dobavljac;
+                        invoiceBlade.Content = new Invoice();
 
                         this.Blades.ShowBlade(invoiceBlade, _currentBlade);
 

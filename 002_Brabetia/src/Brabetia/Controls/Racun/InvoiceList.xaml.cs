@@ -29,7 +29,6 @@ namespace Brabetia.Controls.Racun
         private bool _selectionMode = false;
         private Blade _currentBlade = null;
         private List<InvoiceViewModel> listOfInvoices;
-        Invoice invoiceUserControl = new Invoice();
         private ISefClient sefClient = null;
 
         public InvoiceList()
@@ -166,7 +165,7 @@ namespace Brabetia.Controls.Racun
 
             if (defaultId == null)
             {
-                defaultId = InvoiceName.Ulazne.ToString();
+                defaultId = InvoiceName.InvoiceList.ToString();
             }
 
             _currentBlade = CurrentBlade(defaultId);
@@ -193,7 +192,7 @@ namespace Brabetia.Controls.Racun
         //Ukoliko se otvori odkako drugog okna, setuje selekciju
         private void CheckSelection()
         {
-            if (_currentBlade.ParentBlade.Id == PreInvoiceName.Invoice.ToString())
+            if (_currentBlade.ParentBlade.Id == PreInvoiceName.Racun.ToString())
             {
                 Style rowStyle = new Style(typeof(DataGridRow));
                 rowStyle.Setters.Add(new EventSetter(DataGridRow.MouseDoubleClickEvent, new MouseButtonEventHandler(OnMouseDoubleClick)));
@@ -247,7 +246,7 @@ namespace Brabetia.Controls.Racun
             var newBlade = new Blade
             {
                 //potrebno je postaviti Id i header okna
-                Id = BladeNames.Partners.ToString(),
+                Id = BladeNames.PartnerList.ToString(),
                 Header = "Partneri",               
                 MinWidth = 535,
                 HelpEntity = _currentBlade.HelpEntity
@@ -268,7 +267,7 @@ namespace Brabetia.Controls.Racun
         {
             var avansniRacun = (InvoiceViewModel)dgInvoices.SelectedValue;
 
-            if (_currentBlade.ParentBlade.Id == PreInvoiceName.Invoice.ToString())
+            if (_currentBlade.ParentBlade.Id == PreInvoiceName.Racun.ToString())
             {
                 var invoice = _currentBlade.ParentBlade.Entity as InvoiceViewModel;
 
@@ -297,7 +296,7 @@ namespace Brabetia.Controls.Racun
         {
             var avansniRacun = (InvoiceViewModel)dgInvoices.SelectedValue;
 
-            if (_currentBlade.ParentBlade.Id == PreInvoiceName.Invoice.ToString())
+            if (_currentBlade.ParentBlade.Id == PreInvoiceName.Racun.ToString())
             {
                 var invoice = _currentBlade.ParentBlade.Entity as InvoiceViewModel;
 
@@ -378,7 +377,7 @@ namespace Brabetia.Controls.Racun
                     var selectedInvoice = new Blade
                     {
                         //potrebno je postaviti Id i header okna
-                        Id = InvoiceName.FakturaDetaljno.ToString(),
+                        Id = InvoiceName.Invoice.ToString(),
                         Header = invoice.BrojRacuna ?? "",
                         MinWidth = 387,
                         HelpEntity = _currentBlade.HelpEntity
@@ -414,10 +413,7 @@ namespace Brabetia.Controls.Racun
                     selectedInvoice.Entity = invoiceFromDb;
 
                     //child blade
-                    selectedInvoice.Content = invoiceUserControl;
-
-                    //postavlja se atribut dobavljacid iz parent blade
-                    _currentBlade.Entity = invoice.Dobavljac;
+                    selectedInvoice.Content = new Invoice();
 
                     Blades.ShowBlade(selectedInvoice, _currentBlade, true);
                 }

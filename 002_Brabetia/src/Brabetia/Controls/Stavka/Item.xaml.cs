@@ -264,7 +264,7 @@ namespace Brabetia.Controls.Stavka
         private void btnChoseProduct_Click(object sender, RoutedEventArgs e)
         {
             var blade = new Blade();
-            blade.Id = BladeEnums.ProductName.Products.ToString();
+            blade.Id = BladeEnums.ProductName.ProductList.ToString();
             blade.Header = "Artikli";
             blade.MinWidth = 480;
             var artikli = new Product.ProductList();

@@ -27,7 +27,7 @@ namespace Brabetia.Controls.Config
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
 
-            _currentBlade = CurrentBlade(BladeEnums.SettingsName.Main.ToString());
+            _currentBlade = CurrentBlade(BladeEnums.SettingsName.SettingsList.ToString());
         }
 
         private void btnFirm_Click(object sender, RoutedEventArgs e)
@@ -55,7 +55,7 @@ namespace Brabetia.Controls.Config
         private void btnCert_Click(object sender, RoutedEventArgs e)
         {
             Blade blade = new Blade();
-            blade.Id = BladeEnums.SettingsName.Certificat.ToString();
+            blade.Id = BladeEnums.SettingsName.Cert.ToString();
             blade.Header = "Izbor sertifikata";
             blade.MinWidth = 1040;
             Cert cert = new Cert();

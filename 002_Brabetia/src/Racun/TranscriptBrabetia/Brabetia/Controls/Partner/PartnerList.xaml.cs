@@ -57,10 +57,10 @@ namespace Brabetia.Controls.Partner
             var partner = (PartnerViewModel)dgPartners.SelectedValue;
             if (partner != null)
             {
-                if (_currentBlade.ParentBlade.Id == BladeEnums.InvoiceName.InvoiceSearch.ToString())
+                if (_currentBlade.ParentBlade.Id == BladeEnums.InvoiceName.InvoiceList.ToString())
                 {
                     var invoiceSearch = new Blade();
-                    invoiceSearch.Id = BladeEnums.InvoiceName.InvoiceList.ToString();
+                    invoiceSearch.Id = BladeEnums.InvoiceName.Invoice.ToString();
                     if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.Racun.ToString())
                     {
                         invoiceSearch.Header = "Novi račun za: " + Environment.NewLine + " " + partner.Name.ToFitHeader();
@@ -99,7 +99,7 @@ namespace Brabetia.Controls.Partner
                 else
                 {
                     var b = new Blade();
-                    b.Id = BladeEnums.BladeNames.PartnerDetails.ToString();
+                    b.Id = BladeEnums.BladeNames.Sifarnici.ToString();
                     b.Header = partner.Name.ToFitHeader() ?? "";
                     b.MinWidth = 358;
                     b.Entity = partner;
@@ -131,7 +131,7 @@ namespace Brabetia.Controls.Partner
         private void OnAddButtonClick(object sender, EventArgs e)
         {
             var b = new Blade();
-            b.Id = BladeEnums.BladeNames.PartnerDetails.ToString();
+            b.Id = BladeEnums.BladeNames.Sifarnici.ToString();
             b.Header = "Novi partner";
             b.MinWidth = 358;
             b.HelpEntity = "NoviPartner";
