@@ -312,6 +312,7 @@ namespace Brabetia.Controls.Racun
                 }
                 if (_invoiceType == InvoiceType_F.UlazniRacun.ToString())
                 {
+                    _currentBlade.ToolbarCommands.Clear();
                     var viewPdfInvoice = new ToolbarButton()
                     {
                         Name = "ViewInvoice",

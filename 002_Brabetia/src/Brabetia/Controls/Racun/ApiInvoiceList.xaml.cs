@@ -88,6 +88,7 @@ namespace Brabetia.Controls.Racun
 
         private void ToolbarSetup()
         {
+            _currentBlade.ToolbarCommands.Clear();
             //Toolbar
 
             var toolbarBtn = new ToolbarButton
@@ -278,6 +279,7 @@ namespace Brabetia.Controls.Racun
 
                 invoice.BrojRacuna = "UR-" + invoice.BrojRacuna;
                 _app.Invoice.AddToInvoice(invoice);
+                _app.Invoice.UpdatePurchaseInvoiceStatus(invoice.PurchaseInvoiceId, status.Status.ToString(), status.LastModifiedUtc);
 
                 //Upisuje se u dugovnu kartu
 

@@ -67,6 +67,7 @@ namespace Brabetia.Controls.Racun
 
         private void ToolbarSetup()
         {
+            _currentBlade.ToolbarCommands.Clear();
             // za blade opcija da se izabere faktura koja se prilaže
             if (_selectionMode)
             {
