@@ -164,7 +164,7 @@ namespace Brabetia.Controls.Racun
                 {
                     racun.PdfImage = Convert.ToBase64String(pdfInBytes);
                     var sefClient = new SefClient(ConfigurationManager.AppSettings["SefHost"], _api.ApiKeySecret);
-                    var response = await sefClient.SendInvoice(racun.ToUblInvoice21().ToXmlDocument(), pdfInBytes, racun.BrojRacuna, invoice.Kupac.SaljeSeUCRF ? "Yes" : "No");
+                    var response = await sefClient.SendInvoice(racun.ToUblInvoice21().ToXmlDocument(), pdfInBytes, _app.InvoiceRequest.GetRequestIdForInvoice(invoice.Id), invoice.Kupac.SaljeSeUCRF ? "Yes" : "No");
                     if (response.Status == RequestStatus.Success)
                     {
                         invoice.InvoiceId = response.Data["InvoiceId"].ToString();
