@@ -13,8 +13,6 @@ namespace SEF
         NotAccepted,
         TooManyRequests,
         Success = Ok,
-        Exception,
-        BrowserError,
-        NotFoundError
+        Exception
     }
 }
