@@ -166,6 +166,7 @@ namespace UblSharp.CommonAggregateComponents
     public class AllowanceChargeType
     {
         public IndicatorType ChargeIndicator { get => field ??= new(); set; }
+        public List<TextType> AllowanceChargeReason { get => field ??= new(); set; }
         public NumericType MultiplierFactorNumeric { get => field ??= new(); set; }
         public AmountType Amount { get => field ??= new(); set; }
         public AmountType BaseAmount { get => field ??= new(); set; }

@@ -23,10 +23,11 @@ namespace Brabetia.Tests
             var app = TestSetup.App;
             _ = TestSetup.Stubs;
             var invoice = TestSetup.SaveInvoice(InvoiceType_F.Racun.ToString(), "EM-1/24");
+            app.Settings.UpdateSettingsValue("TekRacun", "160-0000000012345-67");
+            // EmailDialog.InitBlade (firm with its account, subject) and PosaljiIzlazniDokument (PDF and UBL XML attached)
             var izdavalac = app.Settings.GetFirmDetails();
+            izdavalac.SelectedTekRacun = izdavalac.TekRacun;
             izdavalac.Name = "Brabetia d.o.o.";
-
-            // EmailDialog.InitBlade (subject) and PosaljiIzlazniDokument (PDF and UBL XML attached)
             string naziv = izdavalac.Name + "-" + invoice.BrojRacuna + "-za-" + invoice.Kupac.Name;
             var racun = app.Invoice.ToTransportRacun(invoice, izdavalac, invoice.Kupac);
             var doc = app.Invoice.ConvertInvoiceObjectToXML(racun).AddStringToNumberNode(NumberToString.NumberToWord(invoice.UkupanIznos))
@@ -53,6 +54,8 @@ namespace Brabetia.Tests
             Assert.StartsWith("%PDF", Encoding.ASCII.GetString(pdf, 0, 8));
             var ubl = XDocument.Load(new MemoryStream(prilozi[naziv + ".xml"]));
             Assert.Equal("EM-1/24", ubl.Root.Elements().First(e => e.Name.LocalName == "ID").Value);
+            Assert.Equal("160-0000000012345-67", ubl.Descendants().Single(e => e.Name.LocalName == "PayeeFinancialAccount").Elements().First().Value);
+            Assert.Contains("Tekući račun: 160-0000000012345-67", PrintTests.PdfText(pdf));
         }
     }
 }

@@ -69,6 +69,8 @@ namespace Brabetia.Tests
             Assert.Equal(2, usluga.InvoicedQuantity.Value);
             Assert.Equal(180, usluga.LineExtensionAmount.Value);
             Assert.Equal(20, usluga.AllowanceCharge.Single().Amount.Value);
+            var rabat = XElement.Parse(xml).Descendants().Single(e => e.Name.LocalName == "AllowanceCharge");
+            Assert.Equal("ChargeIndicator AllowanceChargeReason:Rabat MultiplierFactorNumeric Amount BaseAmount", string.Join(" ", rabat.Elements().Select(e => e.Name.LocalName + (e.Value == "Rabat" ? ":Rabat" : ""))));
             Assert.Equal("AV-1", ubl.BillingReference.Single().InvoiceDocumentReference.ID.Value);
             var oslobodjeno = ubl.TaxTotal[0].TaxSubtotal.Single(s => s.TaxCategory.ID.Value == "E");
             Assert.Equal("PDV-RS-25-2-8", oslobodjeno.TaxCategory.TaxExemptionReasonCode.Value);

@@ -45,7 +45,11 @@ namespace Brabetia.Business.Core
             AvansniRacun,
             [Description("Predračun")]
             Preracun,
-            Racun, UlazniRacun, RacunAutomatskiIzracunPDV
+            [Description("Račun")]
+            Racun,
+            [Description("Račun")]
+            UlazniRacun,
+            RacunAutomatskiIzracunPDV
         }
         public enum DocumentType
         {

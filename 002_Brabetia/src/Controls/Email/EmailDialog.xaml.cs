@@ -302,6 +302,7 @@ namespace Brabetia.Controls.Email
             _partner = _currentBlade.ParentBlade.ParentBlade.Entity as PartnerViewModel;
 
             _izdavalac = _app.Settings.GetFirmDetails();
+            _izdavalac.SelectedTekRacun = _izdavalac.TekRacun;
 
             string value = _currentBlade.ViewBag?.ToString();
 

@@ -202,6 +202,7 @@ namespace Brabetia.Controls.Racun
             foreach (var invoice in _listOfInvoices)
             {
                 Brabetia.Business.Core.ViewModel.FirmViewModel f = _app.Settings.GetFirmDetails();
+                f.SelectedTekRacun = f.TekRacun;
 
                 var racun = _app.Invoice.ToTransportRacun(invoice, f, invoice.Kupac);            
 

@@ -85,7 +85,7 @@ namespace Brabetia.Business.Core.Extension
                 line.LineExtensionAmount = racun.ToUblAmount(stavka.PoreskaOsnovica);
                 if (stavka.RabatIznos != 0)
                 {
-                    line.AllowanceCharge.Add(new AllowanceChargeType { ChargeIndicator = false, MultiplierFactorNumeric = stavka.RabatProcenat, Amount = racun.ToUblAmount(stavka.RabatIznos), BaseAmount = racun.ToUblAmount(stavka.BrutoCena) });
+                    line.AllowanceCharge.Add(new AllowanceChargeType { ChargeIndicator = false, AllowanceChargeReason = { "Rabat" }, MultiplierFactorNumeric = stavka.RabatProcenat, Amount = racun.ToUblAmount(stavka.RabatIznos), BaseAmount = racun.ToUblAmount(stavka.BrutoCena) });
                 }
                 line.Item.Name = stavka.Opis;
                 line.Item.SellersItemIdentification.ID = stavka.SifraArtikla;

@@ -384,9 +384,9 @@ namespace Brabetia.Business.Repo
                 if (index != -1)
                 {
                     outputData = outputData.Insert(index, logo);
-                    outputData = outputData.Replace("logo-wrapper", string.Empty);
                 }
             }
+            outputData = outputData.Replace("logo-wrapper", string.Empty);
             return outputData;
         }
     }

@@ -522,7 +522,7 @@ namespace Brabetia.Controls.Racun
                     avansniRacuniBorder.Visibility = Visibility.Collapsed;
                 }
 
-                _partner = _currentBlade.ParentBlade.Entity as PartnerViewModel ?? CurrentEntity.Dobavljac;
+                _partner = CurrentEntity.Dobavljac?.Id != null ? CurrentEntity.Dobavljac : _currentBlade.ParentBlade.Entity as PartnerViewModel ?? CurrentEntity.Dobavljac;
                 _poreskaIzuceca = _app.PoreskaIzuzeca.GetList();
                 OnRefreshButtonClick(this, null);
             }
