@@ -1,5 +1,5 @@
 // Stand-in for the NBS CoreService (SOAP 1.1): GetCompany answers the Company table from a small register held here,
-// filtered by PIB (taxIdentificationNumber) and matični broj (nationalIdentificationNumber).
+// filtered by PIB (taxIdentificationNumber) and matični broj (nationalIdentificationNumber); a request with neither finds no company.
 using System;
 using System.Configuration;
 using System.Data;
@@ -36,7 +36,7 @@ namespace Brabetia.Stubs
                 int? matBroj = Filter("nationalIdentificationNumber"), pib = Filter("taxIdentificationNumber");
                 var table = new DataTable("Company");
                 foreach (var column in Columns) table.Columns.Add(column);
-                foreach (var row in Register.Where(row => (matBroj == null || int.Parse(row[1]) == matBroj) && (pib == null || int.Parse(row[2]) == pib)))
+                foreach (var row in Register.Where(row => (matBroj != null || pib != null) && (matBroj == null || int.Parse(row[1]) == matBroj) && (pib == null || int.Parse(row[2]) == pib)))
                     table.Rows.Add(row);
                 var dataSet = new DataSet();
                 dataSet.Tables.Add(table);

@@ -1,18 +1,22 @@
 // Stand-in for SEF, the eFaktura public API (/api/publicApi): keeps the invoices it receives, their ids, statuses and each day's
 // change events, and answers from them. /_test/* plays the other side: a supplier's invoice arrives, the buyer answers a sent one.
+// A UBL without a PDF attachment gets, as SEF's visualisation, a PDF of its own data (number, parties, lines, totals) made by wkhtmltopdf.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Threading;
 using System.Xml;
 using System.Xml.Linq;
+using System.Xml.XPath;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
+using NReco.PdfGenerator;
 
 namespace Brabetia.Stubs
 {
@@ -21,8 +25,7 @@ namespace Brabetia.Stubs
         private static readonly JsonSerializerOptions Json = new JsonSerializerOptions();
         private static readonly XNamespace Env = "urn:eFaktura:MinFinrs:envelop:schema";
         private static readonly XNamespace Cbc = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2";
-        private const string BlankPdf = "%PDF-1.1\n1 0 obj<</Type/Catalog/Pages 2 0 R>>endobj\n2 0 obj<</Type/Pages/Kids[3 0 R]/Count 1>>endobj\n"
-            + "3 0 obj<</Type/Page/Parent 2 0 R/MediaBox[0 0 595 842]>>endobj\ntrailer<</Root 1 0 R>>\n%%EOF";
+        private static readonly XNamespace Cac = "urn:oasis:names:specification:ubl:schema:xsd:CommonAggregateComponents-2";
 
         private class SefInvoice
         {
@@ -76,7 +79,7 @@ namespace Brabetia.Stubs
                         return Error("The document is not a UBL 2.1 Invoice or CreditNote.", "ublFile", "InvalidUbl");
                     string pdf = ubl.Descendants(Cbc + "EmbeddedDocumentBinaryObject").FirstOrDefault(e => (string)e.Attribute("mimeCode") == "application/pdf")?.Value;
                     invoice = new SefInvoice { InvoiceId = ++lastId, SalesInvoiceId = ++lastId, PurchaseInvoiceId = ++lastId, Incoming = incoming, RequestId = requestId,
-                                               Ubl = ubl.ToString(), Number = (string)ubl.Element(Cbc + "ID"), Pdf = pdf ?? Convert.ToBase64String(Encoding.ASCII.GetBytes(BlankPdf)) };
+                                               Ubl = ubl.ToString(), Number = (string)ubl.Element(Cbc + "ID"), Pdf = pdf };
                     invoices.Add(invoice);
                     Change(invoice, incoming ? "New" : "Sent", null, date);
                 }
@@ -159,7 +162,28 @@ namespace Brabetia.Stubs
                     new XElement(Env + "SalesInvoiceId", invoice.SalesInvoiceId), new XElement(Env + "PurchaseInvoiceId", invoice.PurchaseInvoiceId),
                     new XElement(Env + "DocumentId", invoice.GlobUniqId), new XElement(Env + "CreationDate", invoice.Created.ToString("yyyy-MM-dd")),
                     new XElement(Env + "SendingDate", invoice.Created.ToString("yyyy-MM-dd")),
-                    new XElement(Env + "DocumentPdf", new XAttribute("mimeCode", "application/pdf"), invoice.Pdf)),
+                    new XElement(Env + "DocumentPdf", new XAttribute("mimeCode", "application/pdf"), invoice.Pdf ??= Visualise(XElement.Parse(invoice.Ubl)))),
                 new XElement(Env + "DocumentBody", XElement.Parse(invoice.Ubl))).ToString();
+
+        // SEF's visualisation of a UBL that carries no PDF: its number, parties, lines and totals as HTML, made a PDF by wkhtmltopdf
+        private static string Visualise(XElement ubl)
+        {
+            var ns = new XmlNamespaceManager(new NameTable());
+            ns.AddNamespace("cac", Cac.NamespaceName);
+            ns.AddNamespace("cbc", Cbc.NamespaceName);
+            string Text(XElement e, string path) => WebUtility.HtmlEncode((string)e.XPathSelectElement(path, ns));
+            string Party(string role) => Text(ubl, $"cac:{role}/cac:Party/cac:PartyName/cbc:Name") + ", PIB " + Text(ubl, $"cac:{role}/cac:Party/cbc:EndpointID");
+            var html = new StringBuilder($"<html><body><h2>{ubl.Name.LocalName} {Text(ubl, "cbc:ID")}</h2><p>Datum: {Text(ubl, "cbc:IssueDate")}<br/>")
+                .Append($"Prodavac: {Party("AccountingSupplierParty")}<br/>Kupac: {Party("AccountingCustomerParty")}</p>")
+                .Append("<table border='1'><tr><th>Rb</th><th>Naziv</th><th>Količina</th><th>Cena</th><th>Osnovica</th></tr>");
+            foreach (var line in ubl.XPathSelectElements("cac:InvoiceLine|cac:CreditNoteLine", ns))
+                html.Append($"<tr><td>{Text(line, "cbc:ID")}</td><td>{Text(line, "cac:Item/cbc:Name")}</td><td>{Text(line, "cbc:InvoicedQuantity|cbc:CreditedQuantity")}</td>")
+                    .Append($"<td>{Text(line, "cac:Price/cbc:PriceAmount")}</td><td>{Text(line, "cbc:LineExtensionAmount")}</td></tr>");
+            html.Append($"</table><p>Osnovica: {Text(ubl, "cac:LegalMonetaryTotal/cbc:TaxExclusiveAmount")}<br/>PDV: {Text(ubl, "cac:TaxTotal/cbc:TaxAmount")}<br/>")
+                .Append($"Za plaćanje: {Text(ubl, "cac:LegalMonetaryTotal/cbc:PayableAmount")} {Text(ubl, "cbc:DocumentCurrencyCode")}</p></body></html>");
+            using var pdf = new MemoryStream();
+            new HtmlToPdfConverter().GeneratePdf(html.ToString(), null, pdf);
+            return Convert.ToBase64String(pdf.ToArray());
+        }
     }
 }

@@ -14,6 +14,7 @@ namespace Brabetia.Tests
             var byMatBroj = partner.DohvatiKompanijuSaNbs("", "21456789");
             Assert.Equal(("110987654", "Novi Sad", "Bulevar oslobođenja 102"), (byMatBroj.Pib, byMatBroj.Mesto, byMatBroj.Adresa1));
             Assert.Null(partner.DohvatiKompanijuSaNbs("109999999", ""));
+            Assert.Null(partner.DohvatiKompanijuSaNbs("3100123458", "")); // 10 digits: asked with neither PIB nor matični broj
         }
     }
 }

@@ -159,6 +159,7 @@ namespace Brabetia.Tests
             var saved = app.Invoice.GetInvoiceById(invoice.Id);
             Assert.Equal(("UR-D-" + pib, "Approved", 2), (saved.BrojRacuna, saved.EFakStatus, saved.Stavke.Count));
             Assert.Equal(pib, saved.Dobavljac.PIB);
+            Assert.Equal(1500m * 1.2m, saved.Stavke.Single(s => s.RedniBroj == "1").Ukupno);
             Assert.Equal(100 + 2900m, app.Card.GetSalod(invoice.Dobavljac.Id));
         }
 

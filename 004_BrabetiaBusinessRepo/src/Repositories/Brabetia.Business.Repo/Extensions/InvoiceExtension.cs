@@ -283,6 +283,7 @@ namespace Brabetia.Business.Repo.Extensions
             {
                 ItemViewModel stavka = new ItemViewModel();
                 stavka.Id = item.ID;
+                stavka.RedniBroj = item.ID;
 
                 stavka.SifraArtikla = item.Item.SellersItemIdentification.ID.Value;
 
@@ -309,7 +310,7 @@ namespace Brabetia.Business.Repo.Extensions
 
                 stavka.PoreskaOsnovica = (decimal)item.LineExtensionAmount.Value;
                 stavka.IznosPdv = stavka.PoreskaOsnovica * ((decimal)stavka.PoreskaStopa / 100);
-                stavka.Ukupno = (decimal)item.LineExtensionAmount.Value;
+                stavka.Ukupno = stavka.PoreskaOsnovica + stavka.IznosPdv;
                 invoiceView.Stavke.Add(stavka);
             }
 
@@ -362,6 +363,7 @@ namespace Brabetia.Business.Repo.Extensions
             {
                 ItemViewModel stavka = new ItemViewModel();
                 stavka.Id = item.ID;
+                stavka.RedniBroj = item.ID;
 
                 stavka.SifraArtikla = item.Item.SellersItemIdentification.ID.Value;
 
@@ -388,7 +390,7 @@ namespace Brabetia.Business.Repo.Extensions
 
                 stavka.PoreskaOsnovica = (decimal)item.LineExtensionAmount.Value;
                 stavka.IznosPdv = stavka.PoreskaOsnovica * ((decimal)stavka.PoreskaStopa / 100);
-                stavka.Ukupno = (decimal)item.LineExtensionAmount.Value;
+                stavka.Ukupno = stavka.PoreskaOsnovica + stavka.IznosPdv;
                 invoiceView.Stavke.Add(stavka);
             }
 
