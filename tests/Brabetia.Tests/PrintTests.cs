@@ -43,8 +43,11 @@ namespace Brabetia.Tests
             var units = JsonConvert.DeserializeObject<List<JedinicaMere>>(File.ReadAllText(Resources.JediniceMereJson));
             Assert.Equal("kom", units.First(a => a.Code == "H87").NameSrbLtn);
             var param = JsonConvert.DeserializeObject<List<QParam>>(File.ReadAllText(Resources.ParamsJson));
+            var faktura = param.First(a => a.SifParam == "FakturaPDVStatus").Stavke;
             Assert.Contains(param.First(a => a.SifParam == "StavkaPDVStatus").Stavke, a => a.Id == "S");
-            Assert.All(param.First(a => a.SifParam == "FakturaPDVStatus").Stavke, a => Assert.NotEmpty(TestSetup.App.PoreskaIzuzeca.GetListByCategoryId(a.Id)));
+            // each item category other than S can be carried on the invoice (Invoice.Check), with its reasons (PoreskaKategorija.xaml.cs)
+            Assert.All(param.First(a => a.SifParam == "StavkaPDVStatus").Stavke.Where(a => a.Id != "S"), a => Assert.Contains(faktura, f => f.Id == a.Id));
+            Assert.All(faktura, a => Assert.NotEmpty(TestSetup.App.PoreskaIzuzeca.GetListByCategoryId(a.Id)));
         }
 
         // as Invoice.xaml.cs OnPdfButtonClick: transport invoice, XML, the nodes the screen adds, template, PDF

@@ -25,6 +25,7 @@ namespace Brabetia.Tests
                 Assert.Contains(table, tables);
             Assert.Equal("true", app.Settings.GetSettingValue("DocumentTypeInit"));
             Assert.Equal("3", app.Settings.GetPodesavanjaDokumenataDetails().Brojac);
+            Assert.Null(app.Settings.GetFirmDetails().PIB); // firm.xaml.cs offers "Pronađi"
             Assert.Equal(4, app.DocumentType.GetAll().Count);
             Assert.Contains(app.DocumentType.GetAll(), d => d.Value == "Primljeni avans");
             var izuzeca = app.PoreskaIzuzeca.GetList();

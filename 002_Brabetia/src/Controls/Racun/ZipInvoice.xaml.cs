@@ -293,13 +293,16 @@ namespace Brabetia.Controls.Racun
 
         private void OnRefreshButtonClick(object sender, RoutedEventArgs e)
         {
-
+            _listOfInvoices = _listOfInvoices.Select(a => _app.Invoice.GetInvoiceById(a.Id)).ToList();
+            txtSearch_TextChanged(this, null);
         }
         #endregion
 
         private void txtSearch_TextChanged(object sender, TextChangedEventArgs e)
         {
-
+            List<InvoiceViewModel> invoices = _listOfInvoices.Where(x => x.BrojRacuna.ToLower().Contains(txtSearch.Text.ToLower()) || x.Kupac.Name.ToLower().Contains(txtSearch.Text.ToLower()) || x.Kupac.PIB.Contains(txtSearch.Text)).ToList();
+            dgInvoices.ItemsSource = null;
+            dgInvoices.ItemsSource = invoices;
         }
 
         private void dgInvoices_SelectionChanged(object sender, SelectionChangedEventArgs e)

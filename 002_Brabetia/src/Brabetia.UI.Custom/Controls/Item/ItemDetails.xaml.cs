@@ -304,6 +304,17 @@ namespace Brabetia.Controls.Partner
 
 
                     partner = (PartnerViewModel)gridPartner.DataContext;
+                    partner.Name = this.txtName.Text;
+                    partner.PIB = this.txtPIB.Text;
+                    partner.MatNumber = this.txtMatNumber.Text;
+                    partner.Address1 = this.txtAddress1.Text;
+                    partner.Address2 = this.txtAddress2.Text;
+                    partner.Address3 = this.txtAddress3.Text;
+                    partner.Zip = this.txtZip.Text;
+                    partner.Place = this.txtPlace.Text;
+                    partner.State = this.txtState.Text;
+                    partner.EMail = this.txtEMail.Text;
+                    partner.Napomena = this.txtNapomena.Text;
 
                     if (!_app.Partner.CheckPibExist(partner.PIB))
                     {

@@ -610,7 +610,8 @@ namespace Brabetia.Controls.Racun
                 }
                 else
                 {
-                    dpValuta.SelectedDate = DateTime.Now;
+                    int.TryParse(_app.Settings.GetSettingValue("Valuta"), out int valuta);
+                    dpValuta.SelectedDate = dpIzdavanje.SelectedDate.Value.AddDays(valuta);
                 }
 
                 if (CurrentEntity.DatumPrometa != null)
@@ -741,7 +742,7 @@ namespace Brabetia.Controls.Racun
                 }
 
                 txtNapomena.Text = CurrentEntity.Napomena;
-                txtUsloviPlacanja.Text = CurrentEntity.UsloviPlacanja;
+                txtUsloviPlacanja.Text = CurrentEntity.UsloviPlacanja ?? (_invoiceType == InvoiceType_F.UlazniRacun.ToString() ? null : _app.Settings.GetSettingValue("UsloviPlacanja"));
 
                 txtBrPonude.Text = CurrentEntity.BrPonude;
             }
@@ -770,12 +771,12 @@ namespace Brabetia.Controls.Racun
                 dpIzdavanje.BorderBrush = Brushes.Red;
                 complete = false;
             }
-            if (dpPromet.SelectedDate == null)
+            if (dpPromet.SelectedDate == null && dpPromet.Visibility == Visibility.Visible)
             {
                 dpPromet.BorderBrush = Brushes.Red;
                 complete = false;
             }
-            if (dpValuta.SelectedDate == null)
+            if (dpValuta.SelectedDate == null && dpValuta.Visibility == Visibility.Visible)
             {
                 dpValuta.BorderBrush = Brushes.Red;
                 complete = false;
@@ -792,7 +793,7 @@ namespace Brabetia.Controls.Racun
             }
 
             var poreskaGroup = CurrentEntity.Stavke.GroupBy(a => a.TaxCategory).ToList();
-            if(poreskaGroup.Count != 1 || poreskaGroup[0].Key != "S")
+            if(pdvKategorijeStackBorder.Visibility == Visibility.Visible && (poreskaGroup.Count != 1 || poreskaGroup[0].Key != "S"))
             {
                 foreach (var kat in poreskaGroup)
                 {
@@ -869,8 +870,8 @@ namespace Brabetia.Controls.Racun
             CurrentEntity.UsloviPlacanja = txtUsloviPlacanja.Text;
             CurrentEntity.Napomena = txtNapomena.Text;
             CurrentEntity.BrPonude = txtBrPonude.Text;
-            CurrentEntity.Valuta = dpValuta.SelectedDate.Value;
-            CurrentEntity.DatumPrometa = dpPromet.SelectedDate.Value;
+            CurrentEntity.Valuta = dpValuta.SelectedDate;
+            CurrentEntity.DatumPrometa = dpPromet.SelectedDate;
             CurrentEntity.DatumIzdavanja = dpIzdavanje.SelectedDate.Value;
             CurrentEntity.DatumObracunaPDV = cmbDatumObracunaPDV.SelectedValue.ToString();
         }
@@ -1323,6 +1324,7 @@ namespace Brabetia.Controls.Racun
             if (_invoiceType == InvoiceType_F.Racun.ToString())
             {
                 avansniRacuniBorder.Visibility = Visibility.Visible;
+                pdvKategorijeStackBorder.Visibility = Visibility.Visible;
             }
             _currentBlade.Entity = null;
             ToolbarSetup();

@@ -185,6 +185,7 @@ namespace Brabetia.Controls.Stavka
                         Stavka = gridItem.DataContext as ItemViewModel;
                         Stavka.Id = _app.Item.GenerateID().ToString();
                         Stavka.RedniBroj = txtRedniBroj.Text;
+                        Stavka.Opis = txtOpis.Text;
                         Stavka.PoreskaOsnovica = Math.Round(Decimal.Parse(String.Format(txtCenaNt.Text)), 2);
                         Stavka.IznosPdv = Math.Round(Decimal.Parse(String.Format(txtIznosPDV.Text)), 2);
                         Stavka.Ukupno = Math.Round(Decimal.Parse(String.Format(txtUkupno.Text)), 2);
