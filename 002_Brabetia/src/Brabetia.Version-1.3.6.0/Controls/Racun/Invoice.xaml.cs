@@ -1293,7 +1293,7 @@ namespace Brabetia.Controls.Racun
                 if (invItem != null)
                 {
                     invItem.DokTip = InvoiceType_F.Racun.ToString();
-                    invItem.DokTipTitle = InvoiceType_F.Racun.ToString();
+                    invItem.DokTipTitle = EnumHelper.GetDescription(InvoiceType_F.Racun);
                     CurrentEntity.DokTipTitleCir = invItem.DokTipTitle.ToSerbianCyrilic();
 
                     invItem.Tip = InvoiceType_F.Racun.ToString();
@@ -1315,8 +1315,9 @@ namespace Brabetia.Controls.Racun
                     invItem.DatumPrometa = System.DateTime.Now.Date;
                     dpPromet.SelectedDate = System.DateTime.Now.Date;
 
-                    invItem.Valuta = System.DateTime.Now.Date;
-                    dpValuta.SelectedDate = System.DateTime.Now.Date;
+                    int.TryParse(_app.Settings.GetSettingValue("Valuta"), out int valuta);
+                    invItem.Valuta = System.DateTime.Now.Date.AddDays(valuta);
+                    dpValuta.SelectedDate = invItem.Valuta;
 
                     _currentBlade.Header = invItem.BrojRacuna;
                 }
