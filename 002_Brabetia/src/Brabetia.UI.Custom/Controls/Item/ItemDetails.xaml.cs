@@ -266,22 +266,23 @@ namespace Brabetia.Controls.Partner
 
             if (CanSave())
             {
+                PartnerViewModel partner = new PartnerViewModel();
+
+                partner = (PartnerViewModel)gridPartner.DataContext;
+                partner.Name = this.txtName.Text;
+                partner.PIB = this.txtPIB.Text;
+                partner.MatNumber = this.txtMatNumber.Text;
+                partner.Address1 = this.txtAddress1.Text;
+                partner.Address2 = this.txtAddress2.Text;
+                partner.Address3 = this.txtAddress3.Text;
+                partner.Zip = this.txtZip.Text;
+                partner.Place = this.txtPlace.Text;
+                partner.State = this.txtState.Text;
+                partner.EMail = this.txtEMail.Text;
+                partner.Napomena = this.txtNapomena.Text;
+
                 if (CurrentEntity != null)
                 {
-                    PartnerViewModel partner = new PartnerViewModel();
-
-                    partner = (PartnerViewModel)gridPartner.DataContext;
-                    partner.Name = this.txtName.Text;
-                    partner.PIB = this.txtPIB.Text;
-                    partner.MatNumber = this.txtMatNumber.Text;
-                    partner.Address1 = this.txtAddress1.Text;
-                    partner.Address2 = this.txtAddress2.Text;
-                    partner.Address3 = this.txtAddress3.Text;
-                    partner.Zip = this.txtZip.Text;
-                    partner.Place = this.txtPlace.Text;
-                    partner.State = this.txtState.Text;
-                    partner.EMail = this.txtEMail.Text;
-                    partner.Napomena = this.txtNapomena.Text;
                     partner.SifraPartnera = this.txtSifraPartnera.Text;
                     partner.Kupac = this.cbKupac.IsChecked.Value;
                     partner.Dobavljac = this.cbDobavljac.IsChecked.Value;
@@ -298,24 +299,6 @@ namespace Brabetia.Controls.Partner
                 }
                 else
                 {
-
-                    PartnerViewModel partner = new PartnerViewModel();
-
-
-
-                    partner = (PartnerViewModel)gridPartner.DataContext;
-                    partner.Name = this.txtName.Text;
-                    partner.PIB = this.txtPIB.Text;
-                    partner.MatNumber = this.txtMatNumber.Text;
-                    partner.Address1 = this.txtAddress1.Text;
-                    partner.Address2 = this.txtAddress2.Text;
-                    partner.Address3 = this.txtAddress3.Text;
-                    partner.Zip = this.txtZip.Text;
-                    partner.Place = this.txtPlace.Text;
-                    partner.State = this.txtState.Text;
-                    partner.EMail = this.txtEMail.Text;
-                    partner.Napomena = this.txtNapomena.Text;
-
                     if (!_app.Partner.CheckPibExist(partner.PIB))
                     {
                         if (!_app.Partner.CheckPartnerNumberExist(this.txtSifraPartnera.Text))
