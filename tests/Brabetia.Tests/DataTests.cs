@@ -119,6 +119,67 @@ namespace Brabetia.Tests
             Assert.Equal("001-" + year, app.Settings.GetNumberJsonYear("TestJsonYear"));
             app.Settings.SaveNumberJsonYear("TestJsonYear");
             Assert.Equal("002-" + year, app.Settings.GetNumberJsonYear("TestJsonYear"));
+
+            app.ExcelReporting.ExecuteSql("DELETE FROM Settings WHERE SettingsKey = 'PreInvoiceJson'");
+            app.Settings.AddToSettings("PreInvoiceJson", "{\"year\":" + (year - 1) + ",\"number\":7}");
+            Assert.Equal("PR" + year + "/001", app.Settings.GetPreInvoiceNumberJson());
+            app.Settings.SavePreInvoiceNumberJson();
+            Assert.Equal("PR" + year + "/002", app.Settings.GetPreInvoiceNumberJson());
+        }
+
+        [Fact]
+        public void OnlyAnUnsentInvoiceIsDeleted()
+        {
+            var app = TestSetup.App;
+            var draft = TestSetup.SaveInvoice("Racun", "DEL-1");
+            Assert.True(app.Invoice.DeleteInvoice(draft));
+            Assert.Empty(app.Item.GetItemByInvoiceId(draft.Id));
+            Assert.False(app.Invoice.CheckInvoiceNumberExist("DEL-1", "Racun"));
+
+            var sent = TestSetup.SaveInvoice("Racun", "DEL-2");
+            sent.InvoiceId = "77";
+            app.Invoice.UpdateInvoiceStatus(sent);
+            Assert.False(app.Invoice.DeleteInvoice(sent));
+            Assert.Equal(2, app.Invoice.GetInvoiceById(sent.Id).Stavke.Count);
+        }
+
+        [Fact]
+        public void FailedWriteIsReportedAndTheNextCallStillWorks()
+        {
+            var app = TestSetup.App;
+            // the write fails as on a locked database or a violated constraint; the same data object must then work again
+            void FailsOnce(string trigger, Action write, Action next)
+            {
+                app.ExcelReporting.ExecuteSql($"CREATE TRIGGER test_fail {trigger} BEGIN SELECT RAISE(ABORT, 'database is locked'); END");
+                try { Assert.ThrowsAny<Exception>(write); }
+                finally { app.ExcelReporting.ExecuteSql("DROP TRIGGER test_fail"); }
+                next();
+            }
+            var product = new ProductViewModel { Id = Guid.NewGuid().ToString(), Naziv = "Kabl" };
+            FailsOnce("BEFORE INSERT ON Product", () => app.Product.AddToProductTable(product), () => app.Product.AddToProductTable(product));
+            FailsOnce("BEFORE UPDATE ON Product", () => app.Product.UpdateProduct(product), () => app.Product.UpdateProduct(product));
+            var category = new CategoryViewModel { Id = Guid.NewGuid().ToString(), Value = "Kablovi" };
+            FailsOnce("BEFORE INSERT ON Category", () => app.Category.AddToCategoryTable(category), () => app.Category.AddToCategoryTable(category));
+            var card = new CardViewModel { Id = app.Card.GenerateCardId().ToString(), PartnerId = Guid.NewGuid().ToString(), Debt = 10, CreateDate = DateTime.Today };
+            FailsOnce("BEFORE INSERT ON Card", () => app.Card.AddToCardTable(card), () => app.Card.AddToCardTable(card));
+            FailsOnce("BEFORE UPDATE ON Card", () => app.Card.UpdateCard(card), () => app.Card.UpdateCard(card));
+            var item = TestSetup.Item("1", "Kabl", 1m, 100m, 20, "S");
+            FailsOnce("BEFORE INSERT ON Item", () => app.Item.AddToItemTable(item), () => app.Item.AddToItemTable(item));
+            FailsOnce("BEFORE UPDATE ON Item", () => app.Item.UpdateItem(item), () => app.Item.UpdateItem(item));
+            string requestFor = Guid.NewGuid().ToString();
+            FailsOnce("BEFORE INSERT ON InvoiceRequest", () => app.InvoiceRequest.CreateRequestId(requestFor), () => app.InvoiceRequest.CreateRequestId(requestFor));
+            var migration = new MigrationHistoryViewModel { Id = Guid.NewGuid().ToString(), Version = "0.0.1", MigrationDate = DateTime.Now };
+            FailsOnce("BEFORE INSERT ON MigrationHistory", () => app.MigrationHistory.AddToMigrationHistoryTable(migration), () => app.MigrationHistory.CheckMigrationExist("0.0.1"));
+
+            var invoice = TestSetup.SaveInvoice("Racun", "ERR-1");
+            FailsOnce("BEFORE UPDATE ON Invoice", () => app.Invoice.UpdateInvoice(invoice), () => app.Invoice.UpdateInvoice(invoice));
+            FailsOnce("BEFORE UPDATE ON Invoice", () => app.Invoice.UpdateInvoiceStatus(invoice), () => app.Invoice.UpdateInvoiceStatus(invoice));
+            invoice.Stavke.Clear();
+            invoice.PoreskeKategorije.Add(new InvoicePoreskeKategorijeViewModel { InvoiceId = invoice.Id, TaxCategory = "E", SifraOsnova = "PDV-RS-25-2-13" });
+            FailsOnce("BEFORE INSERT ON InvoicePoreskeKategorije", () => app.Invoice.AddToInvoice(invoice), () => app.Invoice.AddToInvoice(invoice));
+            invoice.PoreskeKategorije.Clear();
+            invoice.AvansniRacun.Add(new AvansniRacun { BrojRacuna = "AV-9", Datum = DateTime.Today, S20 = 100 });
+            FailsOnce("BEFORE INSERT ON InvoicePreinvoice", () => app.Invoice.AddToInvoice(invoice), () => app.Invoice.AddToInvoice(invoice));
         }
 
         [Theory]

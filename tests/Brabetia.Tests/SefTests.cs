@@ -171,6 +171,19 @@ namespace Brabetia.Tests
             var notUbl = await sef.SendInvoice("<Racun/>", null, Guid.NewGuid().ToString("N"), "No");
             Assert.Equal(RequestStatus.BadRequest, notUbl.Status);
             Assert.Contains("not a UBL 2.1 Invoice", notUbl.Message);
+
+            // ApiInvoiceList.GetAll_Click: a day that could not be fetched is reported, not shown as a day without changes
+            var sales = await new SefClient(Host, "wrong-key").GetIzlazneFaktureChanges(new[] { DateTime.Today });
+            var purchases = await new SefClient(Host, "wrong-key").GetUlazneFaktureChanges(new[] { DateTime.Today });
+            Assert.Equal((RequestStatus.Error, RequestStatus.Error), (sales.Status, purchases.Status));
+            Assert.Contains(DateTime.Today.ToString(), purchases.Message);
+        }
+
+        [Fact]
+        public void SearchWordsAreEscapedInTheQuery()
+        {
+            var search = new DigitalnaFaktura.Transport.ViewModel.InvoiceSearchModel { ReceiverKeyWords = "Petar & Sin", SenderKeyWords = "a=b" };
+            Assert.Equal("?&receiverKeyWords=Petar%20%26%20Sin&senderKeyWords=a%3Db", search.ToQueryString());
         }
     }
 }

@@ -23,17 +23,17 @@ namespace DigitalnaFaktura.Transport.ViewModel
 
             if (!string.IsNullOrEmpty(PartnerTaxId))
             {
-                queryString = $"{queryString}&taxid={PartnerTaxId}";
+                queryString = $"{queryString}&taxid={Uri.EscapeDataString(PartnerTaxId)}";
             }
 
             if (!string.IsNullOrEmpty(ReceiverKeyWords))
             {
-                queryString = $"{queryString}&receiverKeyWords={ReceiverKeyWords}";
+                queryString = $"{queryString}&receiverKeyWords={Uri.EscapeDataString(ReceiverKeyWords)}";
             }
 
             if (!string.IsNullOrEmpty(SenderKeyWords))
             {
-                queryString = $"{queryString}&senderKeyWords={SenderKeyWords}";
+                queryString = $"{queryString}&senderKeyWords={Uri.EscapeDataString(SenderKeyWords)}";
             }
 
             if (DateFrom.HasValue)

@@ -301,6 +301,11 @@ namespace Brabetia.Business.Repo
 
                 year = int.Parse(result["year"].ToString());
                 number = int.Parse(result["number"].ToString());
+                if (year != DateTime.Now.Year)
+                {
+                    year = DateTime.Now.Year;
+                    number = 1;
+                }
 
                 
                 return string.Format( "PR{0}/{1}", year, number.ToString("D3"));
@@ -328,7 +333,7 @@ namespace Brabetia.Business.Repo
                                 
                 year = DateTime.Now.Year;
                 number = int.Parse(result["number"].ToString());
-                number++;
+                number = int.Parse(result["year"].ToString()) == year ? number + 1 : 2;
 
                 result["number"] = number;
                 result["year"] = year;

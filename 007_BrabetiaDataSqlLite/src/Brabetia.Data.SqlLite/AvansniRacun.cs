@@ -49,6 +49,7 @@ namespace Brabetia.Data.SqlLite
             {
                 Log.LogToFile(ex);
                 DbConnection.Close();
+                throw;
             }
         }
     }

@@ -47,6 +47,7 @@ namespace Brabetia.Data.SqlLite
                 Log.LogToFile(ex);
                 if (DbConnection.State == ConnectionState.Open)
                     DbConnection.Close();
+                throw;
             }
         }
 
@@ -55,19 +56,25 @@ namespace Brabetia.Data.SqlLite
             Entity.Card card = new Entity.Card();
 
             DbConnection.Open();
-            using (var command = new SQLiteCommand(
-                    "SELECT * FROM Card WHERE Id = @Id;", DbConnection))
+            try
             {
-                command.Parameters.AddWithValue("@Id", cardId ?? string.Empty);
-                using (var sqLiteDataReader = command.ExecuteReader())
+                using (var command = new SQLiteCommand(
+                        "SELECT * FROM Card WHERE Id = @Id;", DbConnection))
                 {
-                    while (sqLiteDataReader.Read())
+                    command.Parameters.AddWithValue("@Id", cardId ?? string.Empty);
+                    using (var sqLiteDataReader = command.ExecuteReader())
                     {
-                        card = sqLiteDataReader.ToCardEntity();
+                        while (sqLiteDataReader.Read())
+                        {
+                            card = sqLiteDataReader.ToCardEntity();
+                        }
                     }
                 }
             }
-            DbConnection.Close();
+            finally
+            {
+                DbConnection.Close();
+            }
 
             return card;
         }
@@ -77,19 +84,25 @@ namespace Brabetia.Data.SqlLite
             List<Entity.Card> listOfCards = new List<Entity.Card>();
 
             DbConnection.Open();
-            using (var command = new SQLiteCommand(
-                    "SELECT * FROM Card WHERE PartnerId = @PartnerId;", DbConnection))
+            try
             {
-                command.Parameters.AddWithValue("@PartnerId", partnerId ?? string.Empty);
-                using (var sqLiteDataReader = command.ExecuteReader())
+                using (var command = new SQLiteCommand(
+                        "SELECT * FROM Card WHERE PartnerId = @PartnerId;", DbConnection))
                 {
-                    while (sqLiteDataReader.Read())
+                    command.Parameters.AddWithValue("@PartnerId", partnerId ?? string.Empty);
+                    using (var sqLiteDataReader = command.ExecuteReader())
                     {
-                        listOfCards.Add(sqLiteDataReader.ToCardEntity());
+                        while (sqLiteDataReader.Read())
+                        {
+                            listOfCards.Add(sqLiteDataReader.ToCardEntity());
+                        }
                     }
                 }
             }
-            DbConnection.Close();
+            finally
+            {
+                DbConnection.Close();
+            }
 
             return listOfCards;
         }
@@ -97,31 +110,35 @@ namespace Brabetia.Data.SqlLite
         public void UpdateCard(Entity.Card _card)
         {
             DbConnection.Open();
-
-            var updateCardSql = new StringBuilder();
-
-            updateCardSql.Append("UPDATE Card SET Id = @Id,PartnerId = @PartnerId,DocumentNumber = @DocumentNumber,DocumentType = @DocumentType" +
-                               ",CreateDate = @CreateDate,DocumentDate = @DocumentDate,Debt = @Debt" +
-                               ",Demand = @Demand" +
-                               ",Balance = @Balance,Reference = @Reference WHERE Id = @Id");
-
-
-            using (var command = new SQLiteCommand(updateCardSql.ToString(), DbConnection))
+            try
             {
-                command.Parameters.AddWithValue("@Id", _card.Id ?? string.Empty);
-                command.Parameters.AddWithValue("@PartnerId", _card.PartnerId ?? string.Empty);
-                command.Parameters.AddWithValue("@DocumentNumber", _card.DocumentNumber ?? string.Empty);
-                command.Parameters.AddWithValue("@DocumentType", _card.DocumentType ?? string.Empty);
-                command.Parameters.AddWithValue("@CreateDate", _card.CreateDate.ToShortUniversalDateTime() ?? string.Empty);
-                command.Parameters.AddWithValue("@DocumentDate", _card.DocumentDate?.ToShortUniversalDateTime() ?? string.Empty);
-                command.Parameters.AddWithValue("@Debt", _card.Debt.ToString(CultureInfo.CreateSpecificCulture("en-US")));
-                command.Parameters.AddWithValue("@Demand", _card.Demand.ToString(CultureInfo.CreateSpecificCulture("en-US")));
-                command.Parameters.AddWithValue("@Balance", _card.Balance.ToString(CultureInfo.CreateSpecificCulture("en-US")));
-                command.Parameters.AddWithValue("@Reference", _card.Reference ?? string.Empty);
-                command.ExecuteNonQuery();
-            }
+                var updateCardSql = new StringBuilder();
 
-            DbConnection.Close();
+                updateCardSql.Append("UPDATE Card SET Id = @Id,PartnerId = @PartnerId,DocumentNumber = @DocumentNumber,DocumentType = @DocumentType" +
+                                   ",CreateDate = @CreateDate,DocumentDate = @DocumentDate,Debt = @Debt" +
+                                   ",Demand = @Demand" +
+                                   ",Balance = @Balance,Reference = @Reference WHERE Id = @Id");
+
+
+                using (var command = new SQLiteCommand(updateCardSql.ToString(), DbConnection))
+                {
+                    command.Parameters.AddWithValue("@Id", _card.Id ?? string.Empty);
+                    command.Parameters.AddWithValue("@PartnerId", _card.PartnerId ?? string.Empty);
+                    command.Parameters.AddWithValue("@DocumentNumber", _card.DocumentNumber ?? string.Empty);
+                    command.Parameters.AddWithValue("@DocumentType", _card.DocumentType ?? string.Empty);
+                    command.Parameters.AddWithValue("@CreateDate", _card.CreateDate.ToShortUniversalDateTime() ?? string.Empty);
+                    command.Parameters.AddWithValue("@DocumentDate", _card.DocumentDate?.ToShortUniversalDateTime() ?? string.Empty);
+                    command.Parameters.AddWithValue("@Debt", _card.Debt.ToString(CultureInfo.CreateSpecificCulture("en-US")));
+                    command.Parameters.AddWithValue("@Demand", _card.Demand.ToString(CultureInfo.CreateSpecificCulture("en-US")));
+                    command.Parameters.AddWithValue("@Balance", _card.Balance.ToString(CultureInfo.CreateSpecificCulture("en-US")));
+                    command.Parameters.AddWithValue("@Reference", _card.Reference ?? string.Empty);
+                    command.ExecuteNonQuery();
+                }
+            }
+            finally
+            {
+                DbConnection.Close();
+            }
         }
     }
 }

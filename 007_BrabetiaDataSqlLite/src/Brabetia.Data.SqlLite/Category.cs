@@ -14,37 +14,47 @@ namespace Brabetia.Data.SqlLite
         public void AddToCategoryTable(Entity.Category _category)
         {
             DbConnection.Open();
-
-            var sql = new StringBuilder();
-            sql.Append("INSERT INTO Category (Id,Value) ");
-            sql.Append("VALUES (@Id, @Value)");
-            var cmd = sql.ToString();
-            using (var command = new SQLiteCommand(cmd, DbConnection))
+            try
             {
-                command.Parameters.AddWithValue("@Id", $"{_category.Id}");
-                command.Parameters.AddWithValue("@Value", $"{_category.Value}");
-                command.ExecuteNonQuery();
+                var sql = new StringBuilder();
+                sql.Append("INSERT INTO Category (Id,Value) ");
+                sql.Append("VALUES (@Id, @Value)");
+                var cmd = sql.ToString();
+                using (var command = new SQLiteCommand(cmd, DbConnection))
+                {
+                    command.Parameters.AddWithValue("@Id", $"{_category.Id}");
+                    command.Parameters.AddWithValue("@Value", $"{_category.Value}");
+                    command.ExecuteNonQuery();
+                }
             }
-
-            DbConnection.Close();
+            finally
+            {
+                DbConnection.Close();
+            }
         }
 
         public List<Entity.Category> GetAll()
         {
             List<Entity.Category> listOfCategory = new List<Entity.Category>();
             DbConnection.Open();
-            using (var command = new SQLiteCommand(
-                    "SELECT * FROM Category", DbConnection))
+            try
             {
-                using (var sqLiteDataReader = command.ExecuteReader())
+                using (var command = new SQLiteCommand(
+                        "SELECT * FROM Category", DbConnection))
                 {
-                    while (sqLiteDataReader.Read())
+                    using (var sqLiteDataReader = command.ExecuteReader())
                     {
-                        listOfCategory.Add(sqLiteDataReader.ToCategoryEntity());
+                        while (sqLiteDataReader.Read())
+                        {
+                            listOfCategory.Add(sqLiteDataReader.ToCategoryEntity());
+                        }
                     }
                 }
             }
-            DbConnection.Close();
+            finally
+            {
+                DbConnection.Close();
+            }
 
             return listOfCategory;
         }
@@ -53,19 +63,25 @@ namespace Brabetia.Data.SqlLite
         {
             Entity.Category currentCategory = new Entity.Category();
             DbConnection.Open();
-            using (var command = new SQLiteCommand(
-                    "SELECT * FROM Category WHERE Id = @Id;", DbConnection))
+            try
             {
-                command.Parameters.AddWithValue("@Id", categoryID ?? string.Empty);
-                using (var sqLiteDataReader = command.ExecuteReader())
+                using (var command = new SQLiteCommand(
+                        "SELECT * FROM Category WHERE Id = @Id;", DbConnection))
                 {
-                    while (sqLiteDataReader.Read())
+                    command.Parameters.AddWithValue("@Id", categoryID ?? string.Empty);
+                    using (var sqLiteDataReader = command.ExecuteReader())
                     {
-                        currentCategory = sqLiteDataReader.ToCategoryEntity();
+                        while (sqLiteDataReader.Read())
+                        {
+                            currentCategory = sqLiteDataReader.ToCategoryEntity();
+                        }
                     }
                 }
             }
-            DbConnection.Close();
+            finally
+            {
+                DbConnection.Close();
+            }
             return currentCategory;
         }
     }

@@ -11,19 +11,24 @@ namespace Brabetia.Data.SqlLite{
 
         public void AddToMigrationHistoryTable(Entity.MigrationHistory migration){
             DbConnection.Open();
+            try
+            {
+                string sql = "INSERT INTO MigrationHistory (Id,Version,MigrationDate,ExceptionLog) ";
+                string sql2 = "VALUES (@Id, @Version, @MigrationDate, @ExceptionLog)";
+                sql = sql + sql2;
 
-            string sql = "INSERT INTO MigrationHistory (Id,Version,MigrationDate,ExceptionLog) ";
-            string sql2 = "VALUES (@Id, @Version, @MigrationDate, @ExceptionLog)";
-            sql = sql + sql2;
-
-            using(var command = new SQLiteCommand(sql, DbConnection)){
-                command.Parameters.AddWithValue("@Id", ToSqlText(migration.Id));
-                command.Parameters.AddWithValue("@Version", ToSqlText(migration.Version));
-                command.Parameters.AddWithValue("@MigrationDate", ToSqlText(migration.MigrationDate));
-                command.Parameters.AddWithValue("@ExceptionLog", ToSqlText(migration.ExceptionLog));
-                command.ExecuteNonQuery();
+                using(var command = new SQLiteCommand(sql, DbConnection)){
+                    command.Parameters.AddWithValue("@Id", ToSqlText(migration.Id));
+                    command.Parameters.AddWithValue("@Version", ToSqlText(migration.Version));
+                    command.Parameters.AddWithValue("@MigrationDate", ToSqlText(migration.MigrationDate));
+                    command.Parameters.AddWithValue("@ExceptionLog", ToSqlText(migration.ExceptionLog));
+                    command.ExecuteNonQuery();
+                }
             }
-            DbConnection.Close();
+            finally
+            {
+                DbConnection.Close();
+            }
         }
 
         public bool CheckMigrationExist(string version){
@@ -31,16 +36,21 @@ namespace Brabetia.Data.SqlLite{
             var postojiBrojEntiteta = "";
 
             DbConnection.Open();
-            using(var command = new SQLiteCommand("SELECT * FROM MigrationHistory WHERE Version = @Version;", DbConnection)){
-                command.Parameters.AddWithValue("@Version", version ?? "");
-                using(SQLiteDataReader reader = command.ExecuteReader()){
-                    while(reader.Read()){
-                        postojiBrojEntiteta = reader["Version"].ToString();
+            try
+            {
+                using(var command = new SQLiteCommand("SELECT * FROM MigrationHistory WHERE Version = @Version;", DbConnection)){
+                    command.Parameters.AddWithValue("@Version", version ?? "");
+                    using(SQLiteDataReader reader = command.ExecuteReader()){
+                        while(reader.Read()){
+                            postojiBrojEntiteta = reader["Version"].ToString();
+                        }
                     }
                 }
             }
-
-            DbConnection.Close();
+            finally
+            {
+                DbConnection.Close();
+            }
 
             if(postojiBrojEntiteta == ""){
                 return false;
@@ -49,36 +59,47 @@ namespace Brabetia.Data.SqlLite{
         }
 
         public Entity.MigrationHistory GetMigrationById(string migrationId){
-            DbConnection.Open();
             var migration = new Entity.MigrationHistory();
-            using(var command = new SQLiteCommand("SELECT * FROM MigrationHistory WHERE Id = @Id;", DbConnection)){
-                command.Parameters.AddWithValue("@Id", migrationId ?? "");
-                using(SQLiteDataReader reader = command.ExecuteReader()){
-                    while(reader.Read()){
-                        migration = reader.ToMigrationHistoryEntity();
+            DbConnection.Open();
+            try
+            {
+                using(var command = new SQLiteCommand("SELECT * FROM MigrationHistory WHERE Id = @Id;", DbConnection)){
+                    command.Parameters.AddWithValue("@Id", migrationId ?? "");
+                    using(SQLiteDataReader reader = command.ExecuteReader()){
+                        while(reader.Read()){
+                            migration = reader.ToMigrationHistoryEntity();
+                        }
                     }
                 }
             }
-            DbConnection.Close();
+            finally
+            {
+                DbConnection.Close();
+            }
             return migration;
         }
 
         public void UpdateMigrationHistory(Entity.MigrationHistory _migration){
             DbConnection.Open();
+            try
+            {
+                var sql = "UPDATE MigrationHistory SET Version = @Version,";
+                sql += "MigrationDate = @MigrationDate,";
+                sql += "ExceptionLog = @ExceptionLog ";
+                sql += "WHERE Id = @Id";
 
-            var sql = "UPDATE MigrationHistory SET Version = @Version,";
-            sql += "MigrationDate = @MigrationDate,";
-            sql += "ExceptionLog = @ExceptionLog ";
-            sql += "WHERE Id = @Id";
-
-            using(var command = new SQLiteCommand(sql, DbConnection)){
-                command.Parameters.AddWithValue("@Version", ToSqlText(_migration.Version));
-                command.Parameters.AddWithValue("@MigrationDate", ToSqlText(_migration.MigrationDate));
-                command.Parameters.AddWithValue("@ExceptionLog", ToSqlText(_migration.ExceptionLog));
-                command.Parameters.AddWithValue("@Id", ToSqlText(_migration.Id));
-                command.ExecuteNonQuery();
+                using(var command = new SQLiteCommand(sql, DbConnection)){
+                    command.Parameters.AddWithValue("@Version", ToSqlText(_migration.Version));
+                    command.Parameters.AddWithValue("@MigrationDate", ToSqlText(_migration.MigrationDate));
+                    command.Parameters.AddWithValue("@ExceptionLog", ToSqlText(_migration.ExceptionLog));
+                    command.Parameters.AddWithValue("@Id", ToSqlText(_migration.Id));
+                    command.ExecuteNonQuery();
+                }
             }
-            DbConnection.Close();
+            finally
+            {
+                DbConnection.Close();
+            }
         }
 
         private static string ToSqlText(object value){

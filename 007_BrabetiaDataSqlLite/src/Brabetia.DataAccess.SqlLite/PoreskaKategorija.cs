@@ -10,20 +10,25 @@ namespace Brabetia.Data.SqlLite{
         #region Metode
         public void AddToPoreskaKategorijaTable(InvoicePoreskeKategorija entity){
             DbConnection.Open();
+            try
+            {
+                string sql = "INSERT INTO InvoicePoreskeKategorije (InvoiceId,TaxCategory,SifraOsnova,BrojOdluke, IzuzeceText) ";
+                string sql2 = "VALUES (@InvoiceId, @TaxCategory, @SifraOsnova, @BrojOdluke, @IzuzeceText)";
+                sql = sql + sql2;
 
-            string sql = "INSERT INTO InvoicePoreskeKategorije (InvoiceId,TaxCategory,SifraOsnova,BrojOdluke, IzuzeceText) ";
-            string sql2 = "VALUES (@InvoiceId, @TaxCategory, @SifraOsnova, @BrojOdluke, @IzuzeceText)";
-            sql = sql + sql2;
-
-            using(var command = new SQLiteCommand(sql, DbConnection)){
-                command.Parameters.AddWithValue("@InvoiceId", ToSqlText(entity.InvoiceId));
-                command.Parameters.AddWithValue("@TaxCategory", ToSqlText(entity.TaxCategory));
-                command.Parameters.AddWithValue("@SifraOsnova", ToSqlText(entity.SifraOsnova));
-                command.Parameters.AddWithValue("@BrojOdluke", ToSqlText(entity.BrojOdluke));
-                command.Parameters.AddWithValue("@IzuzeceText", ToSqlText(entity.IzuzeceText));
-                command.ExecuteNonQuery();
+                using(var command = new SQLiteCommand(sql, DbConnection)){
+                    command.Parameters.AddWithValue("@InvoiceId", ToSqlText(entity.InvoiceId));
+                    command.Parameters.AddWithValue("@TaxCategory", ToSqlText(entity.TaxCategory));
+                    command.Parameters.AddWithValue("@SifraOsnova", ToSqlText(entity.SifraOsnova));
+                    command.Parameters.AddWithValue("@BrojOdluke", ToSqlText(entity.BrojOdluke));
+                    command.Parameters.AddWithValue("@IzuzeceText", ToSqlText(entity.IzuzeceText));
+                    command.ExecuteNonQuery();
+                }
             }
-            DbConnection.Close();
+            finally
+            {
+                DbConnection.Close();
+            }
         }
 
         private static string ToSqlText(object value){

@@ -12,7 +12,7 @@ namespace SEF
         Error,
         NotAccepted,
         TooManyRequests,
-        Success = Ok,
-        Exception
+        Exception,
+        Success = Ok
     }
 }

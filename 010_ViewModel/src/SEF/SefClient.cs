@@ -257,7 +257,8 @@ namespace SEF
             var changesGroupped = changes.GroupBy(a => a.SalesInvoiceId).Select(a => a.OrderByDescending(b => b.Date).FirstOrDefault()).ToList();
 
             result.Data = changesGroupped;
-            result.Status = RequestStatus.Ok;
+            result.Status = changesGroup.UkupnoDanaNijeUspelo == 0 ? RequestStatus.Ok : RequestStatus.Error;
+            result.Message = changesGroup.UkupnoDanaNijeUspelo == 0 ? null : "Promene nisu preuzete za dane: " + string.Join(", ", changesGroup.NeuspeliDani);
 
             return result;
         }
@@ -497,7 +498,8 @@ namespace SEF
 
 
             result.Data = changesGroupped;
-            result.Status = RequestStatus.Ok;
+            result.Status = changesGroup.UkupnoDanaNijeUspelo == 0 ? RequestStatus.Ok : RequestStatus.Error;
+            result.Message = changesGroup.UkupnoDanaNijeUspelo == 0 ? null : "Promene nisu preuzete za dane: " + string.Join(", ", changesGroup.NeuspeliDani);
 
             return result;
         }

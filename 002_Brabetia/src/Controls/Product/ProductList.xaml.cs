@@ -312,7 +312,7 @@ namespace Brabetia.Controls.Product
 
         private void txtSearch_TextChanged(object sender, TextChangedEventArgs e)
         {
-            List<ProductViewModel> productViewModels = _products.Where(x => x.Naziv.ToLower().Contains(txtSearch.Text.ToLower()) || x.OznakaProizvoda.ToLower().Contains(txtSearch.Text.ToLower()) || (x.Kategorija?.Value ?? "").ToLower().Contains(txtSearch.Text.ToLower()) || x.Sifra.ToLower().Contains(txtSearch.Text.ToLower())).Select(x => x).ToList();
+            List<ProductViewModel> productViewModels = _products.Where(x => (x.Naziv ?? "").ToLower().Contains(txtSearch.Text.ToLower()) || (x.OznakaProizvoda ?? "").ToLower().Contains(txtSearch.Text.ToLower()) || (x.Kategorija?.Value ?? "").ToLower().Contains(txtSearch.Text.ToLower()) || (x.Sifra ?? "").ToLower().Contains(txtSearch.Text.ToLower())).Select(x => x).ToList();
             dgProducts.ItemsSource = null;
             dgProducts.ItemsSource = productViewModels;
         }

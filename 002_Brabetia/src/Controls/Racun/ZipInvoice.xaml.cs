@@ -240,7 +240,17 @@ namespace Brabetia.Controls.Racun
             open.Filter = "Zip Files(*.zip)|*.zip|Rar Files (*.rar)|*.rar";
             if (open.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                using (var zip = ZipFile.OpenRead(open.FileName))
+                ZipArchive zip;
+                try
+                {
+                    zip = ZipFile.OpenRead(open.FileName);
+                }
+                catch (InvalidDataException)
+                {
+                    notifier.ShowError("Izabrana datoteka nije zip arhiva!");
+                    return;
+                }
+                using (zip)
                 {
                     foreach (var entry in zip.Entries)
                     {

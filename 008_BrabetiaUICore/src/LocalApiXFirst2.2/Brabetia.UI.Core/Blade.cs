@@ -57,6 +57,7 @@ namespace Brabetia.UI.Core
 
         void RemoveBlade(Blade blade)
         {
+            blade.Children.ForEach(a => RemoveBlade(a));
             WindowsManager.RemovePinnedWindow(blade);
             Blades.Remove(blade);
             blade.ToolbarCommands.Clear();

@@ -86,6 +86,11 @@ namespace Brabetia.Controls.PoreskaKategorija
 						_manager.RemovePinnedWindow(_currentBlade);
 					}
 				}
+				else if (this.cmbPDVKategorija.SelectedValue.ToString() != CurrentEntity.TaxCategory &&
+					_parent.PoreskeKategorije.Exists(a => a.TaxCategory == this.cmbPDVKategorija.SelectedValue.ToString()))
+				{
+					notifier.ShowWarning("Ne možete istu kategoriju dodati više puta na račun!");
+				}
 				else
 				{
 					var stavkaOrg = _parent.PoreskeKategorije.FirstOrDefault(a => a.TaxCategory == CurrentEntity.TaxCategory);

@@ -461,7 +461,7 @@ namespace Brabetia.Controls.Racun
                     lblPartner.Text = "KUPAC";
                 }
 
-                string invTip = EnumHelper.GetDescription((InvoiceType_F)Enum.Parse(typeof(InvoiceType_F), _invoiceType));
+                string invTip = EnumHelper.GetDescription((InvoiceType_F)Enum.Parse(typeof(InvoiceType_F), _invoiceType ?? InvoiceType_F.Racun.ToString()));
                 if (_currentBlade.Entity == null)
                 {
                     _currentBlade.Entity = new InvoiceViewModel();
@@ -1596,6 +1596,10 @@ namespace Brabetia.Controls.Racun
         private async void ViewPdfInvoice_Click(object sender, RoutedEventArgs e)
         {
             string xml = await GetInvoiceXml(CurrentEntity.PurchaseInvoiceId);
+            if (string.IsNullOrEmpty(xml))
+            {
+                return;
+            }
             dynamic ublInvoice = xml.ToUblInvoice21();
             if (ublInvoice.AdditionalDocumentReference.Count > 0)
             {

@@ -466,11 +466,13 @@ namespace Brabetia.Controls.Racun
 
                     var promene = await SefClient.GetUlazneFaktureChanges(dates);
                     dgInvoices.ItemsSource = promene.Data;
+                    if (promene.Status != RequestStatus.Success) notifier.ShowError(promene.Message);
                 }
                 else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.Racun.ToString())
                 {
                     var promene = await SefClient.GetIzlazneFaktureChanges(dates);
                     dgInvoices.ItemsSource = promene.Data;
+                    if (promene.Status != RequestStatus.Success) notifier.ShowError(promene.Message);
                     promene.Data.ForEach(promena =>
                     {
                         var ChangeResponse = JsonConvert.SerializeObject(new { Status = promena.NewInvoiceStatus, LastModifiedUtc = promena.Date.ToUniversalDateTime(), promena.Comment });

@@ -10,34 +10,45 @@ namespace Brabetia.Data.SqlLite
         public string CreateRequestId(string invoiceId)
         {
             DbConnection.Open();
-            using (var dbCmd = new SQLiteCommand("INSERT INTO InvoiceRequest (InvoiceId, RequestId) VALUES (@InvoiceId, @RequestId)", DbConnection))
+            try
             {
-                dbCmd.Parameters.AddWithValue("@InvoiceId", invoiceId ?? string.Empty);
-                dbCmd.Parameters.AddWithValue("@RequestId", Guid.NewGuid().ToString("N"));
-                dbCmd.ExecuteNonQuery();
+                using (var dbCmd = new SQLiteCommand("INSERT INTO InvoiceRequest (InvoiceId, RequestId) VALUES (@InvoiceId, @RequestId)", DbConnection))
+                {
+                    dbCmd.Parameters.AddWithValue("@InvoiceId", invoiceId ?? string.Empty);
+                    dbCmd.Parameters.AddWithValue("@RequestId", Guid.NewGuid().ToString("N"));
+                    dbCmd.ExecuteNonQuery();
+                }
             }
-            DbConnection.Close();
+            finally
+            {
+                DbConnection.Close();
+            }
             return GetRequestIdForInvoice(invoiceId);
         }
 
         public string GetRequestIdForInvoice(string invoiceId)
         {
             var sql = "SELECT * FROM InvoiceRequest WHERE InvoiceId=@InvoiceId";
-            DbConnection.Open();
             var reqId = string.Empty;
-            
-            using (var dbCmd = new SQLiteCommand(sql, DbConnection))
+            DbConnection.Open();
+            try
             {
-                dbCmd.Parameters.AddWithValue("@InvoiceId", invoiceId ?? string.Empty);
-                using (var reader = dbCmd.ExecuteReader())
+                using (var dbCmd = new SQLiteCommand(sql, DbConnection))
                 {
-                    while (reader.Read())
+                    dbCmd.Parameters.AddWithValue("@InvoiceId", invoiceId ?? string.Empty);
+                    using (var reader = dbCmd.ExecuteReader())
                     {
-                        reqId = reader["RequestId"].ToString();
+                        while (reader.Read())
+                        {
+                            reqId = reader["RequestId"].ToString();
+                        }
                     }
                 }
             }
-            DbConnection.Close();
+            finally
+            {
+                DbConnection.Close();
+            }
             return reqId;
         }
 
@@ -46,13 +57,19 @@ namespace Brabetia.Data.SqlLite
             var requestId = Guid.NewGuid().ToString("N");
             var sql = "update InvoiceRequest set RequestId=@RequestId where InvoiceId=@InvoiceId";
             DbConnection.Open();
-            using (var dbCmd = new SQLiteCommand(sql, DbConnection))
+            try
             {
-                dbCmd.Parameters.AddWithValue("@RequestId", requestId);
-                dbCmd.Parameters.AddWithValue("@InvoiceId", invoiceId ?? string.Empty);
-                dbCmd.ExecuteNonQuery();
+                using (var dbCmd = new SQLiteCommand(sql, DbConnection))
+                {
+                    dbCmd.Parameters.AddWithValue("@RequestId", requestId);
+                    dbCmd.Parameters.AddWithValue("@InvoiceId", invoiceId ?? string.Empty);
+                    dbCmd.ExecuteNonQuery();
+                }
             }
-            DbConnection.Close();
+            finally
+            {
+                DbConnection.Close();
+            }
             return requestId;
         }
     }

@@ -33,8 +33,8 @@ namespace Brabetia.Controls.Config
         {
             var trans = (ScaleTransform)((TransformGroup)imgScreenPreview.RenderTransform).Children.First(tr => tr is ScaleTransform);
             var step = e.Delta > 0 ? 0.2 : -0.2;
-            trans.ScaleX = trans.ScaleX + step;
-            trans.ScaleY = trans.ScaleY + step;
+            trans.ScaleX = System.Math.Max(0.2, trans.ScaleX + step);
+            trans.ScaleY = System.Math.Max(0.2, trans.ScaleY + step);
         }
 
         private void imgScreenPreview_MouseMove(object sender, System.Windows.Input.MouseEventArgs e)

@@ -206,7 +206,7 @@ namespace Brabetia.Data.SqlLite
             {
                 string strCmdText = @"BEGIN TRANSACTION;" + Environment.NewLine +
                                     "delete from invoice where id = @Id and InvoiceId = '';" + Environment.NewLine +
-                                    "delete from item where IdInvoice = @Id;" + Environment.NewLine +
+                                    "delete from item where IdInvoice = @Id and not exists (select 1 from invoice where id = @Id);" + Environment.NewLine +
                                     "COMMIT;";
                 DbConnection.Open();
                 int numOfRowsAffected;
@@ -389,6 +389,7 @@ namespace Brabetia.Data.SqlLite
                 {
                     DbConnection.Close();
                 }
+                throw;
             }
         }
 
@@ -443,6 +444,7 @@ namespace Brabetia.Data.SqlLite
                 {
                     DbConnection.Close();
                 }
+                throw;
             }
         }
 
