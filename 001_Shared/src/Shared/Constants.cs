@@ -1,8 +1,8 @@
 namespace DigitalnaFaktura.Transport
 {
-    public class Constanst
+    public class Constants
     {
         public const string LogFolder = "dr-log";
-        public const string CerticifcateSerialNumber = "certSerialNumber";
+        public const string CertificateSerialNumber = "certSerialNumber";
     }
 }
