@@ -6,7 +6,7 @@ namespace Brabetia.Business.Core
 {
     public static class NumberToString
     {
-        public static string NumberToWord(decimal getNumber)
+        public static string NumberToWord(decimal amount)
         {
             var txtJed1 = new string[] { "jedna", "dve", "tri", "četiri", "pet", "šest", "sedam", "osam", "devet", "deset", "jedanaest", "dvanaest", "trinaest", "četrnaest", "petnaest", "šesnaest", "sedamnaest", "osamnaest", "devetnaest" };
             var txtJed2 = new string[] { "jedan", "dva", "tri", "četiri", "pet", "šest", "sedam", "osam", "devet", "deset", "jedanaest", "dvanaest", "trinaest", "četrnaest", "petnaest", "šesnaest", "sedamnaest", "osamnaest", "devetnaest" };
@@ -20,7 +20,7 @@ namespace Brabetia.Business.Core
                                              { "",  "a", "a", "a", "a"}};
 
             var paraFix = new string[] { "a", "e", "e", "e", "a" };
-            var strNum = getNumber.ToString("0.00", CultureInfo.CreateSpecificCulture("en-US"));
+            var strNum = amount.ToString("0.00", CultureInfo.CreateSpecificCulture("en-US"));
 
             var partPara = "";
             var strPart = "";

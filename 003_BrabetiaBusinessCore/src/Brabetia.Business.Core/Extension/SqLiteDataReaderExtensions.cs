@@ -16,10 +16,10 @@ namespace Brabetia.Business.Core.Extension
                 while (rd.Read())
                 {
                     var row = new ExpandoObject();
-                    for (var fieldCount = 0; fieldCount < rd.FieldCount; fieldCount++)
+                    for (var i = 0; i < rd.FieldCount; i++)
                     {
-                        var colName = rd.GetName(fieldCount);
-                        var colValue = rd.IsDBNull(fieldCount) ? null : rd.GetValue(fieldCount).ToString();
+                        var colName = rd.GetName(i);
+                        var colValue = rd.IsDBNull(i) ? null : rd.GetValue(i).ToString();
                         ((IDictionary<string, object>)row).Add(colName, colValue);
                     }
                     rows.Add(row);
