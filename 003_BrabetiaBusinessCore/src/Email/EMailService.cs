@@ -9,7 +9,7 @@ namespace Brabetia.Business.Core.Email
         {
             poruka.From = from;
 
-            using (SmtpClient smtp = new SmtpClient(MailSettings.SmtpClient, int.Parse(MailSettings.SmtpPort)))
+            using (SmtpClient smtp = new SmtpClient(MailSettings.SmtpHost, int.Parse(MailSettings.SmtpPort)))
             {
                 smtp.EnableSsl = MailSettings.EnableSsl;
                 smtp.Credentials = new NetworkCredential(MailSettings.MailUserName, MailSettings.MailPassword);

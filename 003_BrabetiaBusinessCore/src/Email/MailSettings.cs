@@ -4,7 +4,7 @@ namespace Brabetia.Business.Core.Email
 {
     public static class MailSettings
 	{
-		public static string SmtpClient
+		public static string SmtpHost
 		{
 			get
 			{
