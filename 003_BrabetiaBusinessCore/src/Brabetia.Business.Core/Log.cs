@@ -14,8 +14,7 @@ namespace Brabetia.Business.Core
                 var fileName = DateTime.Now.ToString("yyyyMMddHHmmssffff") + ".txt";
                 StringBuilder log = new StringBuilder();
                 log.AppendLine("Stack: " + text.ToString());
-                var content = log.ToString();
-                CreateLogFile(fileName, content);
+                CreateLogFile(fileName, log.ToString());
             }
         }
         public static void LogToFile(this Exception exception)
@@ -25,14 +24,12 @@ namespace Brabetia.Business.Core
                 var fileName = DateTime.Now.ToString("yyyyMMddHHmmssffff") + ".txt";
                 StringBuilder log = new StringBuilder();
                 log.AppendLine("Stack: " + exception.ToString());
-                var content = log.ToString();
-                CreateLogFile(fileName, content);
+                CreateLogFile(fileName, log.ToString());
             }
         }
         private static void CreateLogFile(string fileName, string text)
         {
-            var userDir = Resources.UserDir;
-            var logDir = Path.Combine(userDir, "log");
+            var logDir = Path.Combine(Resources.UserDir, "log");
             if (!Directory.Exists(logDir))
             {
                 Directory.CreateDirectory(logDir);
