@@ -18,10 +18,10 @@ namespace Brabetia.Business.ViewModel
         public decimal SSIznos { get; set; }
         public decimal OEIznos { get; set; }
         public decimal NIznos { get; set; }
-        public decimal Ukupno => +S20 + PdvS20Iznos + S10 + PdvS10Iznos + AEIznos + OIznos + EIznos + RIznos + ZIznos +
+        public decimal Ukupno => S20 + PdvS20Iznos + S10 + PdvS10Iznos + AEIznos + OIznos + EIznos + RIznos + ZIznos +
                                  SSIznos + OEIznos + NIznos;
 
-        public decimal UkupnoBezPDV => +S20 + S10 + AEIznos + OIznos + EIznos + RIznos + ZIznos + SSIznos + OEIznos +
+        public decimal UkupnoBezPDV => S20 + S10 + AEIznos + OIznos + EIznos + RIznos + ZIznos + SSIznos + OEIznos +
                                        NIznos;
 
         public decimal UkupnoPDV => PdvS20Iznos + PdvS10Iznos;
