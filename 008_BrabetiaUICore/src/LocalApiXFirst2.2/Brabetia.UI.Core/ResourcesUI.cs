@@ -121,7 +121,7 @@ namespace Brabetia.UI.Core
                 return FontAwesome5.WPF.ImageAwesome.CreateImageSource(FontAwesome5.EFontAwesomeIcon.Solid_File, Foreground, IconSize);
             }
         }
-        public static ImageSource InvoiceIcon2
+        public static ImageSource PreInvoiceIcon
         {
             get
             {
@@ -235,7 +235,7 @@ namespace Brabetia.UI.Core
                 return FontAwesome.WPF.ImageAwesome.CreateImageSource(FontAwesomeIcon.StackExchange, Foreground, IconSize);
             }
         }
-        public static ImageSource FidelCodeO
+        public static ImageSource FileCodeO
         {
             get
             {

@@ -171,7 +171,7 @@ namespace Brabetia.Controls.Partner
             {
                 Name = "PreInvoice",
                 Title = "Novi predračun",
-                Icon = ResourcesUI.InvoiceIcon2
+                Icon = ResourcesUI.PreInvoiceIcon
             };
 
 

@@ -334,7 +334,7 @@ namespace Brabetia.Controls.Racun
                     {
                         Name = "IzveziXml",
                         Title = "Izvezi XML",
-                        Icon = ResourcesUI.FidelCodeO,
+                        Icon = ResourcesUI.FileCodeO,
                         IsEnabled = _currentBlade.Entity != null
                     };
                     izveziUblButton.Click += OnIzveziUblXmlClick;
