@@ -37,7 +37,7 @@ namespace Brabetia.UI.Core
             var currentBlade = this.FirstOrDefault(a => a.Id == blade.Id);
             if (closeChildren)
             {
-                WindowsManager.RemovePinnedWindow(parentBlade.Children.ToDocPaneList());
+                WindowsManager.RemovePinnedWindow(parentBlade.Children.ToDockPaneList());
                 parentBlade.Children.ForEach(b => RemoveBlade(b));
             }
 
@@ -66,7 +66,7 @@ namespace Brabetia.UI.Core
 
     public static class BladesExtensions
     {
-        public static List<DockPane> ToDocPaneList(this List<Blade> blades)
+        public static List<DockPane> ToDockPaneList(this List<Blade> blades)
         {
             return blades.Cast<DockPane>().ToList();
         }
