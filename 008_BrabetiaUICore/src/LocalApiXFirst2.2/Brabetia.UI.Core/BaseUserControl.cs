@@ -50,8 +50,7 @@ namespace Brabetia.UI.Core
         /// <returns>Vraca nademen blade, u suportnom vraca null</returns>
         public Blade CurrentBlade(string bladeName)
         {
-            Blade _currentBlade = Blades.FirstOrDefault(a => a.Id == bladeName);
-            return _currentBlade;
+            return Blades.FirstOrDefault(a => a.Id == bladeName);
         }
 
         public void CreateNotification()

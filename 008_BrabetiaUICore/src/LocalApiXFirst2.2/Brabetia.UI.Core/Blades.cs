@@ -51,8 +51,7 @@ namespace Brabetia.UI.Core
                 blade.ParentBlade = parentBlade;
                 parentBlade.Children.Add(blade);
             }
-            var dock = Dock.Left;
-            WindowsManager.AddPinnedWindow(blade, dock);
+            WindowsManager.AddPinnedWindow(blade, Dock.Left);
             Add(blade);
         }
 
