@@ -11,22 +11,22 @@ namespace Brabetia.Business.Repo.Extensions
         /// </summary>
         public static List<InvoicePoreskeKategorijeViewModel> ToInvoicePoreskeKategorijeViewModelList(this List<InvoicePoreskeKategorija> listEntity)
         {
-            List<InvoicePoreskeKategorijeViewModel> retValInvoICe = new List<InvoicePoreskeKategorijeViewModel>();
+            List<InvoicePoreskeKategorijeViewModel> retVal = new List<InvoicePoreskeKategorijeViewModel>();
             for (int i = 0; i < listEntity.Count; i++)
             {
-              InvoicePoreskeKategorijeViewModel invoiceatPok= listEntity[i].ToInvoicePoreskeKategorijeViewModelList();
+              InvoicePoreskeKategorijeViewModel poreskaKategorija= listEntity[i].ToInvoicePoreskeKategorijeViewModel();
                
                 //    Ovde je dodat atribut za ispis u template-u.
-                invoiceatPok.RedniBroj = (i+1).ToString();  
-                retValInvoICe.Add(invoiceatPok);
+                poreskaKategorija.RedniBroj = (i+1).ToString();  
+                retVal.Add(poreskaKategorija);
             }
-            return retValInvoICe;
+            return retVal;
         }
     
         /// <summary>
         ///  Parsira InvoicePoreskeKategorija entitet u InvoicePoreskeKategorijeViewModel
         /// </summary>
-        public static InvoicePoreskeKategorijeViewModel ToInvoicePoreskeKategorijeViewModelList(this InvoicePoreskeKategorija entity)
+        public static InvoicePoreskeKategorijeViewModel ToInvoicePoreskeKategorijeViewModel(this InvoicePoreskeKategorija entity)
         {
 
             return new InvoicePoreskeKategorijeViewModel

@@ -20,18 +20,18 @@ namespace Brabetia.Business.Repo.Extensions
 
         public static List<PrilogViewModel> ToPrilogViewModelList(this List<InvoiceAttachment> listEntity)
         {
-            List<PrilogViewModel> retValInvoICe = new List<PrilogViewModel>();
+            List<PrilogViewModel> retVal = new List<PrilogViewModel>();
             for (int i = 0; i < listEntity.Count; i++)
             {
-                PrilogViewModel invoiceatPok = listEntity[i].ToPrilogViewModelList();
+                PrilogViewModel prilog = listEntity[i].ToPrilogViewModel();
 
                 //    Ovde je dodat atribut za ispis u template-u.
-                invoiceatPok.RedniBroj = (i + 1).ToString();
-                retValInvoICe.Add(invoiceatPok);
+                prilog.RedniBroj = (i + 1).ToString();
+                retVal.Add(prilog);
             }
-            return retValInvoICe;
+            return retVal;
         }
-        public static PrilogViewModel ToPrilogViewModelList(this InvoiceAttachment entity)
+        public static PrilogViewModel ToPrilogViewModel(this InvoiceAttachment entity)
         {
 
             return new PrilogViewModel
