@@ -13,7 +13,7 @@ namespace Brabetia.Business.Repo
             try
             {
                 var listaPIUse = DataApp.PoreskaIzuzeca.GetList();
-                return listaPIUse.ToPoreskaIzucecaViewModelList();
+                return listaPIUse.ToPoreskaIzuzecaViewModelList();
             }
             catch (Exception)
             {
@@ -26,7 +26,7 @@ namespace Brabetia.Business.Repo
             try
             {
                 var listaPIUse = DataApp.PoreskaIzuzeca.GetListByCategoryId(selektovanaKategorija);
-                return listaPIUse.ToPoreskaIzucecaViewModelList();
+                return listaPIUse.ToPoreskaIzuzecaViewModelList();
             }
             catch (Exception)
             {

@@ -6,19 +6,19 @@ namespace Brabetia.Business.Repo.Extensions
 {
     public static class PoreskaIzuzecaExtensions
     {
-        public static List<PoreskoIzuzeceViewModel> ToPoreskaIzucecaViewModelList(this List<PoreskaIzuzeca> poreskaIzuzecaList)
+        public static List<PoreskoIzuzeceViewModel> ToPoreskaIzuzecaViewModelList(this List<PoreskaIzuzeca> poreskaIzuzecaList)
         {
             List<PoreskoIzuzeceViewModel> retVal = new List<PoreskoIzuzeceViewModel>();
             poreskaIzuzecaList.ForEach(ent =>
             {
-                retVal.Add(ent.ToPoreskaIzucecaViewModel());
+                retVal.Add(ent.ToPoreskaIzuzecaViewModel());
             });
             return retVal;
         }
         /// <summary>
         /// Parsira PoreskaIzuzeca entitet u PoreskoIzuzeceViewModel
         /// </summary>
-        public static PoreskoIzuzeceViewModel ToPoreskaIzucecaViewModel(this PoreskaIzuzeca entity)
+        public static PoreskoIzuzeceViewModel ToPoreskaIzuzecaViewModel(this PoreskaIzuzeca entity)
         {
             return new PoreskoIzuzeceViewModel
             {
