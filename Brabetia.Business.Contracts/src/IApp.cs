@@ -138,7 +138,7 @@ namespace Brabetia.Business.Contracts
     {
         void AddToMigrationHistoryTable(MigrationHistoryViewModel migration);
         bool CheckMigrationExist(string version);
-        Guid GenerateCardId();
+        Guid GenerateMigrationId();
         MigrationHistoryViewModel GetMigrationById(string migrationId);
         void UpdateMigrationHistory(MigrationHistoryViewModel migration);
     }

@@ -17,13 +17,13 @@ namespace Brabetia.Business.Repo
             return DataApp.MigrationHistory.CheckMigrationExist(version);
         }
 
-        public Guid GenerateCardId() => Guid.NewGuid();
+        public Guid GenerateMigrationId() => Guid.NewGuid();
 
         public MigrationHistoryViewModel GetMigrationById(string migrationId)
         {
-            MigrationHistoryViewModel invoice = new MigrationHistoryViewModel();
-            invoice = DataApp.MigrationHistory.GetMigrationById(migrationId).ToMigrationHistoryViewModel();
-            return invoice;
+            MigrationHistoryViewModel migration = new MigrationHistoryViewModel();
+            migration = DataApp.MigrationHistory.GetMigrationById(migrationId).ToMigrationHistoryViewModel();
+            return migration;
         }
 
         public void UpdateMigrationHistory(MigrationHistoryViewModel _migration)
