@@ -15,7 +15,7 @@ namespace Brabetia.Business.Repo
         private IMigrationHistory _iMigrationHistory;
         private ILicense _iLicense;
         private IDocumentType _iDocumentType;
-        private IExcel _iExcelType;
+        private IExcel _iExcel;
         private IInvoiceRequest _iInvoiceRequest;
         private IPoreskaIzuzeca _poreskaIzuzeca;
         public IPoreskaIzuzeca PoreskaIzuzeca
@@ -155,10 +155,10 @@ namespace Brabetia.Business.Repo
         {
             get
             {
-                if (_iExcelType == null)
-                    _iExcelType = new ExcelReportingRepo();
+                if (_iExcel == null)
+                    _iExcel = new ExcelReportingRepo();
 
-                return _iExcelType;
+                return _iExcel;
             }
         }
 

@@ -45,11 +45,11 @@ namespace Brabetia.Business.Repo
 
         public void SaveItemNumber()
         {
-            var oldint = DataApp.Settings.GetSettingsValue("ItemJson").SettingsValue;
+            var json = DataApp.Settings.GetSettingsValue("ItemJson").SettingsValue;
             var numb = 0;
-            if (oldint != null)
+            if (json != null)
             {
-                var oldjson = JObject.Parse(oldint);
+                var oldjson = JObject.Parse(json);
                 numb = Convert.ToInt32(oldjson["number"].ToString());
                 numb++;
                 oldjson["number"] = numb.ToString();
@@ -68,11 +68,11 @@ namespace Brabetia.Business.Repo
 
         public string GetItemNumber()
         {
-            var oldint = DataApp.Settings.GetSettingsValue("ItemJson").SettingsValue;
+            var json = DataApp.Settings.GetSettingsValue("ItemJson").SettingsValue;
             var numb = 0;
-            if (oldint != null)
+            if (json != null)
             {
-                var oldjson = JObject.Parse(oldint);
+                var oldjson = JObject.Parse(json);
                 numb = Convert.ToInt32(oldjson["number"].ToString());
                 return numb.ToString();
             }
@@ -91,11 +91,11 @@ namespace Brabetia.Business.Repo
 
         public void ResetItemNumber()
         {
-            var oldint = DataApp.Settings.GetSettingsValue("ItemJson").SettingsValue;
+            var json = DataApp.Settings.GetSettingsValue("ItemJson").SettingsValue;
             var numb = 1;
-            if (oldint != null)
+            if (json != null)
             {
-                var oldjson = JObject.Parse(oldint);
+                var oldjson = JObject.Parse(json);
                 oldjson["number"] = numb.ToString();
 
                 var jsonString = JsonConvert.SerializeObject(oldjson);
@@ -105,11 +105,11 @@ namespace Brabetia.Business.Repo
 
         public void ResetOnDeleteRowItemNumber()
         {
-            var oldint = DataApp.Settings.GetSettingsValue("ItemJson").SettingsValue;
-            if (oldint != null)
+            var json = DataApp.Settings.GetSettingsValue("ItemJson").SettingsValue;
+            if (json != null)
             {
                 var oldjson = new JObject();
-                oldjson = JObject.Parse(oldint);
+                oldjson = JObject.Parse(json);
                 var val = Convert.ToInt16(oldjson["number"].ToString()) - 1;
                 oldjson["number"] = val.ToString();
                 DataApp.Settings.UpdateSettingsValue("ItemJson", oldjson.ToString());
