@@ -31,9 +31,7 @@ namespace Brabetia.Business.Repo
 
         public CategoryViewModel GetCategoryById(string categoryID)
         {
-            CategoryViewModel temp = (DataApp.Category.GetCategoryById(categoryID)).ToCategoryViewModel();
-
-            return temp;
+            return DataApp.Category.GetCategoryById(categoryID).ToCategoryViewModel();
         }
     }
 }

@@ -21,8 +21,7 @@ namespace Brabetia.Business.Repo
         {
             X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
             store.Open(OpenFlags.OpenExistingOnly);
-            X509Certificate2 certOUT = store.Certificates.Find(X509FindType.FindBySerialNumber, serialNumber, false).OfType<X509Certificate2>().FirstOrDefault();
-            return certOUT;
+            return store.Certificates.Find(X509FindType.FindBySerialNumber, serialNumber, false).OfType<X509Certificate2>().FirstOrDefault();
         }
 
         public string GetSettingValue(string key)

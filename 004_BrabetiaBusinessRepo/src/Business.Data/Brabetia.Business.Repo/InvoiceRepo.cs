@@ -168,9 +168,7 @@ namespace Brabetia.Business.Repo
                 returnData = returnData.Replace("[/naslovMaloCir/]", "рачун");
             }
 
-            var result = CSSCreate(returnData);
-
-            return result;
+            return CSSCreate(returnData);
         }
 
         public byte[] GeneratePDF(string data)

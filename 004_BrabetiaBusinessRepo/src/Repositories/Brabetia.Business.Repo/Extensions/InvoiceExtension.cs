@@ -85,9 +85,7 @@ namespace Brabetia.Business.Repo.Extensions
         public static InvoiceViewModel XmlInvoceToViewModel(this XmlDocument doc)
         {
             InvoiceViewModel invoiceView = new InvoiceViewModel();
-            var s = JsonConvert.SerializeXmlNode(doc);
-
-            JObject jObject = JObject.Parse(s);
+            JObject jObject = JObject.Parse(JsonConvert.SerializeXmlNode(doc));
             return jObject.FromJObjectToViewModel();
         }
 
@@ -308,7 +306,7 @@ namespace Brabetia.Business.Repo.Extensions
 
 
 
-                stavka.PoreskaOsnovica = (decimal)item.LineExtensionAmount.Value;
+                stavka.PoreskaOsnovica = item.LineExtensionAmount.Value;
                 stavka.IznosPdv = stavka.PoreskaOsnovica * ((decimal)stavka.PoreskaStopa / 100);
                 stavka.Ukupno = stavka.PoreskaOsnovica + stavka.IznosPdv;
                 invoiceView.Stavke.Add(stavka);
@@ -388,7 +386,7 @@ namespace Brabetia.Business.Repo.Extensions
 
 
 
-                stavka.PoreskaOsnovica = (decimal)item.LineExtensionAmount.Value;
+                stavka.PoreskaOsnovica = item.LineExtensionAmount.Value;
                 stavka.IznosPdv = stavka.PoreskaOsnovica * ((decimal)stavka.PoreskaStopa / 100);
                 stavka.Ukupno = stavka.PoreskaOsnovica + stavka.IznosPdv;
                 invoiceView.Stavke.Add(stavka);
