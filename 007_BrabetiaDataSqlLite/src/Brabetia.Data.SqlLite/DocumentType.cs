@@ -51,7 +51,7 @@ namespace Brabetia.Data.SqlLite
 
         public Entity.DocumentType GetDocumentTypeById(string _documentTypeId)
         {
-            var documentTypes = new Entity.DocumentType();
+            var documentType = new Entity.DocumentType();
             DbConnection.Open();
 
             using (SQLiteCommand cmd = new SQLiteCommand("SELECT * FROM DocumentType WHERE Id = @id;", DbConnection))
@@ -62,14 +62,14 @@ namespace Brabetia.Data.SqlLite
                 {
                     while (reader.Read())
                     {
-                        documentTypes = reader.ToDocumentTypeEntity();
+                        documentType = reader.ToDocumentTypeEntity();
                     }
                 }
             }
 
             DbConnection.Close();
 
-            return documentTypes;
+            return documentType;
         }
     }
 }

@@ -8,22 +8,22 @@ namespace Brabetia.Data.SqlLite{
     public class PoreskaIzuzeca : SqlLiteBase, IPoreskaIzuzeca{
         #region Metode
         public List<Entity.PoreskaIzuzeca> GetList(){
-            var osnovica = new List<Entity.PoreskaIzuzeca>();
+            var izuzeca = new List<Entity.PoreskaIzuzeca>();
             DbConnection.Open();
             using(var command = new SQLiteCommand("SELECT * FROM PoreskaIzuzeca", DbConnection)){
                 using(SQLiteDataReader reader = command.ExecuteReader()){
                     while(reader.Read()){
-                        osnovica.Add(reader.ToPoreskaIzuzecaEntity());
+                        izuzeca.Add(reader.ToPoreskaIzuzecaEntity());
                     }
                 }
             }
             DbConnection.Close();
-            return osnovica;
+            return izuzeca;
         }
 
         public List<Entity.PoreskaIzuzeca> GetListByCategoryId(string selektovanaKategorija)
         {
-            var poreskie = new List<Entity.PoreskaIzuzeca>();
+            var izuzeca = new List<Entity.PoreskaIzuzeca>();
             DbConnection.Open();
             using (var command = new SQLiteCommand("select * from poreskaizuzeca where category=@category", DbConnection))
             {
@@ -32,12 +32,12 @@ namespace Brabetia.Data.SqlLite{
                 {
                     while (reader.Read())
                     {
-                        poreskie.Add(reader.ToPoreskaIzuzecaEntity());
+                        izuzeca.Add(reader.ToPoreskaIzuzecaEntity());
                     }
                 }
             }
             DbConnection.Close();
-            return poreskie;
+            return izuzeca;
         }
         #endregion
     }

@@ -116,7 +116,7 @@ namespace Brabetia.Data.SqlLite.Extensions
           };
         public static Invoice ToInvoiceEntity(this SQLiteDataReader reader)
         {
-            var i = new Invoice
+            var invoice = new Invoice
             {
                 Id = reader["Id"].ToString(),
                 InvoiceId = reader["InvoiceId"].ToString(),
@@ -148,10 +148,10 @@ namespace Brabetia.Data.SqlLite.Extensions
             //datum izlaska iz objekta
             if (!string.IsNullOrWhiteSpace(reader["DatumSlanja"].ToString()))
             {
-                i.DatumSlanja = DateTime.Parse(reader["DatumSlanja"].ToString());
+                invoice.DatumSlanja = DateTime.Parse(reader["DatumSlanja"].ToString());
             }
 
-            return i;
+            return invoice;
         }
         public static Card ToCardEntity(this SQLiteDataReader reader)
             => new Card

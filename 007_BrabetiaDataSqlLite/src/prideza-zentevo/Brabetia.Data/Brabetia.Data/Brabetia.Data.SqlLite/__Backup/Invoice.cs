@@ -105,7 +105,7 @@ namespace Brabetia.Data.SqlLite
 
         public Entity.Invoice GetInvoiceById(string invoiceID)
         {
-            var list = new Entity.Invoice();
+            var invoice = new Entity.Invoice();
 
             DbConnection.Open();
 
@@ -116,18 +116,18 @@ namespace Brabetia.Data.SqlLite
                 {
                     while (reader.Read())
                     {
-                        list = reader.ToInvoiceEntity();
+                        invoice = reader.ToInvoiceEntity();
 
                     }
                 }
             }
             DbConnection.Close();
-            return list;
+            return invoice;
         }
 
         public Entity.Invoice GetInvoiceBySalesInvoiceId(string salesInvoiceID)
         {
-            var list = new Entity.Invoice();
+            var invoice = new Entity.Invoice();
 
             DbConnection.Open();
 
@@ -138,18 +138,18 @@ namespace Brabetia.Data.SqlLite
                 {
                     while (reader.Read())
                     {
-                        list = reader.ToInvoiceEntity();
+                        invoice = reader.ToInvoiceEntity();
 
                     }
                 }
             }
             DbConnection.Close();
-            return list;
+            return invoice;
         }
 
         public Entity.Invoice GetInvoiceByPurchaseInvoiceId(string purchaseInvoiceID)
         {
-            var list = new Entity.Invoice();
+            var invoice = new Entity.Invoice();
 
             DbConnection.Open();
 
@@ -160,13 +160,13 @@ namespace Brabetia.Data.SqlLite
                 {
                     while (reader.Read())
                     {
-                        list = reader.ToInvoiceEntity();
+                        invoice = reader.ToInvoiceEntity();
 
                     }
                 }
             }
             DbConnection.Close();
-            return list;
+            return invoice;
         }
 
         public List<Entity.Invoice> GetInvoiceBySearch(InvoiceSearchViewModel searchvm)

@@ -40,7 +40,7 @@ namespace Brabetia.Data.SqlLite
 
         public List<Entity.InvoiceAttachment> GetPriloziByInvoiceId(string invoiceId)
         {
-            var prloziList = new List<Entity.InvoiceAttachment>();
+            var prilozi = new List<Entity.InvoiceAttachment>();
             try
             {
 
@@ -53,7 +53,7 @@ namespace Brabetia.Data.SqlLite
                     {
                         while (reader.Read())
                         {
-                            prloziList.Add(reader.ToInvoiceAttachmentEntity());
+                            prilozi.Add(reader.ToInvoiceAttachmentEntity());
 
                         }
                     }
@@ -65,7 +65,7 @@ namespace Brabetia.Data.SqlLite
                 Log.LogToFile(ex);
                 DbConnection.Close();
             }
-            return prloziList;
+            return prilozi;
         }
     }
 }
