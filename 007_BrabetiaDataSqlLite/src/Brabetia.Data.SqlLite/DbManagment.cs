@@ -116,9 +116,9 @@ namespace Brabetia.Data.SqlLite
                 {
                     #region  &Fill Settings Table with data&
 
-                    string insertClient = UpdateSettings();
+                    string insertSql = UpdateSettings();
 
-                    using (var command = new SQLiteCommand(insertClient, DbConnection))
+                    using (var command = new SQLiteCommand(insertSql, DbConnection))
                     {
                         command.ExecuteNonQuery();
 
@@ -213,9 +213,9 @@ namespace Brabetia.Data.SqlLite
                 {
                     #region  &Fill PoreskaIzuzeca Table with data&
 
-                    string insertClient = UpdatePoreskaIzuzeca();
+                    string insertSql = UpdatePoreskaIzuzeca();
 
-                    using (var command = new SQLiteCommand(insertClient, DbConnection))
+                    using (var command = new SQLiteCommand(insertSql, DbConnection))
                     {
                         command.ExecuteNonQuery();
                     }
@@ -659,19 +659,19 @@ namespace Brabetia.Data.SqlLite
                         using (SQLiteCommand cmd = new SQLiteCommand(sql, DbConnection))
                         using (SQLiteDataReader reader = cmd.ExecuteReader())
                         {
-                            int findIndex = reader.GetOrdinal("name");
-                            List<string> tableParams = Read(reader, findIndex);
+                            int nameIndex = reader.GetOrdinal("name");
+                            List<string> columnNames = Read(reader, nameIndex);
 
-                            JToken tableParams2 = job["Update"];
-                            foreach (JToken param in tableParams2)
+                            JToken columnUpdates = job["Update"];
+                            foreach (JToken param in columnUpdates)
                             {
-                                JObject param2 = (JObject)param;
+                                JObject columnUpdate = (JObject)param;
 
-                                bool tableUpdate = tableParams.Exists(x => x == param2["Kolona"].ToString());
+                                bool columnExists = columnNames.Exists(x => x == columnUpdate["Kolona"].ToString());
 
-                                if (tableUpdate == false)
+                                if (columnExists == false)
                                 {
-                                    using (var command = new SQLiteCommand(param2["Komanda"].ToString(), DbConnection))
+                                    using (var command = new SQLiteCommand(columnUpdate["Komanda"].ToString(), DbConnection))
                                     {
                                         command.ExecuteNonQuery();
                                     }
