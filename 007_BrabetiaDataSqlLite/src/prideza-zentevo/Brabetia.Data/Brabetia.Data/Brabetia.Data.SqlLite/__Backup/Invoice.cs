@@ -66,7 +66,7 @@ namespace Brabetia.Data.SqlLite
 	    public List<Business.ViewModel.AvansniRacun> GetAvansniRacunByInvoiceId(string invoiceId)
 	    {
 	        List<Business.ViewModel.AvansniRacun> avansniRacunList = new List<Business.ViewModel.AvansniRacun>();
-            DbConnection.Open();;
+            DbConnection.Open();
 	        using (var dbCmd = new SQLiteCommand("SELECT * FROM InvoicePreinvoice WHERE InvoiceId = @InvoiceId", DbConnection))
 	        {
 	            dbCmd.Parameters.AddWithValue("@InvoiceId", invoiceId ?? string.Empty);
@@ -85,7 +85,7 @@ namespace Brabetia.Data.SqlLite
         public List<InvoicePoreskeKategorija> GetPoreskeKategorijeByInvoiceId(string invoiceId)
         {
             List<InvoicePoreskeKategorija> lista = new List<InvoicePoreskeKategorija>();
-            DbConnection.Open(); ;
+            DbConnection.Open();
             using (var dbCmd = new SQLiteCommand("SELECT * FROM InvoicePoreskeKategorije WHERE InvoiceId = @InvoiceId", DbConnection))
             {
                 dbCmd.Parameters.AddWithValue("@InvoiceId", invoiceId ?? string.Empty);
