@@ -22,8 +22,7 @@ namespace Brabetia.Data.SqlLite
                 var sql = new StringBuilder();
                 sql.Append("INSERT INTO InvoicePreinvoice (InvoiceId,BrojRacuna,S20,Pdv20Iznos,S10,PdvS10Iznos,AEIznos,OIznos,EIznos,RIznos,ZIznos,SSIznos,OEIznos,NIznos,Datum) ");
                 sql.Append("VALUES (@InvoiceId, @BrojRacuna, @S20, @Pdv20Iznos, @S10, @PdvS10Iznos, @AEIznos, @OIznos, @EIznos, @RIznos, @ZIznos, @SSIznos, @OEIznos, @NIznos, @Datum)");
-                 var cmd = sql.ToString();
-                using (var command = new SQLiteCommand(cmd, DbConnection))
+                using (var command = new SQLiteCommand(sql.ToString(), DbConnection))
                 {
                     command.Parameters.AddWithValue("@InvoiceId", $"{entity.InvoiceId}");
                     command.Parameters.AddWithValue("@BrojRacuna", $"{entity.BrojRacuna}");

@@ -24,8 +24,7 @@ namespace Brabetia.Data.SqlLite
                 var sql = new StringBuilder();
                 sql.Append("INSERT INTO Card (Id,PartnerId,DocumentNumber,DocumentType,CreateDate,DocumentDate,Debt,Demand,Balance,Reference) ");
                 sql.Append("VALUES (@Id, @PartnerId, @DocumentNumber, @DocumentType, @CreateDate, @DocumentDate, @Debt, @Demand, @Balance, @Reference)");
-                var cmd = sql.ToString();
-                using (var command = new SQLiteCommand(cmd, DbConnection))
+                using (var command = new SQLiteCommand(sql.ToString(), DbConnection))
                 {
                     command.Parameters.AddWithValue("@Id", card.Id ?? string.Empty);
                     command.Parameters.AddWithValue("@PartnerId", card.PartnerId ?? string.Empty);

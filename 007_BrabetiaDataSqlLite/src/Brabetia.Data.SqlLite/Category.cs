@@ -19,8 +19,7 @@ namespace Brabetia.Data.SqlLite
                 var sql = new StringBuilder();
                 sql.Append("INSERT INTO Category (Id,Value) ");
                 sql.Append("VALUES (@Id, @Value)");
-                var cmd = sql.ToString();
-                using (var command = new SQLiteCommand(cmd, DbConnection))
+                using (var command = new SQLiteCommand(sql.ToString(), DbConnection))
                 {
                     command.Parameters.AddWithValue("@Id", $"{_category.Id}");
                     command.Parameters.AddWithValue("@Value", $"{_category.Value}");

@@ -105,11 +105,10 @@ namespace Brabetia.Data.SqlLite
                                     "SettingsGroup NVARCHAR(50), " +
                                     "SettingsValue VARCHAR(10), " +
                                     "SettingsDescription NVARCHAR(100))";
-                int result;
 
                 using (var command = new SQLiteCommand(queryString, DbConnection))
                 {
-                    result = command.ExecuteNonQuery();
+                    command.ExecuteNonQuery();
                 }
 
                 if (IsEmpty("Settings"))
@@ -202,11 +201,10 @@ namespace Brabetia.Data.SqlLite
                                     "ActiveTo  NVARCHAR(50), " +
                                     "Category  NVARCHAR(3) " +
                                     ") ";
-                int result;
 
                 using (var command = new SQLiteCommand(queryString, DbConnection))
                 {
-                    result = command.ExecuteNonQuery();
+                    command.ExecuteNonQuery();
                 }
 
                 if (IsEmpty("PoreskaIzuzeca"))
@@ -575,10 +573,9 @@ namespace Brabetia.Data.SqlLite
         public string UpdatePoreskaIzuzeca()
         {
             string text = File.ReadAllText(Resources.PoreskaIzuzecaJson);
-            JObject o1 = new JObject();
-            o1 = JObject.Parse(text);
-            var verzija = o1["Verzija"].ToString();
-            JToken items = o1["Izuzeca"];
+            JObject json = JObject.Parse(text);
+            var verzija = json["Verzija"].ToString();
+            JToken items = json["Izuzeca"];
 
             var query = new StringBuilder();
 
@@ -586,10 +583,9 @@ namespace Brabetia.Data.SqlLite
             {
                 JObject job = (JObject)item;
 
-                string temp = "INSERT INTO PoreskaIzuzeca(ReasonId,Key,Law,Article,Paragraph,Point,Subpoint,Text,FreeFormNote,ActiveFrom,ActiveTo,Category) " +
+                query.AppendLine("INSERT INTO PoreskaIzuzeca(ReasonId,Key,Law,Article,Paragraph,Point,Subpoint,Text,FreeFormNote,ActiveFrom,ActiveTo,Category) " +
                             $"VALUES ('{Escape(job["ReasonId"])}','{Escape(job["Key"])}','{Escape(job["Law"])}','{Escape(job["Article"])}','{Escape(job["Paragraph"])}','{Escape(job["Point"])}','{Escape(job["Subpoint"])}'" +
-                            $",'{Escape(job["Text"])}','{Escape(job["FreeFormNote"])}','{Escape(job["ActiveFrom"])}','{Escape(job["ActiveTo"])}','{Escape(job["Category"])}');";
-                query.AppendLine(temp);
+                            $",'{Escape(job["Text"])}','{Escape(job["FreeFormNote"])}','{Escape(job["ActiveFrom"])}','{Escape(job["ActiveTo"])}','{Escape(job["Category"])}');");
             }
 
             return query.ToString();
@@ -597,7 +593,6 @@ namespace Brabetia.Data.SqlLite
         public string UpdateSettings()
         {
             string text = File.ReadAllText(Resources.Settings);
-            JObject o1 = new JObject();
             JToken items = JObject.Parse(text)["Settings"];
 
             var query = new StringBuilder();
@@ -606,9 +601,8 @@ namespace Brabetia.Data.SqlLite
             {
                 JObject job = (JObject)item;
 
-                string temp = "INSERT INTO Settings(SettingsKey,SettingsValue) " +
-                            $"VALUES ('{Escape(job["Key"])}', '{Escape(job["Val"])}');";
-                query.AppendLine(temp);
+                query.AppendLine("INSERT INTO Settings(SettingsKey,SettingsValue) " +
+                            $"VALUES ('{Escape(job["Key"])}', '{Escape(job["Val"])}');");
             }
 
             return query.ToString();
@@ -629,15 +623,14 @@ namespace Brabetia.Data.SqlLite
         public void UpdateDB()
         {
             string text = File.ReadAllText(Resources.UpdateDbFile);
-            JObject o1 = new JObject();
-            o1 = JObject.Parse(text);
+            JObject json = JObject.Parse(text);
 
             Entity.MigrationHistory migration = new Entity.MigrationHistory();
 
             FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location);
             string version = string.Format("{0}.{1}.{2}", versionInfo.FileMajorPart, versionInfo.FileMinorPart, versionInfo.FileBuildPart);
 
-            var verzija = o1["Verzija"].ToString();
+            var verzija = json["Verzija"].ToString();
 
             if (CheckMigrationExist(verzija) == false)
             {
@@ -648,7 +641,7 @@ namespace Brabetia.Data.SqlLite
 
                 try
                 {
-                    JToken tabele = o1["Tabele"];
+                    JToken tabele = json["Tabele"];
 
                     foreach (JToken tabela in tabele)
                     {
