@@ -16,8 +16,8 @@ namespace Brabetia.Data.SqlLite{
             {
                 var culture = System.Globalization.CultureInfo.CreateSpecificCulture("en-US");
                 string sql = "INSERT INTO Product (Id,Sifra,BarKod,Naziv,OznakaProizvoda,KategorijaID,StandardnaKolicina,JedinicaMere,DobavljacID,VPCDobavljaca,RabatPr,PorezPrDobavljaca,MPCDobavljaca,ZavisniTrosak,ZadnjaNabavnaCena,MarzaPr,MarzaIznos,VeleprodajnaCena,Porez,MaloprodajnaCena,Jemstvo,Popust) ";
-                string sql2 = "VALUES (@Id, @Sifra, @BarKod, @Naziv, @OznakaProizvoda, @KategorijaID, @StandardnaKolicina, @JedinicaMere, @DobavljacID, @VPCDobavljaca, @RabatPr, @PorezPrDobavljaca, @MPCDobavljaca, @ZavisniTrosak, @ZadnjaNabavnaCena, @MarzaPr, @MarzaIznos, @VeleprodajnaCena, @Porez, @MaloprodajnaCena, @Jemstvo, @Popust)";
-                sql = sql + sql2;
+                string values = "VALUES (@Id, @Sifra, @BarKod, @Naziv, @OznakaProizvoda, @KategorijaID, @StandardnaKolicina, @JedinicaMere, @DobavljacID, @VPCDobavljaca, @RabatPr, @PorezPrDobavljaca, @MPCDobavljaca, @ZavisniTrosak, @ZadnjaNabavnaCena, @MarzaPr, @MarzaIznos, @VeleprodajnaCena, @Porez, @MaloprodajnaCena, @Jemstvo, @Popust)";
+                sql = sql + values;
 
                 using (var command = new SQLiteCommand(sql, DbConnection))
                 {

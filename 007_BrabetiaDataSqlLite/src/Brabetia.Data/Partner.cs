@@ -33,8 +33,8 @@ namespace Brabetia.Data.SqlLite{
             DbConnection.Open();
 
             string sql = "INSERT INTO Partners (Id,Name,PIB,SifraPartnera,MatNumber,JBKJS,Address1,Address2,Address3,Zip,Place,State,EMail,Phone,Kupac,Dobavljac,TekuciRacun,BudzetskiKorisnik,PosaljiUCRF,Napomena) ";
-            string sql2 = "VALUES (@Id, @Name, @PIB, @SifraPartnera, @MatNumber, @JBKJS, @Address1, @Address2, @Address3, @Zip, @Place, @State, @EMail, @Phone, @Kupac, @Dobavljac, @TekuciRacun, @BudzetskiKorisnik, @PosaljiUCRF, @Napomena)";
-            sql = sql + sql2;
+            string values = "VALUES (@Id, @Name, @PIB, @SifraPartnera, @MatNumber, @JBKJS, @Address1, @Address2, @Address3, @Zip, @Place, @State, @EMail, @Phone, @Kupac, @Dobavljac, @TekuciRacun, @BudzetskiKorisnik, @PosaljiUCRF, @Napomena)";
+            sql = sql + values;
 
             using(var command = new SQLiteCommand(sql, DbConnection)){
                 command.Parameters.AddWithValue("@Id", ToSqlText(_partner.Id));

@@ -16,8 +16,8 @@ namespace Brabetia.Data.SqlLite{
             {
                 var culture = CultureInfo.CreateSpecificCulture("en-US");
                 string sql = "INSERT INTO Item (Id,RedniBroj,SifraArtikla,Opis,JedinicaMere,Kolicina,JedinicnaCena,BrutoCena,RabatProcenat,RabatIznos,PoreskaOsnovica,PoreskaStopa,IznosPdv,Ukupno,IdInvoice,TaxCategory,InternaSifraArtikla) ";
-                string sql2 = "VALUES (@Id, @RedniBroj, @SifraArtikla, @Opis, @JedinicaMere, @Kolicina, @JedinicnaCena, @BrutoCena, @RabatProcenat, @RabatIznos, @PoreskaOsnovica, @PoreskaStopa, @IznosPdv, @Ukupno, @IdInvoice, @TaxCategory, @InternaSifraArtikla)";
-                sql = sql + sql2;
+                string values = "VALUES (@Id, @RedniBroj, @SifraArtikla, @Opis, @JedinicaMere, @Kolicina, @JedinicnaCena, @BrutoCena, @RabatProcenat, @RabatIznos, @PoreskaOsnovica, @PoreskaStopa, @IznosPdv, @Ukupno, @IdInvoice, @TaxCategory, @InternaSifraArtikla)";
+                sql = sql + values;
 
                 using(var command = new SQLiteCommand(sql, DbConnection)){
                     command.Parameters.AddWithValue("@Id", ToSqlText(item.Id));

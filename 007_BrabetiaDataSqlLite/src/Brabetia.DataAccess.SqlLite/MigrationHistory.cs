@@ -14,8 +14,8 @@ namespace Brabetia.Data.SqlLite{
             try
             {
                 string sql = "INSERT INTO MigrationHistory (Id,Version,MigrationDate,ExceptionLog) ";
-                string sql2 = "VALUES (@Id, @Version, @MigrationDate, @ExceptionLog)";
-                sql = sql + sql2;
+                string values = "VALUES (@Id, @Version, @MigrationDate, @ExceptionLog)";
+                sql = sql + values;
 
                 using(var command = new SQLiteCommand(sql, DbConnection)){
                     command.Parameters.AddWithValue("@Id", ToSqlText(migration.Id));

@@ -13,8 +13,8 @@ namespace Brabetia.Data.SqlLite{
             try
             {
                 string sql = "INSERT INTO InvoicePoreskeKategorije (InvoiceId,TaxCategory,SifraOsnova,BrojOdluke, IzuzeceText) ";
-                string sql2 = "VALUES (@InvoiceId, @TaxCategory, @SifraOsnova, @BrojOdluke, @IzuzeceText)";
-                sql = sql + sql2;
+                string values = "VALUES (@InvoiceId, @TaxCategory, @SifraOsnova, @BrojOdluke, @IzuzeceText)";
+                sql = sql + values;
 
                 using(var command = new SQLiteCommand(sql, DbConnection)){
                     command.Parameters.AddWithValue("@InvoiceId", ToSqlText(entity.InvoiceId));

@@ -15,10 +15,10 @@ namespace Brabetia.Data.SqlLite
             try
             {
                 DbConnection.Open();
-                string run = "INSERT INTO InvoiceAttachment (Id,InvoiceId,FileName,File,MimeType) ";
+                string sql = "INSERT INTO InvoiceAttachment (Id,InvoiceId,FileName,File,MimeType) ";
                 string values = "VALUES (@Id, @InvoiceId, @FileName, @File, @MimeType)";
-                run = run + values;
-                using (var dbCmd = new SQLiteCommand(run, DbConnection))
+                sql = sql + values;
+                using (var dbCmd = new SQLiteCommand(sql, DbConnection))
                 {
                     dbCmd.Parameters.AddWithValue("@Id", attachment.Id);
                     dbCmd.Parameters.AddWithValue("@InvoiceId", attachment.InvoiceId);
