@@ -30,7 +30,7 @@ namespace Brabetia.Business.Repo
             {
                 manage.FillDocumentTypeTable();
             }
-            manage.UpdatePoreskaIzuzeca();
+            manage.PoreskaIzuzecaInsertSql();
             manage.UpdateDB();
         }
     }

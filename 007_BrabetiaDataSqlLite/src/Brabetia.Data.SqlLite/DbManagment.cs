@@ -115,7 +115,7 @@ namespace Brabetia.Data.SqlLite
                 {
                     #region  &Fill Settings Table with data&
 
-                    string insertSql = UpdateSettings();
+                    string insertSql = SettingsInsertSql();
 
                     using (var command = new SQLiteCommand(insertSql, DbConnection))
                     {
@@ -211,7 +211,7 @@ namespace Brabetia.Data.SqlLite
                 {
                     #region  &Fill PoreskaIzuzeca Table with data&
 
-                    string insertSql = UpdatePoreskaIzuzeca();
+                    string insertSql = PoreskaIzuzecaInsertSql();
 
                     using (var command = new SQLiteCommand(insertSql, DbConnection))
                     {
@@ -570,7 +570,7 @@ namespace Brabetia.Data.SqlLite
             DbConnection.Close();
         }
 
-        public string UpdatePoreskaIzuzeca()
+        public string PoreskaIzuzecaInsertSql()
         {
             string text = File.ReadAllText(Resources.PoreskaIzuzecaJson);
             JObject json = JObject.Parse(text);
@@ -590,7 +590,7 @@ namespace Brabetia.Data.SqlLite
 
             return query.ToString();
         }
-        public string UpdateSettings()
+        public string SettingsInsertSql()
         {
             string text = File.ReadAllText(Resources.Settings);
             JToken items = JObject.Parse(text)["Settings"];
