@@ -105,20 +105,19 @@ namespace Brabetia.Data.SqlLite
                                     "SettingsGroup NVARCHAR(50), " +
                                     "SettingsValue VARCHAR(10), " +
                                     "SettingsDescription NVARCHAR(100))";
-                int result;
 
                 using (var command = new SQLiteCommand(queryString, DbConnection))
                 {
-                    result = command.ExecuteNonQuery();
+                    command.ExecuteNonQuery();
                 }
 
                 if (IsEmpty("Settings"))
                 {
                     #region  &Fill Settings Table with data&
 
-                    string insertClient = UpdateSettings();
+                    string insertSql = SettingsInsertSql();
 
-                    using (var command = new SQLiteCommand(insertClient, DbConnection))
+                    using (var command = new SQLiteCommand(insertSql, DbConnection))
                     {
                         command.ExecuteNonQuery();
 
@@ -202,20 +201,19 @@ namespace Brabetia.Data.SqlLite
                                     "ActiveTo  NVARCHAR(50), " +
                                     "Category  NVARCHAR(3) " +
                                     ") ";
-                int result;
 
                 using (var command = new SQLiteCommand(queryString, DbConnection))
                 {
-                    result = command.ExecuteNonQuery();
+                    command.ExecuteNonQuery();
                 }
 
                 if (IsEmpty("PoreskaIzuzeca"))
                 {
                     #region  &Fill PoreskaIzuzeca Table with data&
 
-                    string insertClient = UpdatePoreskaIzuzeca();
+                    string insertSql = PoreskaIzuzecaInsertSql();
 
-                    using (var command = new SQLiteCommand(insertClient, DbConnection))
+                    using (var command = new SQLiteCommand(insertSql, DbConnection))
                     {
                         command.ExecuteNonQuery();
                     }
@@ -572,13 +570,12 @@ namespace Brabetia.Data.SqlLite
             DbConnection.Close();
         }
 
-        public string UpdatePoreskaIzuzeca()
+        public string PoreskaIzuzecaInsertSql()
         {
             string text = File.ReadAllText(Resources.PoreskaIzuzecaJson);
-            JObject o1 = new JObject();
-            o1 = JObject.Parse(text);
-            var verzija = o1["Verzija"].ToString();
-            JToken items = o1["Izuzeca"];
+            JObject json = JObject.Parse(text);
+            var verzija = json["Verzija"].ToString();
+            JToken items = json["Izuzeca"];
 
             var query = new StringBuilder();
 
@@ -586,18 +583,16 @@ namespace Brabetia.Data.SqlLite
             {
                 JObject job = (JObject)item;
 
-                string temp = "INSERT INTO PoreskaIzuzeca(ReasonId,Key,Law,Article,Paragraph,Point,Subpoint,Text,FreeFormNote,ActiveFrom,ActiveTo,Category) " +
+                query.AppendLine("INSERT INTO PoreskaIzuzeca(ReasonId,Key,Law,Article,Paragraph,Point,Subpoint,Text,FreeFormNote,ActiveFrom,ActiveTo,Category) " +
                             $"VALUES ('{Escape(job["ReasonId"])}','{Escape(job["Key"])}','{Escape(job["Law"])}','{Escape(job["Article"])}','{Escape(job["Paragraph"])}','{Escape(job["Point"])}','{Escape(job["Subpoint"])}'" +
-                            $",'{Escape(job["Text"])}','{Escape(job["FreeFormNote"])}','{Escape(job["ActiveFrom"])}','{Escape(job["ActiveTo"])}','{Escape(job["Category"])}');";
-                query.AppendLine(temp);
+                            $",'{Escape(job["Text"])}','{Escape(job["FreeFormNote"])}','{Escape(job["ActiveFrom"])}','{Escape(job["ActiveTo"])}','{Escape(job["Category"])}');");
             }
 
             return query.ToString();
         }
-        public string UpdateSettings()
+        public string SettingsInsertSql()
         {
             string text = File.ReadAllText(Resources.Settings);
-            JObject o1 = new JObject();
             JToken items = JObject.Parse(text)["Settings"];
 
             var query = new StringBuilder();
@@ -606,9 +601,8 @@ namespace Brabetia.Data.SqlLite
             {
                 JObject job = (JObject)item;
 
-                string temp = "INSERT INTO Settings(SettingsKey,SettingsValue) " +
-                            $"VALUES ('{Escape(job["Key"])}', '{Escape(job["Val"])}');";
-                query.AppendLine(temp);
+                query.AppendLine("INSERT INTO Settings(SettingsKey,SettingsValue) " +
+                            $"VALUES ('{Escape(job["Key"])}', '{Escape(job["Val"])}');");
             }
 
             return query.ToString();
@@ -629,15 +623,14 @@ namespace Brabetia.Data.SqlLite
         public void UpdateDB()
         {
             string text = File.ReadAllText(Resources.UpdateDbFile);
-            JObject o1 = new JObject();
-            o1 = JObject.Parse(text);
+            JObject json = JObject.Parse(text);
 
             Entity.MigrationHistory migration = new Entity.MigrationHistory();
 
             FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location);
             string version = string.Format("{0}.{1}.{2}", versionInfo.FileMajorPart, versionInfo.FileMinorPart, versionInfo.FileBuildPart);
 
-            var verzija = o1["Verzija"].ToString();
+            var verzija = json["Verzija"].ToString();
 
             if (CheckMigrationExist(verzija) == false)
             {
@@ -648,7 +641,7 @@ namespace Brabetia.Data.SqlLite
 
                 try
                 {
-                    JToken tabele = o1["Tabele"];
+                    JToken tabele = json["Tabele"];
 
                     foreach (JToken tabela in tabele)
                     {
@@ -659,19 +652,19 @@ namespace Brabetia.Data.SqlLite
                         using (SQLiteCommand cmd = new SQLiteCommand(sql, DbConnection))
                         using (SQLiteDataReader reader = cmd.ExecuteReader())
                         {
-                            int findIndex = reader.GetOrdinal("name");
-                            List<string> tableParams = Read(reader, findIndex);
+                            int nameIndex = reader.GetOrdinal("name");
+                            List<string> columnNames = Read(reader, nameIndex);
 
-                            JToken tableParams2 = job["Update"];
-                            foreach (JToken param in tableParams2)
+                            JToken columnUpdates = job["Update"];
+                            foreach (JToken param in columnUpdates)
                             {
-                                JObject param2 = (JObject)param;
+                                JObject columnUpdate = (JObject)param;
 
-                                bool tableUpdate = tableParams.Exists(x => x == param2["Kolona"].ToString());
+                                bool columnExists = columnNames.Exists(x => x == columnUpdate["Kolona"].ToString());
 
-                                if (tableUpdate == false)
+                                if (columnExists == false)
                                 {
-                                    using (var command = new SQLiteCommand(param2["Komanda"].ToString(), DbConnection))
+                                    using (var command = new SQLiteCommand(columnUpdate["Komanda"].ToString(), DbConnection))
                                     {
                                         command.ExecuteNonQuery();
                                     }

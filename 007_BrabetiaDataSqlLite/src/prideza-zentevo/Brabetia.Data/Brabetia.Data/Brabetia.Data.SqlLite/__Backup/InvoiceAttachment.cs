@@ -15,10 +15,10 @@ namespace Brabetia.Data.SqlLite
             try
             {
                 DbConnection.Open();
-                string run = "INSERT INTO InvoiceAttachment (Id,InvoiceId,FileName,File,MimeType) ";
+                string sql = "INSERT INTO InvoiceAttachment (Id,InvoiceId,FileName,File,MimeType) ";
                 string values = "VALUES (@Id, @InvoiceId, @FileName, @File, @MimeType)";
-                run = run + values;
-                using (var dbCmd = new SQLiteCommand(run, DbConnection))
+                sql = sql + values;
+                using (var dbCmd = new SQLiteCommand(sql, DbConnection))
                 {
                     dbCmd.Parameters.AddWithValue("@Id", attachment.Id);
                     dbCmd.Parameters.AddWithValue("@InvoiceId", attachment.InvoiceId);
@@ -40,7 +40,7 @@ namespace Brabetia.Data.SqlLite
 
         public List<Entity.InvoiceAttachment> GetPriloziByInvoiceId(string invoiceId)
         {
-            var prloziList = new List<Entity.InvoiceAttachment>();
+            var prilozi = new List<Entity.InvoiceAttachment>();
             try
             {
 
@@ -53,7 +53,7 @@ namespace Brabetia.Data.SqlLite
                     {
                         while (reader.Read())
                         {
-                            prloziList.Add(reader.ToInvoiceAttachmentEntity());
+                            prilozi.Add(reader.ToInvoiceAttachmentEntity());
 
                         }
                     }
@@ -65,7 +65,7 @@ namespace Brabetia.Data.SqlLite
                 Log.LogToFile(ex);
                 DbConnection.Close();
             }
-            return prloziList;
+            return prilozi;
         }
     }
 }

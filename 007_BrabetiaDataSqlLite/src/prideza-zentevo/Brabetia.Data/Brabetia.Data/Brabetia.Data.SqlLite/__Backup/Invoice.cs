@@ -66,7 +66,7 @@ namespace Brabetia.Data.SqlLite
 	    public List<Business.ViewModel.AvansniRacun> GetAvansniRacunByInvoiceId(string invoiceId)
 	    {
 	        List<Business.ViewModel.AvansniRacun> avansniRacunList = new List<Business.ViewModel.AvansniRacun>();
-            DbConnection.Open();;
+            DbConnection.Open();
 	        using (var dbCmd = new SQLiteCommand("SELECT * FROM InvoicePreinvoice WHERE InvoiceId = @InvoiceId", DbConnection))
 	        {
 	            dbCmd.Parameters.AddWithValue("@InvoiceId", invoiceId ?? string.Empty);
@@ -85,7 +85,7 @@ namespace Brabetia.Data.SqlLite
         public List<InvoicePoreskeKategorija> GetPoreskeKategorijeByInvoiceId(string invoiceId)
         {
             List<InvoicePoreskeKategorija> lista = new List<InvoicePoreskeKategorija>();
-            DbConnection.Open(); ;
+            DbConnection.Open();
             using (var dbCmd = new SQLiteCommand("SELECT * FROM InvoicePoreskeKategorije WHERE InvoiceId = @InvoiceId", DbConnection))
             {
                 dbCmd.Parameters.AddWithValue("@InvoiceId", invoiceId ?? string.Empty);
@@ -105,7 +105,7 @@ namespace Brabetia.Data.SqlLite
 
         public Entity.Invoice GetInvoiceById(string invoiceID)
         {
-            var list = new Entity.Invoice();
+            var invoice = new Entity.Invoice();
 
             DbConnection.Open();
 
@@ -116,18 +116,18 @@ namespace Brabetia.Data.SqlLite
                 {
                     while (reader.Read())
                     {
-                        list = reader.ToInvoiceEntity();
+                        invoice = reader.ToInvoiceEntity();
 
                     }
                 }
             }
             DbConnection.Close();
-            return list;
+            return invoice;
         }
 
         public Entity.Invoice GetInvoiceBySalesInvoiceId(string salesInvoiceID)
         {
-            var list = new Entity.Invoice();
+            var invoice = new Entity.Invoice();
 
             DbConnection.Open();
 
@@ -138,18 +138,18 @@ namespace Brabetia.Data.SqlLite
                 {
                     while (reader.Read())
                     {
-                        list = reader.ToInvoiceEntity();
+                        invoice = reader.ToInvoiceEntity();
 
                     }
                 }
             }
             DbConnection.Close();
-            return list;
+            return invoice;
         }
 
         public Entity.Invoice GetInvoiceByPurchaseInvoiceId(string purchaseInvoiceID)
         {
-            var list = new Entity.Invoice();
+            var invoice = new Entity.Invoice();
 
             DbConnection.Open();
 
@@ -160,13 +160,13 @@ namespace Brabetia.Data.SqlLite
                 {
                     while (reader.Read())
                     {
-                        list = reader.ToInvoiceEntity();
+                        invoice = reader.ToInvoiceEntity();
 
                     }
                 }
             }
             DbConnection.Close();
-            return list;
+            return invoice;
         }
 
         public List<Entity.Invoice> GetInvoiceBySearch(InvoiceSearchViewModel searchvm)
