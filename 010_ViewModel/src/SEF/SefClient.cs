@@ -214,30 +214,30 @@ namespace SEF
             {
                 Console.Write($"Dovlačenje promena za dan {dan}");
                 pocetak = DateTime.Now;
-                var result1 = await GetIzlazneFaktureChanges(dan);
-                if (result1.Status == RequestStatus.Ok)
+                var prviPoziv = await GetIzlazneFaktureChanges(dan);
+                if (prviPoziv.Status == RequestStatus.Ok)
                 {
-                    changes.AddRange(result1.Data);
+                    changes.AddRange(prviPoziv.Data);
                     changesGroup.UkupnoDanaUspelo = changesGroup.UkupnoDanaUspelo + 1;
                 }
-                else if (result1.Status == RequestStatus.TooManyRequests)
+                else if (prviPoziv.Status == RequestStatus.TooManyRequests)
                 {
-                    var result12Sekundi = (DateTime.Now - pocetak).TotalMilliseconds;
-                    if (result12Sekundi < VremeCekanjaMilSec)
+                    var protekloPreDrugogPoziva = (DateTime.Now - pocetak).TotalMilliseconds;
+                    if (protekloPreDrugogPoziva < VremeCekanjaMilSec)
                     {
-                        await Task.Delay((int)((VremeCekanjaMilSec - result12Sekundi) * 2));
+                        await Task.Delay((int)((VremeCekanjaMilSec - protekloPreDrugogPoziva) * 2));
                     }
 
-                    var result2 = await GetIzlazneFaktureChanges(dan);
-                    Console.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "::" + result2.Status.ToString());
-                    if (result2.Status == RequestStatus.Ok)
+                    var drugiPoziv = await GetIzlazneFaktureChanges(dan);
+                    Console.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "::" + drugiPoziv.Status.ToString());
+                    if (drugiPoziv.Status == RequestStatus.Ok)
                     {
-                        changes.AddRange(result2.Data);
+                        changes.AddRange(drugiPoziv.Data);
                         changesGroup.UkupnoDanaUspelo = changesGroup.UkupnoDanaUspelo + 1;
                     }
                     else
                     {
-                        Console.WriteLine($"DrugiPozivNaDanGreska::: {dan.ToString()}:::{result2.Status}");
+                        Console.WriteLine($"DrugiPozivNaDanGreska::: {dan.ToString()}:::{drugiPoziv.Status}");
                         changesGroup.UkupnoDanaNijeUspelo = changesGroup.UkupnoDanaNijeUspelo + 1;
                         changesGroup.NeuspeliDani.Add(dan.ToString());
                     }
@@ -247,10 +247,10 @@ namespace SEF
                     changesGroup.UkupnoDanaNijeUspelo = changesGroup.UkupnoDanaNijeUspelo + 1;
                     changesGroup.NeuspeliDani.Add(dan.ToString());
                 }
-                var result1Sekundi = (DateTime.Now - pocetak).TotalMilliseconds;
-                if (result1Sekundi < VremeCekanjaMilSec)
+                var protekloZaDan = (DateTime.Now - pocetak).TotalMilliseconds;
+                if (protekloZaDan < VremeCekanjaMilSec)
                 {
-                    await Task.Delay((int)(VremeCekanjaMilSec - result1Sekundi));
+                    await Task.Delay((int)(VremeCekanjaMilSec - protekloZaDan));
                 }
             }
 
@@ -448,36 +448,36 @@ namespace SEF
             foreach (var dan in opsegDana)
             {
                 pocetak = DateTime.Now;
-                var result1 = await GetUlazneFaktureChanges(dan);
-                if (result1.Status == RequestStatus.Ok)
+                var prviPoziv = await GetUlazneFaktureChanges(dan);
+                if (prviPoziv.Status == RequestStatus.Ok)
                 {
-                    changes.AddRange(result1.Data);
+                    changes.AddRange(prviPoziv.Data);
                     changesGroup.UkupnoDanaUspelo = changesGroup.UkupnoDanaUspelo + 1;
                 }
-                else if (result1.Status == RequestStatus.TooManyRequests)
+                else if (prviPoziv.Status == RequestStatus.TooManyRequests)
                 {
-                    var result12Sekundi = (DateTime.Now - pocetak).TotalMilliseconds;
-                    if (result12Sekundi < VremeCekanjaMilSec)
+                    var protekloPreDrugogPoziva = (DateTime.Now - pocetak).TotalMilliseconds;
+                    if (protekloPreDrugogPoziva < VremeCekanjaMilSec)
                     {
-                        await Task.Delay((int)((VremeCekanjaMilSec - result12Sekundi) * 2));
+                        await Task.Delay((int)((VremeCekanjaMilSec - protekloPreDrugogPoziva) * 2));
                     }
 
-                    var result2 = Task.Run(async () =>
+                    var drugiPoziv = Task.Run(async () =>
                     {
                         var data = await GetUlazneFaktureChanges(dan);
                         Console.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + ":::DrugiPozivNaDan::: " + $"{dan.ToString()}:::{data == null}");
                         return data;
                     }).Result;
 
-                    Console.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "::" + result2.Status.ToString());
-                    if (result2.Status == RequestStatus.Ok)
+                    Console.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "::" + drugiPoziv.Status.ToString());
+                    if (drugiPoziv.Status == RequestStatus.Ok)
                     {
-                        changes.AddRange(result2.Data);
+                        changes.AddRange(drugiPoziv.Data);
                         changesGroup.UkupnoDanaUspelo = changesGroup.UkupnoDanaUspelo + 1;
                     }
                     else
                     {
-                        Console.WriteLine($"DrugiPozivNaDanGreska::: {dan.ToString()}:::{result2.Status}");
+                        Console.WriteLine($"DrugiPozivNaDanGreska::: {dan.ToString()}:::{drugiPoziv.Status}");
                         changesGroup.UkupnoDanaNijeUspelo = changesGroup.UkupnoDanaNijeUspelo + 1;
                         changesGroup.NeuspeliDani.Add(dan.ToString());
                     }
@@ -487,10 +487,10 @@ namespace SEF
                     changesGroup.UkupnoDanaNijeUspelo = changesGroup.UkupnoDanaNijeUspelo + 1;
                     changesGroup.NeuspeliDani.Add(dan.ToString());
                 }
-                var result1Sekundi = (DateTime.Now - pocetak).TotalMilliseconds;
-                if (result1Sekundi < VremeCekanjaMilSec)
+                var protekloZaDan = (DateTime.Now - pocetak).TotalMilliseconds;
+                if (protekloZaDan < VremeCekanjaMilSec)
                 {
-                    await Task.Delay((int)(VremeCekanjaMilSec - result1Sekundi));
+                    await Task.Delay((int)(VremeCekanjaMilSec - protekloZaDan));
                 }
             }
 
