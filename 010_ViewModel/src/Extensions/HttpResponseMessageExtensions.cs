@@ -28,9 +28,9 @@ namespace SEF
 
             if (response.IsSuccessStatusCode)
             {
-                var readAsStringAsync = await response.Content.ReadAsStringAsync();
+                var responseContent = await response.Content.ReadAsStringAsync();
                 var xmlResult = new XmlDocument();
-                xmlResult.LoadXml(readAsStringAsync);
+                xmlResult.LoadXml(responseContent);
                 result.Data = xmlResult;
                 result.Status = RequestStatus.Ok;
             }

@@ -112,8 +112,8 @@ namespace SEF
             RequestResult<JObject> result = new RequestResult<JObject>();
             if (response.IsSuccessStatusCode)
             {
-                var obj = await response.Content.ReadAsStringAsync();
-                result.Data = JsonConvert.DeserializeObject<JObject>(obj);
+                var jsonResponse = await response.Content.ReadAsStringAsync();
+                result.Data = JsonConvert.DeserializeObject<JObject>(jsonResponse);
                 result.Status = RequestStatus.Ok;
             }
             else
@@ -316,9 +316,9 @@ namespace SEF
                 else
                 {
                     result.Status = RequestStatus.Error;
-                    var pokusaj2 = await response.Content.ReadAsStringAsync();
-                    result.Message = pokusaj2;
-                    Console.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + " --DrugaGreska:::" + pokusaj2);
+                    var errMsg = await response.Content.ReadAsStringAsync();
+                    result.Message = errMsg;
+                    Console.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + " --DrugaGreska:::" + errMsg);
 
                 }
             }
@@ -395,8 +395,8 @@ namespace SEF
 
             if (response.IsSuccessStatusCode)
             {
-                var obj = await response.Content.ReadAsStringAsync();
-                result.Data = JsonConvert.DeserializeObject<JObject>(obj);
+                var jsonResponse = await response.Content.ReadAsStringAsync();
+                result.Data = JsonConvert.DeserializeObject<JObject>(jsonResponse);
                 result.Status = RequestStatus.Ok;
             }
             else
@@ -548,9 +548,9 @@ namespace SEF
                 else
                 {
                     result.Status = RequestStatus.Error;
-                    var pokusaj2 = await response.Content.ReadAsStringAsync();
-                    result.Message = pokusaj2;
-                    Console.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + " --DrugaGreska:::" + pokusaj2);
+                    var errMsg = await response.Content.ReadAsStringAsync();
+                    result.Message = errMsg;
+                    Console.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + " --DrugaGreska:::" + errMsg);
                 }
             }
 
