@@ -33,7 +33,7 @@ namespace SEF
         Task<RequestResult<List<PurchaseChangesResponse>>> GetUlazneFaktureChanges(IEnumerable<DateTime> opsegDana);
         Task<RequestResult<JObject>> GetUlaznuFakturu(string invoiceId);
         Task<RequestResult<string>> GetUlaznuFakturuXml(string invoiceId);
-        Task<RequestResult<JObject>> OdobriOdbijUlaznuFakturu(string invoiceId, bool accepted, string text);
+        Task<RequestResult<JObject>> OdobriOdbijUlaznuFakturu(string invoiceId, bool accepted, string komentar);
 
         Task<RequestResult<JObject>> GetStatusPurchaseInvoice(string purchaseInvoiceId);
         #endregion

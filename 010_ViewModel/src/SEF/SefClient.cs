@@ -335,10 +335,10 @@ namespace SEF
             return await RequestResponseResultAsync(response);
         }
 
-        public async Task<RequestResult<JObject>> OdobriOdbijUlaznuFakturu(string invoiceId, bool accepted, string text)
+        public async Task<RequestResult<JObject>> OdobriOdbijUlaznuFakturu(string invoiceId, bool accepted, string komentar)
         {
             string url = SefHost + "/api/publicApi/purchase-invoice/acceptRejectPurchaseInvoice";
-            var stringContent = new StringContent((JsonConvert.SerializeObject(new { invoiceId = invoiceId, comment = text, status = accepted }, Newtonsoft.Json.Formatting.Indented)).ToString(), Encoding.UTF8, "application/json");
+            var stringContent = new StringContent((JsonConvert.SerializeObject(new { invoiceId = invoiceId, comment = komentar, status = accepted }, Newtonsoft.Json.Formatting.Indented)).ToString(), Encoding.UTF8, "application/json");
             HttpResponseMessage response;
             response = await _client.PostAsync(url, stringContent);
 
