@@ -27,13 +27,12 @@ namespace SEF
             {
                 try
                 {
-                    string vreme = ConfigurationManager.AppSettings["VremePoPozivu"].ToString().Trim();
+                    string vreme = ConfigurationManager.AppSettings["VremePoPozivu"].Trim();
                     if (string.IsNullOrEmpty(vreme))
                     {
                         return 1500;
                     }
-                    int vemeKasnjenja = Convert.ToInt16(vreme);
-                    return vemeKasnjenja;
+                    return Convert.ToInt16(vreme);
                 }
                 catch (Exception)
                 {
@@ -57,7 +56,6 @@ namespace SEF
 
         public async Task<RequestResult<JObject>> SendInvoice(string ublxml, byte[] pdfInBytes, string requestId, string saljeseucrf)
         {
-            RequestResult<JObject> result = new RequestResult<JObject>();
             var url = SefHost + "/api/publicApi/sales-invoice/ubl/upload?requestId=" + requestId + "&sendToCir=" + saljeseucrf;
 
             var request = new HttpRequestMessage(HttpMethod.Post, url);
@@ -66,7 +64,7 @@ namespace SEF
             request.Content = multiPartContent;
             var response = await _client.SendAsync(request);
 
-            return result = await RequestResponseResultAsync(response);
+            return await RequestResponseResultAsync(response);
         }
 
         public async Task<RequestResult<JObject>> CancelSalesInvoice(string salesInvoiceId, string komentar)
@@ -172,8 +170,7 @@ namespace SEF
 
             if (response.IsSuccessStatusCode)
             {
-                var obj = await response.Content.ReadAsStringAsync();
-                result.Data = obj;
+                result.Data = await response.Content.ReadAsStringAsync();
                 result.Status = RequestStatus.Ok;
             }
             else
@@ -266,7 +263,7 @@ namespace SEF
         public async Task<RequestResult<JObject>> StornoSalesInvoice(string salesInvoiceId, string stornoNumber, string stornoComment)
         {
             string url = SefHost + "/api/publicApi/sales-invoice/storno";
-            var stringContent = new StringContent((JsonConvert.SerializeObject(new { invoiceId = salesInvoiceId, stornoInvoiceNumber = stornoNumber, stornoReason = stornoComment }, Newtonsoft.Json.Formatting.Indented)).ToString(), Encoding.UTF8, "application/json");
+            var stringContent = new StringContent(JsonConvert.SerializeObject(new { invoiceId = salesInvoiceId, stornoInvoiceNumber = stornoNumber, stornoReason = stornoComment }, Newtonsoft.Json.Formatting.Indented), Encoding.UTF8, "application/json");
             HttpResponseMessage response;
             response = await _client.PostAsync(url, stringContent);
 
@@ -338,7 +335,7 @@ namespace SEF
         public async Task<RequestResult<JObject>> OdobriOdbijUlaznuFakturu(string invoiceId, bool accepted, string komentar)
         {
             string url = SefHost + "/api/publicApi/purchase-invoice/acceptRejectPurchaseInvoice";
-            var stringContent = new StringContent((JsonConvert.SerializeObject(new { invoiceId = invoiceId, comment = komentar, status = accepted }, Newtonsoft.Json.Formatting.Indented)).ToString(), Encoding.UTF8, "application/json");
+            var stringContent = new StringContent(JsonConvert.SerializeObject(new { invoiceId = invoiceId, comment = komentar, status = accepted }, Newtonsoft.Json.Formatting.Indented), Encoding.UTF8, "application/json");
             HttpResponseMessage response;
             response = await _client.PostAsync(url, stringContent);
 
@@ -355,8 +352,7 @@ namespace SEF
 
             if (response.IsSuccessStatusCode)
             {
-                var obj = await response.Content.ReadAsStringAsync();
-                result.Data = obj;
+                result.Data = await response.Content.ReadAsStringAsync();
                 result.Status = RequestStatus.Ok;
             }
             else
