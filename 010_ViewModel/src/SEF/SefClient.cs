@@ -304,7 +304,7 @@ namespace SEF
                     result.Status = RequestStatus.Error;
                 }
 
-                else if (response.StatusCode == (System.Net.HttpStatusCode)429)
+                else if (response.StatusCode == System.Net.HttpStatusCode.TooManyRequests)
                 {
                     result.Status = RequestStatus.TooManyRequests;
                     result.Message = "Too Many Requests! " + Environment.NewLine + "Rate of max 3 requests per second exceeded.";
@@ -535,7 +535,7 @@ namespace SEF
                     result.Status = RequestStatus.Error;
                 }
 
-                else if (response.StatusCode == (System.Net.HttpStatusCode)429)
+                else if (response.StatusCode == System.Net.HttpStatusCode.TooManyRequests)
                 {
                     result.Status = RequestStatus.TooManyRequests;
                     result.Message = "Too Many Requests! " + Environment.NewLine + "Rate of max 3 requests per second exceeded.";
