@@ -27,13 +27,12 @@ namespace SEF
             {
                 try
                 {
-                    string vreme = ConfigurationManager.AppSettings["VremePoPozivu"].ToString().Trim();
+                    string vreme = ConfigurationManager.AppSettings["VremePoPozivu"].Trim();
                     if (string.IsNullOrEmpty(vreme))
                     {
                         return 1500;
                     }
-                    int vemeKasnjenja = Convert.ToInt16(vreme);
-                    return vemeKasnjenja;
+                    return Convert.ToInt16(vreme);
                 }
                 catch (Exception)
                 {
@@ -57,7 +56,6 @@ namespace SEF
 
         public async Task<RequestResult<JObject>> SendInvoice(string ublxml, byte[] pdfInBytes, string requestId, string saljeseucrf)
         {
-            RequestResult<JObject> result = new RequestResult<JObject>();
             var url = SefHost + "/api/publicApi/sales-invoice/ubl/upload?requestId=" + requestId + "&sendToCir=" + saljeseucrf;
 
             var request = new HttpRequestMessage(HttpMethod.Post, url);
@@ -66,7 +64,7 @@ namespace SEF
             request.Content = multiPartContent;
             var response = await _client.SendAsync(request);
 
-            return result = await RequestResponseResultAsync(response);
+            return await RequestResponseResultAsync(response);
         }
 
         public async Task<RequestResult<JObject>> CancelSalesInvoice(string salesInvoiceId, string komentar)
@@ -112,8 +110,8 @@ namespace SEF
             RequestResult<JObject> result = new RequestResult<JObject>();
             if (response.IsSuccessStatusCode)
             {
-                var obj = await response.Content.ReadAsStringAsync();
-                result.Data = JsonConvert.DeserializeObject<JObject>(obj);
+                var jsonResponse = await response.Content.ReadAsStringAsync();
+                result.Data = JsonConvert.DeserializeObject<JObject>(jsonResponse);
                 result.Status = RequestStatus.Ok;
             }
             else
@@ -172,8 +170,7 @@ namespace SEF
 
             if (response.IsSuccessStatusCode)
             {
-                var obj = await response.Content.ReadAsStringAsync();
-                result.Data = obj;
+                result.Data = await response.Content.ReadAsStringAsync();
                 result.Status = RequestStatus.Ok;
             }
             else
@@ -214,30 +211,30 @@ namespace SEF
             {
                 Console.Write($"Dovlačenje promena za dan {dan}");
                 pocetak = DateTime.Now;
-                var result1 = await GetIzlazneFaktureChanges(dan);
-                if (result1.Status == RequestStatus.Ok)
+                var prviPoziv = await GetIzlazneFaktureChanges(dan);
+                if (prviPoziv.Status == RequestStatus.Ok)
                 {
-                    changes.AddRange(result1.Data);
+                    changes.AddRange(prviPoziv.Data);
                     changesGroup.UkupnoDanaUspelo = changesGroup.UkupnoDanaUspelo + 1;
                 }
-                else if (result1.Status == RequestStatus.TooManyRequests)
+                else if (prviPoziv.Status == RequestStatus.TooManyRequests)
                 {
-                    var result12Sekundi = (DateTime.Now - pocetak).TotalMilliseconds;
-                    if (result12Sekundi < VremeCekanjaMilSec)
+                    var protekloPreDrugogPoziva = (DateTime.Now - pocetak).TotalMilliseconds;
+                    if (protekloPreDrugogPoziva < VremeCekanjaMilSec)
                     {
-                        await Task.Delay((int)((VremeCekanjaMilSec - result12Sekundi) * 2));
+                        await Task.Delay((int)((VremeCekanjaMilSec - protekloPreDrugogPoziva) * 2));
                     }
 
-                    var result2 = await GetIzlazneFaktureChanges(dan);
-                    Console.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "::" + result2.Status.ToString());
-                    if (result2.Status == RequestStatus.Ok)
+                    var drugiPoziv = await GetIzlazneFaktureChanges(dan);
+                    Console.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "::" + drugiPoziv.Status.ToString());
+                    if (drugiPoziv.Status == RequestStatus.Ok)
                     {
-                        changes.AddRange(result2.Data);
+                        changes.AddRange(drugiPoziv.Data);
                         changesGroup.UkupnoDanaUspelo = changesGroup.UkupnoDanaUspelo + 1;
                     }
                     else
                     {
-                        Console.WriteLine($"DrugiPozivNaDanGreska::: {dan.ToString()}:::{result2.Status}");
+                        Console.WriteLine($"DrugiPozivNaDanGreska::: {dan.ToString()}:::{drugiPoziv.Status}");
                         changesGroup.UkupnoDanaNijeUspelo = changesGroup.UkupnoDanaNijeUspelo + 1;
                         changesGroup.NeuspeliDani.Add(dan.ToString());
                     }
@@ -247,10 +244,10 @@ namespace SEF
                     changesGroup.UkupnoDanaNijeUspelo = changesGroup.UkupnoDanaNijeUspelo + 1;
                     changesGroup.NeuspeliDani.Add(dan.ToString());
                 }
-                var result1Sekundi = (DateTime.Now - pocetak).TotalMilliseconds;
-                if (result1Sekundi < VremeCekanjaMilSec)
+                var protekloZaDan = (DateTime.Now - pocetak).TotalMilliseconds;
+                if (protekloZaDan < VremeCekanjaMilSec)
                 {
-                    await Task.Delay((int)(VremeCekanjaMilSec - result1Sekundi));
+                    await Task.Delay((int)(VremeCekanjaMilSec - protekloZaDan));
                 }
             }
 
@@ -266,7 +263,7 @@ namespace SEF
         public async Task<RequestResult<JObject>> StornoSalesInvoice(string salesInvoiceId, string stornoNumber, string stornoComment)
         {
             string url = SefHost + "/api/publicApi/sales-invoice/storno";
-            var stringContent = new StringContent((JsonConvert.SerializeObject(new { invoiceId = salesInvoiceId, stornoInvoiceNumber = stornoNumber, stornoReason = stornoComment }, Newtonsoft.Json.Formatting.Indented)).ToString(), Encoding.UTF8, "application/json");
+            var stringContent = new StringContent(JsonConvert.SerializeObject(new { invoiceId = salesInvoiceId, stornoInvoiceNumber = stornoNumber, stornoReason = stornoComment }, Newtonsoft.Json.Formatting.Indented), Encoding.UTF8, "application/json");
             HttpResponseMessage response;
             response = await _client.PostAsync(url, stringContent);
 
@@ -307,7 +304,7 @@ namespace SEF
                     result.Status = RequestStatus.Error;
                 }
 
-                else if (response.StatusCode == (System.Net.HttpStatusCode)429)
+                else if (response.StatusCode == System.Net.HttpStatusCode.TooManyRequests)
                 {
                     result.Status = RequestStatus.TooManyRequests;
                     result.Message = "Too Many Requests! " + Environment.NewLine + "Rate of max 3 requests per second exceeded.";
@@ -316,9 +313,9 @@ namespace SEF
                 else
                 {
                     result.Status = RequestStatus.Error;
-                    var pokusaj2 = await response.Content.ReadAsStringAsync();
-                    result.Message = pokusaj2;
-                    Console.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + " --DrugaGreska:::" + pokusaj2);
+                    var errMsg = await response.Content.ReadAsStringAsync();
+                    result.Message = errMsg;
+                    Console.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + " --DrugaGreska:::" + errMsg);
 
                 }
             }
@@ -335,10 +332,10 @@ namespace SEF
             return await RequestResponseResultAsync(response);
         }
 
-        public async Task<RequestResult<JObject>> OdobriOdbijUlaznuFakturu(string invoiceId, bool accepted, string text)
+        public async Task<RequestResult<JObject>> OdobriOdbijUlaznuFakturu(string invoiceId, bool accepted, string komentar)
         {
             string url = SefHost + "/api/publicApi/purchase-invoice/acceptRejectPurchaseInvoice";
-            var stringContent = new StringContent((JsonConvert.SerializeObject(new { invoiceId = invoiceId, comment = text, status = accepted }, Newtonsoft.Json.Formatting.Indented)).ToString(), Encoding.UTF8, "application/json");
+            var stringContent = new StringContent(JsonConvert.SerializeObject(new { invoiceId = invoiceId, comment = komentar, status = accepted }, Newtonsoft.Json.Formatting.Indented), Encoding.UTF8, "application/json");
             HttpResponseMessage response;
             response = await _client.PostAsync(url, stringContent);
 
@@ -355,8 +352,7 @@ namespace SEF
 
             if (response.IsSuccessStatusCode)
             {
-                var obj = await response.Content.ReadAsStringAsync();
-                result.Data = obj;
+                result.Data = await response.Content.ReadAsStringAsync();
                 result.Status = RequestStatus.Ok;
             }
             else
@@ -395,8 +391,8 @@ namespace SEF
 
             if (response.IsSuccessStatusCode)
             {
-                var obj = await response.Content.ReadAsStringAsync();
-                result.Data = JsonConvert.DeserializeObject<JObject>(obj);
+                var jsonResponse = await response.Content.ReadAsStringAsync();
+                result.Data = JsonConvert.DeserializeObject<JObject>(jsonResponse);
                 result.Status = RequestStatus.Ok;
             }
             else
@@ -448,36 +444,36 @@ namespace SEF
             foreach (var dan in opsegDana)
             {
                 pocetak = DateTime.Now;
-                var result1 = await GetUlazneFaktureChanges(dan);
-                if (result1.Status == RequestStatus.Ok)
+                var prviPoziv = await GetUlazneFaktureChanges(dan);
+                if (prviPoziv.Status == RequestStatus.Ok)
                 {
-                    changes.AddRange(result1.Data);
+                    changes.AddRange(prviPoziv.Data);
                     changesGroup.UkupnoDanaUspelo = changesGroup.UkupnoDanaUspelo + 1;
                 }
-                else if (result1.Status == RequestStatus.TooManyRequests)
+                else if (prviPoziv.Status == RequestStatus.TooManyRequests)
                 {
-                    var result12Sekundi = (DateTime.Now - pocetak).TotalMilliseconds;
-                    if (result12Sekundi < VremeCekanjaMilSec)
+                    var protekloPreDrugogPoziva = (DateTime.Now - pocetak).TotalMilliseconds;
+                    if (protekloPreDrugogPoziva < VremeCekanjaMilSec)
                     {
-                        await Task.Delay((int)((VremeCekanjaMilSec - result12Sekundi) * 2));
+                        await Task.Delay((int)((VremeCekanjaMilSec - protekloPreDrugogPoziva) * 2));
                     }
 
-                    var result2 = Task.Run(async () =>
+                    var drugiPoziv = Task.Run(async () =>
                     {
                         var data = await GetUlazneFaktureChanges(dan);
                         Console.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + ":::DrugiPozivNaDan::: " + $"{dan.ToString()}:::{data == null}");
                         return data;
                     }).Result;
 
-                    Console.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "::" + result2.Status.ToString());
-                    if (result2.Status == RequestStatus.Ok)
+                    Console.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "::" + drugiPoziv.Status.ToString());
+                    if (drugiPoziv.Status == RequestStatus.Ok)
                     {
-                        changes.AddRange(result2.Data);
+                        changes.AddRange(drugiPoziv.Data);
                         changesGroup.UkupnoDanaUspelo = changesGroup.UkupnoDanaUspelo + 1;
                     }
                     else
                     {
-                        Console.WriteLine($"DrugiPozivNaDanGreska::: {dan.ToString()}:::{result2.Status}");
+                        Console.WriteLine($"DrugiPozivNaDanGreska::: {dan.ToString()}:::{drugiPoziv.Status}");
                         changesGroup.UkupnoDanaNijeUspelo = changesGroup.UkupnoDanaNijeUspelo + 1;
                         changesGroup.NeuspeliDani.Add(dan.ToString());
                     }
@@ -487,10 +483,10 @@ namespace SEF
                     changesGroup.UkupnoDanaNijeUspelo = changesGroup.UkupnoDanaNijeUspelo + 1;
                     changesGroup.NeuspeliDani.Add(dan.ToString());
                 }
-                var result1Sekundi = (DateTime.Now - pocetak).TotalMilliseconds;
-                if (result1Sekundi < VremeCekanjaMilSec)
+                var protekloZaDan = (DateTime.Now - pocetak).TotalMilliseconds;
+                if (protekloZaDan < VremeCekanjaMilSec)
                 {
-                    await Task.Delay((int)(VremeCekanjaMilSec - result1Sekundi));
+                    await Task.Delay((int)(VremeCekanjaMilSec - protekloZaDan));
                 }
             }
 
@@ -539,7 +535,7 @@ namespace SEF
                     result.Status = RequestStatus.Error;
                 }
 
-                else if (response.StatusCode == (System.Net.HttpStatusCode)429)
+                else if (response.StatusCode == System.Net.HttpStatusCode.TooManyRequests)
                 {
                     result.Status = RequestStatus.TooManyRequests;
                     result.Message = "Too Many Requests! " + Environment.NewLine + "Rate of max 3 requests per second exceeded.";
@@ -548,9 +544,9 @@ namespace SEF
                 else
                 {
                     result.Status = RequestStatus.Error;
-                    var pokusaj2 = await response.Content.ReadAsStringAsync();
-                    result.Message = pokusaj2;
-                    Console.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + " --DrugaGreska:::" + pokusaj2);
+                    var errMsg = await response.Content.ReadAsStringAsync();
+                    result.Message = errMsg;
+                    Console.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + " --DrugaGreska:::" + errMsg);
                 }
             }
 
