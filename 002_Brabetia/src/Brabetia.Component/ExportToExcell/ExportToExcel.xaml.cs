@@ -84,11 +84,11 @@ namespace Brabetia.Controls.Excel
         {
             _currentBlade = CurrentBlade(BladeEnums.ExportToExcellName.ExportToExcell.ToString());
 
-            ToolbarSetuo();
+            ToolbarSetup();
             Screensetup();
         }
 
-        private void ToolbarSetuo()
+        private void ToolbarSetup()
         {
             ToolbarButton button = new ToolbarButton { Name = "Izvezi", Title = "Izvezi", Icon = ResourcesUI.ExportIcon };
             button.Click += OnExportButtonClick;

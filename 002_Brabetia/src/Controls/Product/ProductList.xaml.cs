@@ -100,7 +100,7 @@ namespace Brabetia.Controls.Product
                     Title = "Izvezi u Excel",
                     Icon = ResourcesUI.ExcelIcon,
                 };
-                btnExcel.Click += OnExcelhButtonClick;
+                btnExcel.Click += OnExcelButtonClick;
                 _currentBlade.ToolbarCommands.Add(btnExcel);
             }
             else
@@ -144,7 +144,7 @@ namespace Brabetia.Controls.Product
             dgProducts.ItemsSource = _products;
         }
 
-        public void OnExcelhButtonClick(object sender, RoutedEventArgs e)
+        public void OnExcelButtonClick(object sender, RoutedEventArgs e)
         {
             Blade blade = new Blade()
             {
@@ -162,7 +162,7 @@ namespace Brabetia.Controls.Product
             return Convert.ToString(value).Replace("'", "''");
         }
 
-        private void OnExcelExportButtonClick(object sender, RoutedEventArgs e)
+        private void OnExcelImportButtonClick(object sender, RoutedEventArgs e)
         {
             WF.OpenFileDialog dlg = new WF.OpenFileDialog();
             dlg.Filter = "Excel files (*.xlsx)|*.xlsx";

@@ -91,7 +91,7 @@ namespace Brabetia.Controls.Excel
                 bin = stream.ToArray();
             }
 
-            CreatePdfServer(bin);
+            CreateFileServer(bin);
 
             VirtualServerViewer.Navigated += BrowserOnNavigated;
 
@@ -135,7 +135,7 @@ namespace Brabetia.Controls.Excel
             }
         }
 
-        void CreatePdfServer(byte[] pdfBytes)
+        void CreateFileServer(byte[] fileBytes)
         {
             _httpListener = new HttpListener();
             _httpListener.Prefixes.Add(hostUri);
@@ -150,11 +150,11 @@ namespace Brabetia.Controls.Excel
                 var contentHeader = "attachment;filename='" + FileName + "'";
 
                 response.AddHeader("Content-disposition", contentHeader);
-                if (pdfBytes != null)
+                if (fileBytes != null)
                 {
-                    response.ContentLength64 = pdfBytes.Length;
+                    response.ContentLength64 = fileBytes.Length;
                     var outStream = response.OutputStream;
-                    outStream.Write(pdfBytes, 0, pdfBytes.Length);
+                    outStream.Write(fileBytes, 0, fileBytes.Length);
                     outStream.Flush();
                 }
 

@@ -469,7 +469,7 @@ namespace Brabetia.Controls.Partner
             e.Handled = regex.IsMatch(e.Text);
 
         }
-        private void NumberValidationTextBox2(object sender, System.Windows.Input.TextCompositionEventArgs e)
+        private void AccountNumberValidationTextBox(object sender, System.Windows.Input.TextCompositionEventArgs e)
         {
             System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex("[^0-9-+]");
             e.Handled = regex.IsMatch(e.Text);

@@ -392,7 +392,7 @@ namespace Brabetia.Controls.Racun
         /// <summary>
         /// Create new contaxt menu
         /// </summary>
-        private ContextMenu InvoceSave()
+        private ContextMenu CreateSaveContextMenu()
         {
             var myContext = new ContextMenu();
             myContext.Name = "myContext";

@@ -399,7 +399,7 @@ namespace Brabetia.Controls.Racun
                     }
                     else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.Racun.ToString() && !string.IsNullOrEmpty(invoice.SalesInvoiceId))
                     {
-                        var izlaznaFaktura = await GetizlaznaInvoiceXml(invoice.SalesInvoiceId);
+                        var izlaznaFaktura = await GetIzlaznaInvoiceXml(invoice.SalesInvoiceId);
 
                         if (!string.IsNullOrEmpty(izlaznaFaktura))
                         {
@@ -446,7 +446,7 @@ namespace Brabetia.Controls.Racun
             }
         }
 
-        private async Task<string> GetizlaznaInvoiceXml(string salesInvoiceId)
+        private async Task<string> GetIzlaznaInvoiceXml(string salesInvoiceId)
         {
             ToolbarCommands.StartSpin();
 

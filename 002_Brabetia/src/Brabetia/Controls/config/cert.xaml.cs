@@ -106,7 +106,7 @@ namespace Brabetia.Controls.Config
             dgCert.ItemsSource = certList;
         }
 
-        private void resultDataGrid_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        private void dgCert_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             ToolbarCommands.StartSpin();
 

@@ -213,7 +213,7 @@ namespace Brabetia.Controls.Config
             ToolbarCommands.StopSpin();
         }
 
-        private void OnLoaded_Loaded(object sender, RoutedEventArgs e)
+        private void OnLoaded(object sender, RoutedEventArgs e)
         {
             FirmViewModel viewModel = new FirmViewModel();
             viewModel = _app.Settings.GetFirmDetails();
@@ -247,7 +247,7 @@ namespace Brabetia.Controls.Config
             e.Handled = regex.IsMatch(e.Text);
         }
 
-        private void NumberValidationTextBox2(object sender, TextCompositionEventArgs e)
+        private void AccountNumberValidationTextBox(object sender, TextCompositionEventArgs e)
         {
             Regex regex = new Regex("[^0-9-+]");
             e.Handled = regex.IsMatch(e.Text);
