@@ -327,8 +327,8 @@ namespace Brabetia.Controls.Product
                 {
                     itemControl.txtOpis.Text = selected.Naziv;
                     itemControl.txtSifra.Text = selected.Sifra;
-                    itemControl.txtRabata.Text = Math.Round((decimal)selected.RabatPr, 2).ToString();
-                    itemControl.txtJedCena.Text = Math.Round((decimal)selected.VeleprodajnaCena, 2).ToString();
+                    itemControl.txtRabata.Text = Math.Round(selected.RabatPr, 2).ToString();
+                    itemControl.txtJedCena.Text = Math.Round(selected.VeleprodajnaCena, 2).ToString();
                     itemControl.cmbPDV.SelectedValue = selected.Porez.ToString();
                     if ((_currentBlade.ParentBlade.ParentBlade.Entity as InvoiceViewModel).DokTip == InvoiceType_F.AvansniRacun.ToString())
                         itemControl.cmbJedinicaMere.SelectedValue = "H87";

@@ -39,7 +39,7 @@ namespace Brabetia.Controls.Help
 
 			HelpDetails itemDetails = new HelpDetails();
 			
-			itemDetailsBlade.Content = itemDetails as HelpDetails;
+			itemDetailsBlade.Content = itemDetails;
 			Blades.ShowBlade(itemDetailsBlade, _currentBlade, true);
 		}
 
@@ -54,7 +54,7 @@ namespace Brabetia.Controls.Help
 
 			About itemDetails = new About();
 
-			itemDetailsBlade.Content = itemDetails as About;
+			itemDetailsBlade.Content = itemDetails;
 			Blades.ShowBlade(itemDetailsBlade, _currentBlade, true);
 		}
 		

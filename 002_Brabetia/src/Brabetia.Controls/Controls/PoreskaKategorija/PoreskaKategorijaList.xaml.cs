@@ -60,7 +60,7 @@ namespace Brabetia.Controls.PoreskaKategorija
 
 				PoreskaKategorija itemDetails = new PoreskaKategorija();
 
-				itemDetailsBlade.Content = itemDetails as PoreskaKategorija;
+				itemDetailsBlade.Content = itemDetails;
 				Blades.ShowBlade(itemDetailsBlade, _currentBlade);
 			}
 
@@ -89,7 +89,7 @@ namespace Brabetia.Controls.PoreskaKategorija
 			itemDetailsBlade.Entity = currentEntity;
 			PoreskaKategorija itemDetails = new PoreskaKategorija();
 
-			itemDetailsBlade.Content = itemDetails as PoreskaKategorija;
+			itemDetailsBlade.Content = itemDetails;
 			Blades.ShowBlade(itemDetailsBlade, _currentBlade);
 		}
 

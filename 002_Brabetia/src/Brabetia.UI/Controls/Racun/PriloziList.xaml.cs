@@ -56,7 +56,7 @@ namespace Brabetia.Controls.Racun
                     {
                         _parent.Prilozi.Add(prilog);
 
-                        (((ContentControl)_currentBlade.ParentBlade).Content as Racun.Invoice).OnRefreshButtonClick(this, null);
+                        (_currentBlade.ParentBlade.Content as Racun.Invoice).OnRefreshButtonClick(this, null);
 
                         dgPrilozi.ItemsSource = null;
                         dgPrilozi.ItemsSource = _parent.Prilozi;
@@ -78,7 +78,7 @@ namespace Brabetia.Controls.Racun
             dgPrilozi.ItemsSource = null;
             dgPrilozi.ItemsSource = _parent.Prilozi;
 
-            (((ContentControl)_currentBlade.ParentBlade).Content as Racun.Invoice).OnRefreshButtonClick(this, null);
+            (_currentBlade.ParentBlade.Content as Racun.Invoice).OnRefreshButtonClick(this, null);
         }
         #endregion
 

@@ -1637,8 +1637,8 @@ namespace Brabetia.Controls.Racun
                 {
                     try
                     {
-                        PDF pdf = new PDF(((CctBinaryObjectType)additionalDocumentReference.Attachment.
-                            EmbeddedDocumentBinaryObject).Value, additionalDocumentReference.ID);
+                        PDF pdf = new PDF(additionalDocumentReference.Attachment.
+                            EmbeddedDocumentBinaryObject.Value, additionalDocumentReference.ID);
                         pdf.ShowDialog();
                     }
                     catch (Exception ex)

@@ -282,7 +282,7 @@ namespace Brabetia.Controls.Racun
                 {
                     notifier.ShowWarning("Ne možete isti avansni račun priložiti više puta!");
                 }
-                (((ContentControl)_currentBlade.ParentBlade).Content as AvansniRacunList).OnRefreshButtonClick(this, null);
+                (_currentBlade.ParentBlade.Content as AvansniRacunList).OnRefreshButtonClick(this, null);
                 _manager.RemovePinnedWindow(_currentBlade);               
             }
         }
@@ -311,7 +311,7 @@ namespace Brabetia.Controls.Racun
                 {
                     notifier.ShowWarning("Ne možete isti avansni račun priložiti više puta!");
                 }
-                (((ContentControl)_currentBlade.ParentBlade).Content as AvansniRacunList).OnRefreshButtonClick(this, null);
+                (_currentBlade.ParentBlade.Content as AvansniRacunList).OnRefreshButtonClick(this, null);
                 _manager.RemovePinnedWindow(_currentBlade);
 
             }
