@@ -583,7 +583,7 @@ namespace Brabetia.Controls.Racun
 
                     btnPreview.IsEnabled = true;
 
-                    if ((int)UblXml.DocumentCode() == 380 || (int)UblXml.DocumentCode() == 386)
+                    if (UblXml.DocumentCode() == UblDocumentCode.Racun || UblXml.DocumentCode() == UblDocumentCode.AvansniRacun)
                         btnImport.IsEnabled = true;
                     else
                         btnImport.IsEnabled = false;
