@@ -304,24 +304,24 @@ namespace Brabetia.Controls.Email
             _izdavalac = _app.Settings.GetFirmDetails();
             _izdavalac.SelectedTekRacun = _izdavalac.TekRacun;
 
-            string value = _currentBlade.ViewBag?.ToString();
+            string ublXml = _currentBlade.ViewBag?.ToString();
 
             if (_invoiceType == InvoiceType_F.UlazniRacun.ToString())
             {
                 var nazivFirme = "";
                 var brojFakture = "";
                 var nazivPartnera = "";
-                var ubl = value.ToUblInvoice21();
-                var header = value.ToDocumentHeader();
+                var ubl = ublXml.ToUblInvoice21();
+                var header = ublXml.ToDocumentHeader();
 
-                if (value.DocumentType() == UblDocumentType.Invoice)
+                if (ublXml.DocumentType() == UblDocumentType.Invoice)
                 {
                     nazivFirme = ((UblSharp.InvoiceType)ubl).AccountingSupplierParty.Party.PartyName?.FirstOrDefault()?.Name;
                     brojFakture = ((UblSharp.InvoiceType)ubl).ID;
                     nazivPartnera = ((UblSharp.InvoiceType)ubl).AccountingCustomerParty.Party.PartyName?.FirstOrDefault()?.Name;
                     
                 }
-                else if (value.DocumentType() == UblDocumentType.CreditNote)
+                else if (ublXml.DocumentType() == UblDocumentType.CreditNote)
                 {
                     nazivFirme = ((UblSharp.CreditNoteType)ubl).AccountingSupplierParty.Party.PartyName?.FirstOrDefault()?.Name;
                     brojFakture = ((UblSharp.CreditNoteType)ubl).ID;
@@ -349,15 +349,15 @@ namespace Brabetia.Controls.Email
 
         private void ToolbarSetup()
         {
-            ToolbarButton attachment = new ToolbarButton
+            ToolbarButton sendButton = new ToolbarButton
             {
                 Name = "AddPrilog",
                 Title = "Pošalji email",
                 Icon = ResourcesUI.SendIcon
             };
 
-            attachment.Click += OnSendEmailButtonClick;
-            _currentBlade.ToolbarCommands.Add(attachment);
+            sendButton.Click += OnSendEmailButtonClick;
+            _currentBlade.ToolbarCommands.Add(sendButton);
 
             ToolbarCommands.CreateButtons(_currentBlade.Id);
 

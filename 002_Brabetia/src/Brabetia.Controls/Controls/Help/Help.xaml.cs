@@ -30,32 +30,32 @@ namespace Brabetia.Controls.Help
 
 		private void btnHelp_Click(object sender, RoutedEventArgs e)
 		{
-			Blade itemDetailsBlade = new Blade
+			Blade helpDetailsBlade = new Blade
 			{
 				Id = BladeEnums.HelpName.Details.ToString(),
 				Header = "Pomoć",
 				MinWidth = 450,
 			};
 
-			HelpDetails itemDetails = new HelpDetails();
+			HelpDetails helpDetails = new HelpDetails();
 			
-			itemDetailsBlade.Content = itemDetails;
-			Blades.ShowBlade(itemDetailsBlade, _currentBlade, true);
+			helpDetailsBlade.Content = helpDetails;
+			Blades.ShowBlade(helpDetailsBlade, _currentBlade, true);
 		}
 
 		private void btnAbout_Click(object sender, RoutedEventArgs e)
 		{
-			Blade itemDetailsBlade = new Blade
+			Blade aboutBlade = new Blade
 			{
 				Id = BladeEnums.HelpName.About.ToString(),
 				Header = "O nama",
 				MinWidth = 240,
 			};
 
-			About itemDetails = new About();
+			About about = new About();
 
-			itemDetailsBlade.Content = itemDetails;
-			Blades.ShowBlade(itemDetailsBlade, _currentBlade, true);
+			aboutBlade.Content = about;
+			Blades.ShowBlade(aboutBlade, _currentBlade, true);
 		}
 		
 	}

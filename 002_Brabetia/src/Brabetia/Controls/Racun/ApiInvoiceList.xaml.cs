@@ -216,7 +216,7 @@ namespace Brabetia.Controls.Racun
                     DialogResult dialogRes = MessageBox.Show("Patner čiju fakturu želite da uvezete ne postoji!" + Environment.NewLine + "Da li želite da otvorite novog partnera?", "Ne postoji partner!", MessageBoxButtons.YesNo);
                     if (dialogRes == System.Windows.Forms.DialogResult.Yes)
                     {
-                        Blade filter = new Blade
+                        Blade partnerBlade = new Blade
                         {
                             Id = BladeNames.Sifarnici.ToString(),
                             Header = "Novi partner",
@@ -231,8 +231,8 @@ namespace Brabetia.Controls.Racun
                         };
 
                         PartnerDetails partnerDetails = new PartnerDetails();
-                        filter.Content = partnerDetails;
-                        this.Blades.ShowBlade(filter, _currentBlade);
+                        partnerBlade.Content = partnerDetails;
+                        this.Blades.ShowBlade(partnerBlade, _currentBlade);
 
                         return;
                     }
@@ -293,8 +293,8 @@ namespace Brabetia.Controls.Racun
                 card.DocumentDate = invoice.DatumIzdavanja;
                 card.Debt = 0;
                 card.Demand = invoice.UkupanIznos;
-                decimal salod = _app.Card.GetSalod(card.PartnerId);
-                card.Balance = salod + card.Demand - card.Debt;
+                decimal saldo = _app.Card.GetSalod(card.PartnerId);
+                card.Balance = saldo + card.Demand - card.Debt;
 
 
                 _app.Card.AddToCardTable(card);
@@ -311,17 +311,17 @@ namespace Brabetia.Controls.Racun
             if (!string.IsNullOrEmpty(this.UblXml))
             {
                 var UblDocHeader = this.UblXml.ToDocumentHeader();
-                PDF pDF;
+                PDF pdf;
                 if ((UblInvoice != null))
                 {
-                    pDF = new PDF(UblDocHeader.DocumentPdf.FileBytes, UblInvoice.ID);
+                    pdf = new PDF(UblDocHeader.DocumentPdf.FileBytes, UblInvoice.ID);
                 } else
                 {
-                     pDF = new PDF(UblDocHeader.DocumentPdf.FileBytes, UblDocHeader.DocumentId);
+                     pdf = new PDF(UblDocHeader.DocumentPdf.FileBytes, UblDocHeader.DocumentId);
                 }
             
 
-                pDF.ShowDialog();
+                pdf.ShowDialog();
             }
 
 
@@ -410,18 +410,18 @@ namespace Brabetia.Controls.Racun
         private async Task<string> GetUlaznaInvoiceXml(string purchaseInvoiceId)
         {
             ToolbarCommands.StartSpin();
-            var dbRacun = await SefClient.GetUlaznuFakturuXml(purchaseInvoiceId);
+            var result = await SefClient.GetUlaznuFakturuXml(purchaseInvoiceId);
 
-            if (dbRacun.Status == RequestStatus.Success)
+            if (result.Status == RequestStatus.Success)
             {
                 ToolbarCommands.StopSpin();
 
-            return dbRacun.Data;
+            return result.Data;
             }
             else
             {
                 ToolbarCommands.StopSpin();
-                notifier.ShowError(dbRacun.Message);
+                notifier.ShowError(result.Message);
             }
 
             return string.Empty;
@@ -430,19 +430,19 @@ namespace Brabetia.Controls.Racun
         private async Task<string> GetIzlaznaInvoiceXml(string salesInvoiceId)
         {
             ToolbarCommands.StartSpin();
-            var RacunIzBaze = await SefClient.GetIzlaznaFakturuXml(salesInvoiceId);
+            var result = await SefClient.GetIzlaznaFakturuXml(salesInvoiceId);
 
 
 
-            if (RacunIzBaze.Status == RequestStatus.Success)
+            if (result.Status == RequestStatus.Success)
             {
                 ToolbarCommands.StopSpin();
-                return RacunIzBaze.Data;
+                return result.Data;
             }
             else
             {
                 ToolbarCommands.StopSpin();
-                notifier.ShowError(RacunIzBaze.Message);
+                notifier.ShowError(result.Message);
             }
 
             return string.Empty;

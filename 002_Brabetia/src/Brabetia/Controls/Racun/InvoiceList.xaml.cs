@@ -375,7 +375,7 @@ namespace Brabetia.Controls.Racun
 
                 if (invoice != null)
                 {
-                    var selectedInvoice = new Blade
+                    var invoiceBlade = new Blade
                     {
                         //potrebno je postaviti Id i header okna
                         Id = InvoiceName.Invoice.ToString(),
@@ -392,10 +392,10 @@ namespace Brabetia.Controls.Racun
                     {
                         var ulaznaFaktura = await GetUlaznaInvoiceXml(invoice.PurchaseInvoiceId);
 
-                        var xx = ulaznaFaktura.ToUblInvoice21();
-                        var dh = ulaznaFaktura.ToDocumentHeader();
+                        var ublInvoice = ulaznaFaktura.ToUblInvoice21();
+                        var documentHeader = ulaznaFaktura.ToDocumentHeader();
 
-                        selectedInvoice.ViewBag = ulaznaFaktura;
+                        invoiceBlade.ViewBag = ulaznaFaktura;
                     }
                     else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.Racun.ToString() && !string.IsNullOrEmpty(invoice.SalesInvoiceId))
                     {
@@ -403,20 +403,20 @@ namespace Brabetia.Controls.Racun
 
                         if (!string.IsNullOrEmpty(izlaznaFaktura))
                         {
-                            var xx = izlaznaFaktura.ToUblInvoice21();
-                            var dh = izlaznaFaktura.ToDocumentHeader();
+                            var ublInvoice = izlaznaFaktura.ToUblInvoice21();
+                            var documentHeader = izlaznaFaktura.ToDocumentHeader();
 
-                            selectedInvoice.ViewBag = izlaznaFaktura;
+                            invoiceBlade.ViewBag = izlaznaFaktura;
                         }                      
                     }
 
                     //postavi u viewmodel
-                    selectedInvoice.Entity = invoiceFromDb;
+                    invoiceBlade.Entity = invoiceFromDb;
 
                     //child blade
-                    selectedInvoice.Content = new Invoice();
+                    invoiceBlade.Content = new Invoice();
 
-                    Blades.ShowBlade(selectedInvoice, _currentBlade, true);
+                    Blades.ShowBlade(invoiceBlade, _currentBlade, true);
                 }
             }
             else

@@ -81,8 +81,8 @@ namespace Brabetia.Controls.Stavka
             var entity = new ItemViewModel();
             blade.Entity = entity;
 
-            var myControl = new Item();
-            blade.Content = myControl;
+            var item = new Item();
+            blade.Content = item;
             Blades.ShowBlade(blade, _currentBlade);
         }
 
@@ -108,8 +108,8 @@ namespace Brabetia.Controls.Stavka
                     MinWidth = 260,
                     Entity = record.Clone()
                 };
-                var myControl = new Item();
-                blade.Content = myControl;
+                var item = new Item();
+                blade.Content = item;
                 Blades.ShowBlade(blade, _currentBlade);
             }
             dgStavke.SelectedItem = null;
@@ -125,9 +125,9 @@ namespace Brabetia.Controls.Stavka
 
             OnRefreshButtonClick(this, null);
 
-            var parentBlade = _currentBlade.ParentBlade.Content as Invoice;
+            var invoice = _currentBlade.ParentBlade.Content as Invoice;
             _app.Item.ResetOnDeleteRowItemNumber();
-            parentBlade.OnRefreshButtonClick(this, null);
+            invoice.OnRefreshButtonClick(this, null);
 
             _currentBlade.Children.ForEach(x => _manager.RemovePinnedWindow(x));
         }

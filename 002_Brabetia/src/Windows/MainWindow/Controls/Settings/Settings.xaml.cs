@@ -47,8 +47,8 @@ namespace Brabetia.Controls.Config
             blade.Id = BladeEnums.SettingsName.FirmData.ToString();
             blade.Header = "Podešavanja dokumenata";
             blade.MinWidth = 358;
-            PodesavanjaDokumenata sabloni = new PodesavanjaDokumenata();
-            blade.Content = sabloni;
+            PodesavanjaDokumenata podesavanja = new PodesavanjaDokumenata();
+            blade.Content = podesavanja;
             Blades.ShowBlade(blade, _currentBlade, true);
         }
 

@@ -59,55 +59,55 @@ namespace Brabetia.Controls.Partner
             {
                 if (_currentBlade.ParentBlade.Id == BladeEnums.InvoiceName.InvoiceList.ToString())
                 {
-                    var invoiceSearch = new Blade();
-                    invoiceSearch.Id = BladeEnums.InvoiceName.Invoice.ToString();
+                    var invoiceBlade = new Blade();
+                    invoiceBlade.Id = BladeEnums.InvoiceName.Invoice.ToString();
                     if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.Racun.ToString())
                     {
-                        invoiceSearch.Header = "Novi račun za: " + Environment.NewLine + " " + partner.Name.ToFitHeader();
+                        invoiceBlade.Header = "Novi račun za: " + Environment.NewLine + " " + partner.Name.ToFitHeader();
                     }
                     else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.AvansniRacun.ToString())
                     {
-                        invoiceSearch.Header = "Novi avansni račun za:" + Environment.NewLine + " " + partner.Name.ToFitHeader();
+                        invoiceBlade.Header = "Novi avansni račun za:" + Environment.NewLine + " " + partner.Name.ToFitHeader();
                     }
                     else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.KnjiznoZaduzenje.ToString())
                     {
-                        invoiceSearch.Header = "Novo knjižno zaduženje račun za:" + Environment.NewLine + " " + partner.Name.ToFitHeader();
+                        invoiceBlade.Header = "Novo knjižno zaduženje račun za:" + Environment.NewLine + " " + partner.Name.ToFitHeader();
                     }
                     else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.KnjiznoOdobrenje.ToString())
                     {
-                        invoiceSearch.Header = "Novo knjižno odobrenje račun za:" + Environment.NewLine + " " + partner.Name.ToFitHeader();
+                        invoiceBlade.Header = "Novo knjižno odobrenje račun za:" + Environment.NewLine + " " + partner.Name.ToFitHeader();
                     }
                     else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.Preracun.ToString())
                     {
-                        invoiceSearch.Header = "Novi predračun za:" + Environment.NewLine + " " + partner.Name.ToFitHeader();
+                        invoiceBlade.Header = "Novi predračun za:" + Environment.NewLine + " " + partner.Name.ToFitHeader();
                     }
                     else
                     {
-                        invoiceSearch.Header = "Novi ulazni račun od:" + Environment.NewLine + " " + partner.Name.ToFitHeader();
+                        invoiceBlade.Header = "Novi ulazni račun od:" + Environment.NewLine + " " + partner.Name.ToFitHeader();
                     }
 
-                    invoiceSearch.MinWidth = 389;
-                    invoiceSearch.HelpEntity = _currentBlade.HelpEntity;
+                    invoiceBlade.MinWidth = 389;
+                    invoiceBlade.HelpEntity = _currentBlade.HelpEntity;
                     _currentBlade.ParentBlade.Entity = partner;
 
                     Invoice invoice = new Invoice();
-                    invoiceSearch.Content = invoice;
+                    invoiceBlade.Content = invoice;
 
-                    Blades.ShowBlade(invoiceSearch, _currentBlade.ParentBlade, true);
+                    Blades.ShowBlade(invoiceBlade, _currentBlade.ParentBlade, true);
                     _manager.RemovePinnedWindow(_currentBlade);
                 }
                 else
                 {
-                    var b = new Blade();
-                    b.Id = BladeEnums.BladeNames.Sifarnici.ToString();
-                    b.Header = partner.Name.ToFitHeader() ?? "";
-                    b.MinWidth = 358;
-                    b.Entity = partner;
+                    var blade = new Blade();
+                    blade.Id = BladeEnums.BladeNames.Sifarnici.ToString();
+                    blade.Header = partner.Name.ToFitHeader() ?? "";
+                    blade.MinWidth = 358;
+                    blade.Entity = partner;
 
-                    var pl = new PartnerDetails();
-                    b.Content = pl;
+                    var partnerDetails = new PartnerDetails();
+                    blade.Content = partnerDetails;
 
-                    Blades.ShowBlade(b, _currentBlade, true);
+                    Blades.ShowBlade(blade, _currentBlade, true);
                 }
             }
 
@@ -130,16 +130,16 @@ namespace Brabetia.Controls.Partner
 
         private void OnAddButtonClick(object sender, EventArgs e)
         {
-            var b = new Blade();
-            b.Id = BladeEnums.BladeNames.Sifarnici.ToString();
-            b.Header = "Novi partner";
-            b.MinWidth = 358;
-            b.HelpEntity = "NoviPartner";
+            var blade = new Blade();
+            blade.Id = BladeEnums.BladeNames.Sifarnici.ToString();
+            blade.Header = "Novi partner";
+            blade.MinWidth = 358;
+            blade.HelpEntity = "NoviPartner";
 
-            var pl = new PartnerDetails();
-            b.Content = pl;
+            var partnerDetails = new PartnerDetails();
+            blade.Content = partnerDetails;
 
-            Blades.ShowBlade(b, _currentBlade, true);
+            Blades.ShowBlade(blade, _currentBlade, true);
         }
 
         private void txtSearch_TextChanged(object sender, TextChangedEventArgs e)

@@ -10,7 +10,7 @@ namespace Brabetia.Controls.Config
     /// </summary>
     public partial class ScreenPreview : Window
     {
-        private BitmapImage _imgPath;
+        private BitmapImage _image;
         private Point origin = new Point(), start = new Point();
 
         public ScreenPreview()
@@ -18,15 +18,15 @@ namespace Brabetia.Controls.Config
             InitializeComponent();
         }
 
-        public ScreenPreview(BitmapImage imgPath)
+        public ScreenPreview(BitmapImage image)
         {
             InitializeComponent();
-            _imgPath = imgPath;
+            _image = image;
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            imgScreenPreview.Source = _imgPath;
+            imgScreenPreview.Source = _image;
         }
 
         private void imgScreenPreview_MouseWheel(object sender, System.Windows.Input.MouseWheelEventArgs e)

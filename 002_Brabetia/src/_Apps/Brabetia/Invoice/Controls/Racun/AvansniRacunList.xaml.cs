@@ -36,9 +36,9 @@ namespace Brabetia.Controls.Racun
                 HelpEntity = Business.Core.Enums.InvoiceType_F.AvansniRacun.ToString()
             };
 
-            var analitikaList = new InvoiceList();
+            var invoiceList = new InvoiceList();
             blade.OverwriteDefault = true;
-            blade.Content = analitikaList;
+            blade.Content = invoiceList;
             Blades.ShowBlade(blade, _currentBlade, false);
         }
 
