@@ -71,12 +71,12 @@ namespace Brabetia.Controls.Excel
         {
             if (_currentBlade.ParentBlade.Id == BladeEnums.ProductName.ProductList.ToString())
             {
-                string t = "select p.Id, p.Sifra, p.KategorijaID, c.Value as Kategorija, p.BarKod, p.Naziv,p.OznakaProizvoda,p.StandardnaKolicina,p.JedinicaMere, p.DobavljacID, p.VPCDobavljaca, p.RabatPr,p.PorezPrDobavljaca,p.MPCDobavljaca,p.ZavisniTrosak,p.ZadnjaNabavnaCena,p.MarzaPr,p.MarzaIznos,p.VeleprodajnaCena,p.Porez, p.MaloprodajnaCena, p.Popust, ps.Name as partner from Product as p" +
+                string query = "select p.Id, p.Sifra, p.KategorijaID, c.Value as Kategorija, p.BarKod, p.Naziv,p.OznakaProizvoda,p.StandardnaKolicina,p.JedinicaMere, p.DobavljacID, p.VPCDobavljaca, p.RabatPr,p.PorezPrDobavljaca,p.MPCDobavljaca,p.ZavisniTrosak,p.ZadnjaNabavnaCena,p.MarzaPr,p.MarzaIznos,p.VeleprodajnaCena,p.Porez, p.MaloprodajnaCena, p.Popust, ps.Name as partner from Product as p" +
                     $" left join category as c on c.Id = p.KategorijaID" +
                     $" left JOIN Partners as ps" +
                     $" on ps.Id = p.DobavljacID";
 
-                txtPogled.Text = t;
+                txtPogled.Text = query;
             }
         }
 

@@ -62,7 +62,7 @@ namespace Brabetia.Controls.Racun
            
 
                 string selectedCert = _app.Settings.GetSettingValue("DefaultCert");
-                X509Certificate2 cert1 = new X509Certificate2();
+                X509Certificate2 cert = new X509Certificate2();
                 if (selectedCert == null)
                 {
                     var blade = new Blade
@@ -80,10 +80,10 @@ namespace Brabetia.Controls.Racun
                 }
                 else
                 {
-                    cert1 = _app.Settings.GetCertificate(selectedCert);
+                    cert = _app.Settings.GetCertificate(selectedCert);
                 }
 
-                return cert1;
+                return cert;
            
         }
 
@@ -116,17 +116,17 @@ namespace Brabetia.Controls.Racun
             #endregion
             #region Send Command
 
-            var btn1 = new ToolbarButton
+            var btnSend = new ToolbarButton
             {
                 Name = "Send",
                 Title = "Pošalji fakture",
                 Icon = ResourcesUI.SendIcon,
             };
 
-            btn1.Click += this.SendInvoicesClick;
-            btn1.IsEnabled = false;
+            btnSend.Click += this.SendInvoicesClick;
+            btnSend.IsEnabled = false;
 
-            _currentBlade.ToolbarCommands.Add(btn1);
+            _currentBlade.ToolbarCommands.Add(btnSend);
 
             #endregion
 
@@ -150,7 +150,7 @@ namespace Brabetia.Controls.Racun
             }
         }
 
-        async void Send(Racun racun, string primaoci, byte[] pdfInBytes, InvoiceViewModel invoice, X509Certificate2 cert1)
+        async void Send(Racun racun, string primaoci, byte[] pdfInBytes, InvoiceViewModel invoice, X509Certificate2 cert)
         {
             ToolbarCommands.StartSpin();
 
@@ -201,29 +201,29 @@ namespace Brabetia.Controls.Racun
         {
             foreach (var invoice in _listOfInvoices)
             {
-                Brabetia.Business.Core.ViewModel.FirmViewModel f = _app.Settings.GetFirmDetails();
-                f.SelectedTekRacun = f.TekRacun;
+                Brabetia.Business.Core.ViewModel.FirmViewModel firm = _app.Settings.GetFirmDetails();
+                firm.SelectedTekRacun = firm.TekRacun;
 
-                var racun = _app.Invoice.ToTransportRacun(invoice, f, invoice.Kupac);            
+                var racun = _app.Invoice.ToTransportRacun(invoice, firm, invoice.Kupac);            
 
-                XmlDocument x = _app.Invoice.ConvertInvoiceObjectToXML(racun);
-                x.AddPartnerDescriptionNode(invoice.Dobavljac.Napomena);
-                x.AddStringToNumberNode(NumberToString.NumberToWord(invoice.UkupanIznos));
-                        x.AddInvoiceAutorNode(f.AutorName + " " + f.AutorLastname);
+                XmlDocument invoiceXml = _app.Invoice.ConvertInvoiceObjectToXML(racun);
+                invoiceXml.AddPartnerDescriptionNode(invoice.Dobavljac.Napomena);
+                invoiceXml.AddStringToNumberNode(NumberToString.NumberToWord(invoice.UkupanIznos));
+                        invoiceXml.AddInvoiceAutorNode(firm.AutorName + " " + firm.AutorLastname);
 
                         var screen = Brabetia.Business.Core.Resources.GetXSLFile(_app.Settings.GetSettingValue("SelectedScreen"));
 
-                        string xmlToHtml = _app.Invoice.TransformXMLToHTML(x, screen, "");
+                        string xmlToHtml = _app.Invoice.TransformXMLToHTML(invoiceXml, screen, "");
 
                         byte[] pdf = _app.Invoice.GeneratePDF(xmlToHtml);
 
                         string primaoci = invoice.Kupac.EMail;
 
-                        X509Certificate2 cert1 = GetCertificate();
+                        X509Certificate2 cert = GetCertificate();
 
-                        if (cert1 != null && cert1.Handle != IntPtr.Zero && !string.IsNullOrWhiteSpace(cert1.SerialNumber))
+                        if (cert != null && cert.Handle != IntPtr.Zero && !string.IsNullOrWhiteSpace(cert.SerialNumber))
                         {
-                            Send(racun, primaoci, pdf, invoice, cert1);
+                            Send(racun, primaoci, pdf, invoice, cert);
                         }
                         else
                         {
@@ -270,21 +270,21 @@ namespace Brabetia.Controls.Racun
 
                         var invoice = _app.Invoice.XmlToInvoiceViewModel(xml);
 
-                        PartnerViewModel p;
+                        PartnerViewModel partner;
                         if (!_app.Partner.CheckPibExist(invoice.Kupac.PIB))
                         {
-                            p = new PartnerViewModel();
-                            p = invoice.Kupac;
+                            partner = new PartnerViewModel();
+                            partner = invoice.Kupac;
 
-                            _app.Partner.AddToPartnerTable(p);
+                            _app.Partner.AddToPartnerTable(partner);
                         }
                         else
                         {
-                            p = invoice.Kupac;
+                            partner = invoice.Kupac;
                         }
 
-                        invoice.Dobavljac = _app.Partner.GetPartnerByPib(p.PIB);
-                        invoice.MestoIzdavanja = p.Place;
+                        invoice.Dobavljac = _app.Partner.GetPartnerByPib(partner.PIB);
+                        invoice.MestoIzdavanja = partner.Place;
                         invoice.BrojRacuna = _app.Settings.GetNumberJson("InvoiceJson");
                         invoice.Id = _app.Invoice.GenereteID().ToString("N");
                         invoice.Tip = InvoiceType_F.Racun.ToString();

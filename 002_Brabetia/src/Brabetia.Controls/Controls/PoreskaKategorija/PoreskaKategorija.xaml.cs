@@ -62,7 +62,7 @@ namespace Brabetia.Controls.PoreskaKategorija
 					kategorija.TaxCategory = this.cmbPDVKategorija.SelectedValue.ToString();
 					kategorija.SifraOsnova = this.cmbSifraOsnova.SelectedValue.ToString();
 					kategorija.BrojOdluke = this.txtBrojOdluke.Text;
-					kategorija.IzuzeceText = this.txtText.Text;
+					kategorija.IzuzeceText = this.txtIzuzeceText.Text;
 					kategorija.RedniBroj = (_parent.PoreskeKategorije.Count() + 1).ToString();
 
 					if (_parent.PoreskeKategorije.Exists(a => a.TaxCategory == kategorija.TaxCategory))
@@ -72,16 +72,16 @@ namespace Brabetia.Controls.PoreskaKategorija
 					else
 					{
 						_parent.PoreskeKategorije.Add(kategorija);
-						var v1 = (_currentBlade.ParentBlade.Content as PoreskaKategorijaList);
-						if (v1 != null)
+						var kategorijaList = (_currentBlade.ParentBlade.Content as PoreskaKategorijaList);
+						if (kategorijaList != null)
 						{
-							v1.OnRefreshButtonClick(this,null);
+							kategorijaList.OnRefreshButtonClick(this,null);
 						}
 
-						var v2 = (_currentBlade.ParentBlade.Content as Racun.Invoice);
-						if (v2 != null)
+						var invoice = (_currentBlade.ParentBlade.Content as Racun.Invoice);
+						if (invoice != null)
 						{
-							v2.OnRefreshButtonClick(this,null);
+							invoice.OnRefreshButtonClick(this,null);
 						}
 						_manager.RemovePinnedWindow(_currentBlade);
 					}
@@ -98,7 +98,7 @@ namespace Brabetia.Controls.PoreskaKategorija
 					stavkaOrg.TaxCategory = this.cmbPDVKategorija.SelectedValue.ToString();
 					stavkaOrg.SifraOsnova = this.cmbSifraOsnova.SelectedValue.ToString();
 					stavkaOrg.BrojOdluke = this.txtBrojOdluke.Text;
-					stavkaOrg.IzuzeceText = this.txtText.Text;
+					stavkaOrg.IzuzeceText = this.txtIzuzeceText.Text;
 
 					(_currentBlade.ParentBlade.Content as PoreskaKategorijaList).OnRefreshButtonClick(this,null);
 
@@ -152,7 +152,7 @@ namespace Brabetia.Controls.PoreskaKategorija
 		private void cmbSifraOsnova_Selected(object sender, RoutedEventArgs e)
 		{
 			var osnov = cmbSifraOsnova.SelectedItem as PoreskoIzuzeceViewModel;
-			txtText.Text = osnov?.Text;
+			txtIzuzeceText.Text = osnov?.Text;
 		}
 
 		private bool Validate()

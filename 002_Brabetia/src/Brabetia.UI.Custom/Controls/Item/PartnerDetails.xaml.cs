@@ -126,7 +126,7 @@ namespace Brabetia.Controls.Partner
 
             if (_currentBlade.Entity == null)
             {
-                var togleLib = new ToolbarButton()
+                var btnGetCompany = new ToolbarButton()
                 {
                     Name = "GetCompany",
                     Title = "Pronađi",
@@ -135,13 +135,13 @@ namespace Brabetia.Controls.Partner
                 };
 
 
-                togleLib.Click += OnDohvatiFirmuClick;
+                btnGetCompany.Click += OnDohvatiFirmuClick;
 
-                _currentBlade.ToolbarCommands.Add(togleLib);
+                _currentBlade.ToolbarCommands.Add(btnGetCompany);
 
                 if (!string.IsNullOrEmpty(txtMatNumber.Text))
                 {
-                    togleLib.IsEnabled = false;
+                    btnGetCompany.IsEnabled = false;
                 }
             }
 

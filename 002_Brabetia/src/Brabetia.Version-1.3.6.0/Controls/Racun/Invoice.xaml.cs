@@ -52,7 +52,7 @@ namespace Brabetia.Controls.Racun
         private FirmViewModel _izdavalac;
         private List<Settings> _tekuciRacuni;
         private string _invoiceType;
-        private List<PoreskoIzuzeceViewModel> _poreskaIzuceca;
+        private List<PoreskoIzuzeceViewModel> _poreskaIzuzeca;
         private PoreskoIzuzeceViewModel _selektovanPoreskoIzuzece;
 
         private ISefClient _sefClient;
@@ -523,7 +523,7 @@ namespace Brabetia.Controls.Racun
                 }
 
                 _partner = CurrentEntity.Dobavljac?.Id != null ? CurrentEntity.Dobavljac : _currentBlade.ParentBlade.Entity as PartnerViewModel ?? CurrentEntity.Dobavljac;
-                _poreskaIzuceca = _app.PoreskaIzuzeca.GetList();
+                _poreskaIzuzeca = _app.PoreskaIzuzeca.GetList();
                 OnRefreshButtonClick(this, null);
             }
             catch (Exception ex)
@@ -1163,9 +1163,9 @@ namespace Brabetia.Controls.Racun
             var item = new ItemViewModel();
 
             blade.Entity = item;
-            var itemItem = new Stavka.Item();
+            var itemControl = new Stavka.Item();
 
-            blade.Content = itemItem;
+            blade.Content = itemControl;
             Blades.ShowBlade(blade, _currentBlade, true);
             ToolbarCommands.StopSpin();
         }
@@ -1210,9 +1210,9 @@ namespace Brabetia.Controls.Racun
                         
                     }
                 };
-                var blDialog = new Brabetia.Controls.Common.ConfirmDialog();
+                var confirmDialog = new Brabetia.Controls.Common.ConfirmDialog();
 
-                blade.Content = blDialog;
+                blade.Content = confirmDialog;
                 Blades.ShowBlade(blade, _currentBlade, true);
             }
         }
@@ -1495,9 +1495,9 @@ namespace Brabetia.Controls.Racun
                 Command = InvoiceCommandType.Cancel,
                 ParentBlade = _currentBlade
             };
-            var blDialog = new Brabetia.Controls.Common.ConfirmDialog();
+            var confirmDialog = new Brabetia.Controls.Common.ConfirmDialog();
 
-            blade.Content = blDialog;
+            blade.Content = confirmDialog;
             Blades.ShowBlade(blade, _currentBlade, true);
         }
 

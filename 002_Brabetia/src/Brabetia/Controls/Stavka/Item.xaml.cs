@@ -52,8 +52,8 @@ namespace Brabetia.Controls.Stavka
                 string json = File.ReadAllText(Brabetia.Business.Core.Resources.ParamsJson);
                 var pa = new JArray();
                 var lp = JArray.Parse(json);
-                List<QParam> ls = JsonConvert.DeserializeObject<List<QParam>>(json);
-                var ad = ls.FirstOrDefault(a => a.SifParam == "StavkaPDVStatus");
+                List<QParam> parameters = JsonConvert.DeserializeObject<List<QParam>>(json);
+                var ad = parameters.FirstOrDefault(a => a.SifParam == "StavkaPDVStatus");
                 return ad;
             }
         }
@@ -208,17 +208,17 @@ namespace Brabetia.Controls.Stavka
                         {
                             _parent.Stavke.Add(Stavka);
 
-                            ItemList s = _currentBlade.ParentBlade.Content as ItemList;
+                            ItemList itemList = _currentBlade.ParentBlade.Content as ItemList;
 
-                            if (s != null)
+                            if (itemList != null)
                             {
-                                s.OnRefreshButtonClick(this, null);
+                                itemList.OnRefreshButtonClick(this, null);
                             }
 
-                            Racun.Invoice sInv = _currentBlade.ParentBlade.Content as Racun.Invoice;
-                            if (sInv != null)
+                            Racun.Invoice invoice = _currentBlade.ParentBlade.Content as Racun.Invoice;
+                            if (invoice != null)
                             {
-                                sInv.OnRefreshButtonClick(this, null);
+                                invoice.OnRefreshButtonClick(this, null);
                             }
 
                             _app.Item.SaveItemNumber();

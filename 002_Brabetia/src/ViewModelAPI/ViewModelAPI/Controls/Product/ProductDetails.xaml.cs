@@ -208,54 +208,54 @@ namespace Brabetia.Controls.Product
 
         bool CheckTXT()
         {
-            bool flag = true;
+            bool isOk = true;
             if (string.IsNullOrWhiteSpace(txtSifra.Text))
             {
                 txtSifra.BorderBrush = Brushes.Red;
-                flag = false;
+                isOk = false;
             }
             if (cmbJedinicaMere.SelectedValue == null)
             {
                 cmbJedinicaMere.BorderBrush = Brushes.Red;
-                flag = false;
+                isOk = false;
             }
             if (string.IsNullOrWhiteSpace(txtNaziv.Text))
             {
                 txtNaziv.BorderBrush = Brushes.Red;
-                flag = false;
+                isOk = false;
             }
             if (string.IsNullOrWhiteSpace(txtVPCDobavljaca.Text))
             {
                 txtVPCDobavljaca.BorderBrush = Brushes.Red;
-                flag = false;
+                isOk = false;
             }
             else
             {
                 if (!decimal.TryParse(string.Format(txtVPCDobavljaca.Text), out decimal result))
                 {
                     txtVPCDobavljaca.BorderBrush = Brushes.Red;
-                    flag = false;
+                    isOk = false;
                 }
             }
             if (string.IsNullOrWhiteSpace(txtMarzaPr.Text))
             {
                 txtMarzaPr.BorderBrush = Brushes.Red;
-                flag = false;
+                isOk = false;
             }
             else
             {
                 if (!decimal.TryParse(string.Format(txtMarzaPr.Text), out decimal result))
                 {
                     txtMarzaPr.BorderBrush = Brushes.Red;
-                    flag = false;
+                    isOk = false;
                 }
             }
             if (string.IsNullOrWhiteSpace(cmbPorez.SelectionBoxItem.ToString()))
             {
                 cmbPorez.BorderBrush = Brushes.Red;
-                flag = false;
+                isOk = false;
             }
-            return flag;
+            return isOk;
         }
         #endregion
 
