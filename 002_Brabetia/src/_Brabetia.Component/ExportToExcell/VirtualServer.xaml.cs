@@ -105,9 +105,8 @@ namespace Brabetia.Controls.Excel
             try
             {
                 StringBuilder sb = new StringBuilder();
-                var s = data.FirstOrDefault();
 
-                var headers = (IDictionary<String, Object>)s;
+                var headers = (IDictionary<String, Object>)data.FirstOrDefault();
                 foreach (var item in headers.Keys)
                 {
                     sb.Append(item);

@@ -69,8 +69,7 @@ namespace Brabetia.Controls.Card
         {
             dgCards.ItemsSource = null;
          
-            var s = GetCards();
-            dgCards.ItemsSource = s;
+            dgCards.ItemsSource = GetCards();
             ToolbarSetup();
             var partnerDetails = _currentBlade.ParentBlade.Content as PartnerDetails;
             if (partnerDetails != null)

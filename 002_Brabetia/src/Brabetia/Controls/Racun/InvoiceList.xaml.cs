@@ -363,7 +363,6 @@ namespace Brabetia.Controls.Racun
         //event handler za selekciju na combo boxu za partnere, uzima kljuc
         private void cmbPretragaPartner_Selected(object sender, SelectionChangedEventArgs e)
         {
-            var pretragaPartner = cmbPretragaPartner.SelectedValue?.ToString();
         }
 
         //event handler za selekciju fakture za pregled (child blade)

@@ -50,11 +50,9 @@ namespace Brabetia.Controls.Stavka
             get
             {
                 string json = File.ReadAllText(Brabetia.Business.Core.Resources.ParamsJson);
-                var pa = new JArray();
                 var lp = JArray.Parse(json);
                 List<QParam> parameters = JsonConvert.DeserializeObject<List<QParam>>(json);
-                var ad = parameters.FirstOrDefault(a => a.SifParam == "StavkaPDVStatus");
-                return ad;
+                return parameters.FirstOrDefault(a => a.SifParam == "StavkaPDVStatus");
             }
         }
 
@@ -303,7 +301,6 @@ namespace Brabetia.Controls.Stavka
         private void cmbPDV_Selected(object sender, RoutedEventArgs e)
         {
             FocusDealPDV();
-            string poreskaKategorija = cmbPDV.SelectedValue?.ToString();
 
             this.cmbPDV.ClearValue(BorderBrushProperty);
         }
