@@ -161,12 +161,12 @@ namespace Brabetia.Controls.Common
             ToolbarCommands.StopSpin();
         }
 
-        private async void ApproveInvoice(string purcaseInvoiceid, bool accepted, string komentar)
+        private async void ApproveInvoice(string purchaseInvoiceId, bool accepted, string komentar)
         {
             ToolbarCommands.StartSpin();
             try
             {
-                var result = await SefClient.OdobriOdbijUlaznuFakturu(purcaseInvoiceid, accepted, komentar);
+                var result = await SefClient.OdobriOdbijUlaznuFakturu(purchaseInvoiceId, accepted, komentar);
                 if (result.Status.Equals(RequestStatus.Success))
                 {
                     var data = result.Data.ToObject<ApproveViewModel>();
