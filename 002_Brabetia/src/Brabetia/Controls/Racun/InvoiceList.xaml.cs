@@ -282,7 +282,7 @@ namespace Brabetia.Controls.Racun
                 {
                     notifier.ShowWarning("Ne možete isti avansni račun priložiti više puta!");
                 }
-                (((ContentControl)_currentBlade.ParentBlade).Content as AvansniRacunList).OnRefreshButtonClick(this, null);
+                (_currentBlade.ParentBlade.Content as AvansniRacunList).OnRefreshButtonClick(this, null);
                 _manager.RemovePinnedWindow(_currentBlade);               
             }
         }
@@ -311,7 +311,7 @@ namespace Brabetia.Controls.Racun
                 {
                     notifier.ShowWarning("Ne možete isti avansni račun priložiti više puta!");
                 }
-                (((ContentControl)_currentBlade.ParentBlade).Content as AvansniRacunList).OnRefreshButtonClick(this, null);
+                (_currentBlade.ParentBlade.Content as AvansniRacunList).OnRefreshButtonClick(this, null);
                 _manager.RemovePinnedWindow(_currentBlade);
 
             }
@@ -363,7 +363,6 @@ namespace Brabetia.Controls.Racun
         //event handler za selekciju na combo boxu za partnere, uzima kljuc
         private void cmbPretragaPartner_Selected(object sender, SelectionChangedEventArgs e)
         {
-            var pretragaPartner = cmbPretragaPartner.SelectedValue?.ToString();
         }
 
         //event handler za selekciju fakture za pregled (child blade)
@@ -375,7 +374,7 @@ namespace Brabetia.Controls.Racun
 
                 if (invoice != null)
                 {
-                    var selectedInvoice = new Blade
+                    var invoiceBlade = new Blade
                     {
                         //potrebno je postaviti Id i header okna
                         Id = InvoiceName.Invoice.ToString(),
@@ -392,31 +391,31 @@ namespace Brabetia.Controls.Racun
                     {
                         var ulaznaFaktura = await GetUlaznaInvoiceXml(invoice.PurchaseInvoiceId);
 
-                        var xx = ulaznaFaktura.ToUblInvoice21();
-                        var dh = ulaznaFaktura.ToDocumentHeader();
+                        var ublInvoice = ulaznaFaktura.ToUblInvoice21();
+                        var documentHeader = ulaznaFaktura.ToDocumentHeader();
 
-                        selectedInvoice.ViewBag = ulaznaFaktura;
+                        invoiceBlade.ViewBag = ulaznaFaktura;
                     }
                     else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.Racun.ToString() && !string.IsNullOrEmpty(invoice.SalesInvoiceId))
                     {
-                        var izlaznaFaktura = await GetizlaznaInvoiceXml(invoice.SalesInvoiceId);
+                        var izlaznaFaktura = await GetIzlaznaInvoiceXml(invoice.SalesInvoiceId);
 
                         if (!string.IsNullOrEmpty(izlaznaFaktura))
                         {
-                            var xx = izlaznaFaktura.ToUblInvoice21();
-                            var dh = izlaznaFaktura.ToDocumentHeader();
+                            var ublInvoice = izlaznaFaktura.ToUblInvoice21();
+                            var documentHeader = izlaznaFaktura.ToDocumentHeader();
 
-                            selectedInvoice.ViewBag = izlaznaFaktura;
+                            invoiceBlade.ViewBag = izlaznaFaktura;
                         }                      
                     }
 
                     //postavi u viewmodel
-                    selectedInvoice.Entity = invoiceFromDb;
+                    invoiceBlade.Entity = invoiceFromDb;
 
                     //child blade
-                    selectedInvoice.Content = new Invoice();
+                    invoiceBlade.Content = new Invoice();
 
-                    Blades.ShowBlade(selectedInvoice, _currentBlade, true);
+                    Blades.ShowBlade(invoiceBlade, _currentBlade, true);
                 }
             }
             else
@@ -446,7 +445,7 @@ namespace Brabetia.Controls.Racun
             }
         }
 
-        private async Task<string> GetizlaznaInvoiceXml(string salesInvoiceId)
+        private async Task<string> GetIzlaznaInvoiceXml(string salesInvoiceId)
         {
             ToolbarCommands.StartSpin();
 
