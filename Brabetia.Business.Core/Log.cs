@@ -34,7 +34,7 @@ namespace Brabetia.Business.Core
             {
                 Directory.CreateDirectory(logDir);
             }
-            FileStream fs = new FileStream(Path.Combine(logDir, fileName), FileMode.Create);
+            FileStream fs = new FileStream(Path.Combine(logDir, fileName), FileMode.Append);
             StreamWriter sw = new StreamWriter(fs);
             sw.Write(text);
             sw.Flush();

@@ -45,11 +45,11 @@ namespace Brabetia.Business.Core
             invalue = invalue.Replace("'", "");
             invalue = invalue.Replace("/", "-");
             invalue = invalue.Replace('"', (char)0);
-            invalue = invalue.Replace((char)0x84, (char)0); // komplikovana viseznacna banana navodnik!?
-            invalue = invalue.Replace((char)0x91, (char)0); // komplikovana viseznacna banana navodnik!?
-            invalue = invalue.Replace((char)0x92, (char)0); // komplikovana viseznacna banana apostrof!?
-            invalue = invalue.Replace((char)0x93, (char)0); // komplikovana viseznacna banana navodnik!?
-            invalue = invalue.Replace((char)0x94, (char)0); // komplikovana viseznacna banana navodnik!?
+            invalue = invalue.Replace(((char)0x84).ToString(), ""); // komplikovana viseznacna banana navodnik!?
+            invalue = invalue.Replace(((char)0x91).ToString(), ""); // komplikovana viseznacna banana navodnik!?
+            invalue = invalue.Replace(((char)0x92).ToString(), ""); // komplikovana viseznacna banana apostrof!?
+            invalue = invalue.Replace(((char)0x93).ToString(), ""); // komplikovana viseznacna banana navodnik!?
+            invalue = invalue.Replace(((char)0x94).ToString(), ""); // komplikovana viseznacna banana navodnik!?
 
             return invalue.ToLower();
         }

@@ -1,4 +1,5 @@
 using Brabetia.Business.Contracts;
+using Brabetia.Business.Core;
 using Brabetia.Business.Repo.Extensions;
 using Brabetia.Business.ViewModel;
 using System;
@@ -15,8 +16,9 @@ namespace Brabetia.Business.Repo
                 var listaPIUse = DataApp.PoreskaIzuzeca.GetList();
                 return listaPIUse.ToPoreskaIzuzecaViewModelList();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.LogToFile(ex);
                 return null;
             }
         }
@@ -28,8 +30,9 @@ namespace Brabetia.Business.Repo
                 var listaPIUse = DataApp.PoreskaIzuzeca.GetListByCategoryId(selektovanaKategorija);
                 return listaPIUse.ToPoreskaIzuzecaViewModelList();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.LogToFile(ex);
                 return null;
             }
         }

@@ -12,21 +12,25 @@ namespace Brabetia.Data.SqlLite
         {
 
             DbConnection.Open();
-
-            var queryString = "INSERT INTO DocumentType (Id,Value) ";
-            var queryStringValues = "VALUES (@id, @value)";
-
-            queryString += queryStringValues;
-
-            using (var command = new SQLiteCommand(queryString, DbConnection))
+            try
             {
-                command.Parameters.AddWithValue("@id", _documentType.Id ?? string.Empty);
-                command.Parameters.AddWithValue("@value", _documentType.Value ?? string.Empty);
-                command.ExecuteNonQuery();
+                var queryString = "INSERT INTO DocumentType (Id,Value) ";
+                var queryStringValues = "VALUES (@id, @value)";
 
+                queryString += queryStringValues;
+
+                using (var command = new SQLiteCommand(queryString, DbConnection))
+                {
+                    command.Parameters.AddWithValue("@id", _documentType.Id ?? string.Empty);
+                    command.Parameters.AddWithValue("@value", _documentType.Value ?? string.Empty);
+                    command.ExecuteNonQuery();
+
+                }
             }
-
-            DbConnection.Close();
+            finally
+            {
+                DbConnection.Close();
+            }
 
         }
 
@@ -34,17 +38,21 @@ namespace Brabetia.Data.SqlLite
         {
             var documentTypes = new List<Entity.DocumentType>();
             DbConnection.Open();
-
-            using (SQLiteCommand cmd = new SQLiteCommand("SELECT * FROM DocumentType", DbConnection))
-            using (SQLiteDataReader reader = cmd.ExecuteReader())
+            try
             {
-                while (reader.Read())
+                using (SQLiteCommand cmd = new SQLiteCommand("SELECT * FROM DocumentType", DbConnection))
+                using (SQLiteDataReader reader = cmd.ExecuteReader())
                 {
-                    documentTypes.Add(reader.ToDocumentTypeEntity());
+                    while (reader.Read())
+                    {
+                        documentTypes.Add(reader.ToDocumentTypeEntity());
+                    }
                 }
             }
-
-            DbConnection.Close();
+            finally
+            {
+                DbConnection.Close();
+            }
 
             return documentTypes;
         }
@@ -53,21 +61,25 @@ namespace Brabetia.Data.SqlLite
         {
             var documentType = new Entity.DocumentType();
             DbConnection.Open();
-
-            using (SQLiteCommand cmd = new SQLiteCommand("SELECT * FROM DocumentType WHERE Id = @id;", DbConnection))
+            try
             {
-                cmd.Parameters.AddWithValue("@id", _documentTypeId ?? string.Empty);
-
-                using (SQLiteDataReader reader = cmd.ExecuteReader())
+                using (SQLiteCommand cmd = new SQLiteCommand("SELECT * FROM DocumentType WHERE Id = @id;", DbConnection))
                 {
-                    while (reader.Read())
+                    cmd.Parameters.AddWithValue("@id", _documentTypeId ?? string.Empty);
+
+                    using (SQLiteDataReader reader = cmd.ExecuteReader())
                     {
-                        documentType = reader.ToDocumentTypeEntity();
+                        while (reader.Read())
+                        {
+                            documentType = reader.ToDocumentTypeEntity();
+                        }
                     }
                 }
             }
-
-            DbConnection.Close();
+            finally
+            {
+                DbConnection.Close();
+            }
 
             return documentType;
         }

@@ -33,6 +33,7 @@ namespace Brabetia.Data.SqlLite
             {
                 Log.LogToFile(ex);
                 DbConnection.Close();
+                throw;
             }
 
         }
@@ -64,6 +65,7 @@ namespace Brabetia.Data.SqlLite
             {
                 Log.LogToFile(ex);
                 DbConnection.Close();
+                throw;
             }
             return prilozi;
         }

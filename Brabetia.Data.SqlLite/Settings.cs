@@ -52,15 +52,19 @@ namespace Brabetia.Data.SqlLite
                 return;
             }
             DbConnection.Open();
-
-            using (System.Data.SQLite.SQLiteCommand c = new System.Data.SQLite.SQLiteCommand("UPDATE Settings SET SettingsValue = @value WHERE SettingsKey = @key", DbConnection))
+            try
             {
-                c.Parameters.AddWithValue("@value", value);
-                c.Parameters.AddWithValue("@key", _key);
-                c.ExecuteNonQuery();
+                using (System.Data.SQLite.SQLiteCommand c = new System.Data.SQLite.SQLiteCommand("UPDATE Settings SET SettingsValue = @value WHERE SettingsKey = @key", DbConnection))
+                {
+                    c.Parameters.AddWithValue("@value", value);
+                    c.Parameters.AddWithValue("@key", _key);
+                    c.ExecuteNonQuery();
+                }
             }
-
-            DbConnection.Close();
+            finally
+            {
+                DbConnection.Close();
+            }
         }
     }
 }

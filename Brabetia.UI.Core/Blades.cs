@@ -39,10 +39,12 @@ namespace Brabetia.UI.Core
             {
                 WindowsManager.RemovePinnedWindow(parentBlade.Children.ToDockPaneList());
                 parentBlade.Children.ForEach(b => RemoveBlade(b));
+                parentBlade.Children.Clear();
             }
 
             if (currentBlade != null)
             {
+                currentBlade.ParentBlade?.Children.Remove(currentBlade);
                 RemoveBlade(currentBlade);
             }
 

@@ -15,14 +15,14 @@ namespace SEF
             if (response.StatusCode == System.Net.HttpStatusCode.BadRequest)
             {
                 var responseContent = await response.Content.ReadAsStringAsync();
-                result.Message = "";
+                result.Message = responseContent;
                 result.Status = RequestStatus.BadRequest;
             }
 
             if (response.StatusCode == System.Net.HttpStatusCode.InternalServerError)
             {
                 var responseContent = await response.Content.ReadAsStringAsync();
-                result.Message = "";
+                result.Message = responseContent;
                 result.Status = RequestStatus.Error;
             }
 
@@ -52,7 +52,7 @@ namespace SEF
             if (response.StatusCode == System.Net.HttpStatusCode.InternalServerError)
             {
                 var responseContent = await response.Content.ReadAsStringAsync();
-                result.Data = JsonConvert.DeserializeObject<JObject>(responseContent);
+                result.Message = responseContent;
                 result.Status = RequestStatus.Error;
             }
 

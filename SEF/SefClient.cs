@@ -118,7 +118,7 @@ namespace SEF
             {
                 if (response.StatusCode == System.Net.HttpStatusCode.UnsupportedMediaType)
                 {
-                    await response.Content.ReadAsStringAsync();
+                    result.Message = await response.Content.ReadAsStringAsync();
                     result.Status = RequestStatus.Error;
                 }
                 else if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized)
@@ -458,12 +458,12 @@ namespace SEF
                         await Task.Delay((int)((VremeCekanjaMilSec - protekloPreDrugogPoziva) * 2));
                     }
 
-                    var drugiPoziv = Task.Run(async () =>
+                    var drugiPoziv = await Task.Run(async () =>
                     {
                         var data = await GetUlazneFaktureChanges(dan);
                         Console.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + ":::DrugiPozivNaDan::: " + $"{dan.ToString()}:::{data == null}");
                         return data;
-                    }).Result;
+                    });
 
                     Console.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "::" + drugiPoziv.Status.ToString());
                     if (drugiPoziv.Status == RequestStatus.Ok)

@@ -33,11 +33,11 @@ namespace Brabetia.Business.Core.Extension
             invalue = invalue.Replace("”", "");
             invalue = invalue.Replace("'", "");
             invalue = invalue.Replace((char)34, '\0');  // "
-            invalue = invalue.Replace((char)132, '\0');
-            invalue = invalue.Replace((char)145, '\0');
-            invalue = invalue.Replace((char)146, '\0');
-            invalue = invalue.Replace((char)147, '\0');
-            invalue = invalue.Replace((char)148, '\0');
+            invalue = invalue.Replace(((char)132).ToString(), "");
+            invalue = invalue.Replace(((char)145).ToString(), "");
+            invalue = invalue.Replace(((char)146).ToString(), "");
+            invalue = invalue.Replace(((char)147).ToString(), "");
+            invalue = invalue.Replace(((char)148).ToString(), "");
             return invalue;
         }
 
@@ -74,11 +74,11 @@ namespace Brabetia.Business.Core.Extension
             invalue = invalue.Replace("”", "");
             invalue = invalue.Replace("'", "");
             invalue = invalue.Replace((char)34, '\0');  // "
-            invalue = invalue.Replace((char)132, '\0');
-            invalue = invalue.Replace((char)145, '\0');
-            invalue = invalue.Replace((char)146, '\0');
-            invalue = invalue.Replace((char)147, '\0');
-            invalue = invalue.Replace((char)148, '\0');
+            invalue = invalue.Replace(((char)132).ToString(), "");
+            invalue = invalue.Replace(((char)145).ToString(), "");
+            invalue = invalue.Replace(((char)146).ToString(), "");
+            invalue = invalue.Replace(((char)147).ToString(), "");
+            invalue = invalue.Replace(((char)148).ToString(), "");
             return invalue.ToLower();
         }
 
@@ -91,7 +91,7 @@ namespace Brabetia.Business.Core.Extension
 
         public static string ToFitHeader(this string companyName)
         {
-            if (companyName.Length <= 38)
+            if (companyName?.Length <= 38)
             {
                 return companyName;
             }
