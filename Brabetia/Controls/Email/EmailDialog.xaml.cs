@@ -69,8 +69,9 @@ namespace Brabetia.Controls.Email
                         poruka = PosaljiIzlazniDokument();
 
                     }
-                    catch (Exception )
+                    catch (Exception ex)
                     {
+                        Log.LogToFile(ex);
                     }
                 }
             } 
@@ -81,8 +82,9 @@ namespace Brabetia.Controls.Email
                     poruka = PosaljiIzlazniDokument();
 
                 }
-                catch (Exception )
+                catch (Exception ex)
                 {
+                    Log.LogToFile(ex);
                 }
             }
             else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.UlazniRacun.ToString())
