@@ -75,7 +75,7 @@ namespace Brabetia.Controls.Email
                     }
                 }
             } 
-            else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.Preracun.ToString())
+            else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.Preracun.ToString() && Validacija())
             {
                 try
                 {
