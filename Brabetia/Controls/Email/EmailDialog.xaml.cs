@@ -91,8 +91,15 @@ namespace Brabetia.Controls.Email
             {
                 if (Validacija())
                 {
-                    var ublXml = _currentBlade.ViewBag.ToString();
-                    poruka = PosaljiUlazniDokument(ublXml);
+                    try
+                    {
+                        var ublXml = _currentBlade.ViewBag.ToString();
+                        poruka = PosaljiUlazniDokument(ublXml);
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.LogToFile(ex);
+                    }
                 }
             }
 
