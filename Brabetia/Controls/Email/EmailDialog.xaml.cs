@@ -168,7 +168,7 @@ namespace Brabetia.Controls.Email
 
                 if (pdf == null)
                 {
-                    pdf = ((UblSharp.InvoiceType)ubl).AdditionalDocumentReference.FirstOrDefault();
+                    pdf = ((UblSharp.InvoiceType)ubl).AdditionalDocumentReference.FirstOrDefault(a => a.Attachment?.EmbeddedDocumentBinaryObject?.Value != null);
                 }
 
             }
@@ -187,7 +187,7 @@ namespace Brabetia.Controls.Email
 
                 if (pdf == null)
                 {
-                    pdf = ((UblSharp.CreditNoteType)ubl).AdditionalDocumentReference.FirstOrDefault();
+                    pdf = ((UblSharp.CreditNoteType)ubl).AdditionalDocumentReference.FirstOrDefault(a => a.Attachment?.EmbeddedDocumentBinaryObject?.Value != null);
                 }
             }
 
