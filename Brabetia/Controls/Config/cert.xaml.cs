@@ -103,6 +103,8 @@ namespace Brabetia.Controls.Config
 
             }).ToList();
 
+            store.Close();
+
             dgCert.ItemsSource = certList;
         }
 
