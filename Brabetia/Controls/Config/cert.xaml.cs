@@ -134,6 +134,11 @@ namespace Brabetia.Controls.Config
 
                 _manager.RemovePinnedWindow(_currentBlade);
             }
+            else
+            {
+                notifier.ShowWarning("Morate izabrati jedan od sertifikata!");
+                ToolbarCommands.StopSpin();
+            }
         }
     }
 }
