@@ -98,6 +98,7 @@ namespace Brabetia.Controls.Config
             if (string.IsNullOrWhiteSpace(txtRacun.Text))
             {
                 txtRacun.BorderBrush = Brushes.Red;
+                isOk = false;
             }
 
             return isOk;
