@@ -34,7 +34,7 @@ namespace Brabetia.Controls.Config
                     txtPIB.BorderBrush = Brushes.Red;
                     isOK = false;
                 }
-                else if (string.IsNullOrWhiteSpace(txtMatNumber.Text))
+                if (string.IsNullOrWhiteSpace(txtMatNumber.Text))
                 {
                     txtMatNumber.BorderBrush = Brushes.Red;
                     isOK = false;
