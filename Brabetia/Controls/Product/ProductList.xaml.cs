@@ -239,7 +239,7 @@ namespace Brabetia.Controls.Product
                     int idxMP = rawBrabetiaObject != null ? (!rawBrabetiaObject["MaloprodajnaCena"].IsNullOrEmpty() ? Convert.ToInt16(rawBrabetiaObject["MaloprodajnaCena"]) : 0) : (0);
                     string sqlProductQuery = "BEGIN TRANSACTION;" + Environment.NewLine;
                     string sqlQuery1 = $"INSERT INTO Product (Id,Sifra,BarKod,Naziv,OznakaProizvoda,KategorijaID,StandardnaKolicina,JedinicaMere,DobavljacID,VPCDobavljaca,RabatPr,PorezPrDobavljaca,MPCDobavljaca,ZavisniTrosak,ZadnjaNabavnaCena,MarzaPr,MarzaIznos,VeleprodajnaCena,Porez,MaloprodajnaCena,Jemstvo,Popust) ";
-                    for (int i = 1; i < tb.Rows.Count - 1; i++)
+                    for (int i = 1; i < tb.Rows.Count; i++)
                     {
                         DataRow red = tb.Rows[i];
 
