@@ -195,7 +195,7 @@ namespace Brabetia.Controls.Product
                 }
 
 
-                OleDbConnection dbConnection = new OleDbConnection("Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + excelPath + ";Extended Properties=\"Excel 12.0;HDR=No;IMEX=1\"");
+                using OleDbConnection dbConnection = new OleDbConnection("Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + excelPath + ";Extended Properties=\"Excel 12.0;HDR=No;IMEX=1\"");
                 dbConnection.Open();
                 DataTable schema = dbConnection.GetSchema("Tables");
                 string sheetName = "";
@@ -209,11 +209,11 @@ namespace Brabetia.Controls.Product
 
                 if (!string.IsNullOrEmpty(sheetName))
                 {
-                    OleDbCommand dbCommand = dbConnection.CreateCommand();
+                    using OleDbCommand dbCommand = dbConnection.CreateCommand();
                     dbCommand.CommandText = "Select * From [" + sheetName + "]";
                     dbCommand.CommandType = CommandType.Text;
 
-                    OleDbDataReader dbReader = dbCommand.ExecuteReader();
+                    using OleDbDataReader dbReader = dbCommand.ExecuteReader();
 
                     DataTable tb = new DataTable();
                     tb.Load(dbReader);
