@@ -162,6 +162,11 @@ namespace Brabetia.Controls.Product
             return Convert.ToString(value).Replace("'", "''");
         }
 
+        private static decimal ToDecimalOrZero(object value)
+        {
+            return value == DBNull.Value ? 0 : Convert.ToDecimal(value);
+        }
+
         private void OnExcelImportButtonClick(object sender, RoutedEventArgs e)
         {
             WF.OpenFileDialog dlg = new WF.OpenFileDialog();
@@ -253,17 +258,17 @@ namespace Brabetia.Controls.Product
                             $"'{0}'," + /*StndKol*/
                             $"'{EscapeSqlText(red[idxJ])}'," +
                             $"'{EscapeSqlText(red[idxD])}'," +
-                            $"'{Convert.ToDecimal(red[idxVPCD]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
-                            $"'{Convert.ToDecimal(red[idxRabPr]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}', "+
+                            $"'{ToDecimalOrZero(red[idxVPCD]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
+                            $"'{ToDecimalOrZero(red[idxRabPr]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}', "+
                             $"'{0}',"+ //Porez na dobavljaca je prosledjen u Porez kolonu(uvek)
-                            $"'{Convert.ToDecimal(red[idxMCPD]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
-                            $"'{Convert.ToDecimal(red[idxZav]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
-                            $"'{Convert.ToDecimal(red[idxZNC]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
-                            $"'{Convert.ToDecimal(red[idxMarPr]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
-                            $"'{Convert.ToDecimal(red[idxMarIzn]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
-                            $"'{Convert.ToDecimal(red[idxVP]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
-                            $"'{Convert.ToDecimal(red[idxPor]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}', " +
-                            $"'{Convert.ToDecimal(red[idxMP]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}', " +
+                            $"'{ToDecimalOrZero(red[idxMCPD]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
+                            $"'{ToDecimalOrZero(red[idxZav]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
+                            $"'{ToDecimalOrZero(red[idxZNC]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
+                            $"'{ToDecimalOrZero(red[idxMarPr]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
+                            $"'{ToDecimalOrZero(red[idxMarIzn]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
+                            $"'{ToDecimalOrZero(red[idxVP]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
+                            $"'{ToDecimalOrZero(red[idxPor]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}', " +
+                            $"'{ToDecimalOrZero(red[idxMP]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}', " +
                             $"'{0}', " + //Jemstvo
                             $"'{0}');"; //Popust
 
