@@ -328,7 +328,7 @@ namespace Brabetia.Controls.Product
             if (_currentBlade.ParentBlade.Id != BladeEnums.BladeNames.Bottom.ToString())
             {
                 Stavka.Item itemControl = _currentBlade.ParentBlade.Content as Stavka.Item;
-                if (itemControl != null)
+                if (itemControl != null && selected != null)
                 {
                     itemControl.txtOpis.Text = selected.Naziv;
                     itemControl.txtSifra.Text = selected.Sifra;
