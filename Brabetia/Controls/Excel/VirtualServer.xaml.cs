@@ -146,7 +146,7 @@ namespace Brabetia.Controls.Excel
                 response.StatusCode = 200;
                 response.ContentType = _contentType;
 
-                var contentHeader = "attachment;filename='" + FileName + "'";
+                var contentHeader = "attachment;filename='" + _fileName + "'";
 
                 response.AddHeader("Content-disposition", contentHeader);
                 if (fileBytes != null)
