@@ -78,7 +78,7 @@ namespace Brabetia.Controls.Excel
 
             DataTable tbl = _data.ToDataTable();
 
-            ExcelPackage excel = new ExcelPackage();
+            using ExcelPackage excel = new ExcelPackage();
 
             var workSheet = excel.Workbook.Worksheets.Add("Sheet1");
             workSheet.Cells[1, 1].LoadFromDataTable(tbl, true);
