@@ -41,7 +41,7 @@ namespace Brabetia.Controls.Excel
                 data = _app.ExcelReporting.ExecuteSql(query);
             }
 
-            ExcelPackage excel = new ExcelPackage();
+            using ExcelPackage excel = new ExcelPackage();
 
             var workSheet = excel.Workbook.Worksheets.Add("Artikli");
 
