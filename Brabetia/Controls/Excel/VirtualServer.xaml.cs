@@ -141,7 +141,15 @@ namespace Brabetia.Controls.Excel
             _httpListener.Start();
             _httpListener.BeginGetContext(ar =>
             {
-                var response = _httpListener.EndGetContext(ar).Response;
+                HttpListenerResponse response;
+                try
+                {
+                    response = _httpListener.EndGetContext(ar).Response;
+                }
+                catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException)
+                {
+                    return;
+                }
 
                 response.StatusCode = 200;
                 response.ContentType = _contentType;
@@ -163,6 +171,7 @@ namespace Brabetia.Controls.Excel
 
         void OnUnload(object sender, RoutedEventArgs e)
         {
+            _httpListener?.Close();
             VirtualServerViewer.Dispose();
         }
 
