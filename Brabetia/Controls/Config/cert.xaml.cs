@@ -103,6 +103,8 @@ namespace Brabetia.Controls.Config
 
             }).ToList();
 
+            store.Close();
+
             dgCert.ItemsSource = certList;
         }
 
@@ -131,6 +133,11 @@ namespace Brabetia.Controls.Config
                 ToolbarCommands.StopSpin();
 
                 _manager.RemovePinnedWindow(_currentBlade);
+            }
+            else
+            {
+                notifier.ShowWarning("Morate izabrati jedan od sertifikata!");
+                ToolbarCommands.StopSpin();
             }
         }
     }

@@ -34,7 +34,7 @@ namespace Brabetia.Controls.Config
                     txtPIB.BorderBrush = Brushes.Red;
                     isOK = false;
                 }
-                else if (string.IsNullOrWhiteSpace(txtMatNumber.Text))
+                if (string.IsNullOrWhiteSpace(txtMatNumber.Text))
                 {
                     txtMatNumber.BorderBrush = Brushes.Red;
                     isOK = false;
@@ -98,6 +98,7 @@ namespace Brabetia.Controls.Config
             if (string.IsNullOrWhiteSpace(txtRacun.Text))
             {
                 txtRacun.BorderBrush = Brushes.Red;
+                isOk = false;
             }
 
             return isOk;

@@ -69,28 +69,37 @@ namespace Brabetia.Controls.Email
                         poruka = PosaljiIzlazniDokument();
 
                     }
-                    catch (Exception )
+                    catch (Exception ex)
                     {
+                        Log.LogToFile(ex);
                     }
                 }
             } 
-            else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.Preracun.ToString())
+            else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.Preracun.ToString() && Validacija())
             {
                 try
                 {
                     poruka = PosaljiIzlazniDokument();
 
                 }
-                catch (Exception )
+                catch (Exception ex)
                 {
+                    Log.LogToFile(ex);
                 }
             }
             else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.UlazniRacun.ToString())
             {
                 if (Validacija())
                 {
-                    var ublXml = _currentBlade.ViewBag.ToString();
-                    poruka = PosaljiUlazniDokument(ublXml);
+                    try
+                    {
+                        var ublXml = _currentBlade.ViewBag.ToString();
+                        poruka = PosaljiUlazniDokument(ublXml);
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.LogToFile(ex);
+                    }
                 }
             }
 
@@ -159,7 +168,7 @@ namespace Brabetia.Controls.Email
 
                 if (pdf == null)
                 {
-                    pdf = ((UblSharp.InvoiceType)ubl).AdditionalDocumentReference.FirstOrDefault();
+                    pdf = ((UblSharp.InvoiceType)ubl).AdditionalDocumentReference.FirstOrDefault(a => a.Attachment?.EmbeddedDocumentBinaryObject?.Value != null);
                 }
 
             }
@@ -178,7 +187,7 @@ namespace Brabetia.Controls.Email
 
                 if (pdf == null)
                 {
-                    pdf = ((UblSharp.CreditNoteType)ubl).AdditionalDocumentReference.FirstOrDefault();
+                    pdf = ((UblSharp.CreditNoteType)ubl).AdditionalDocumentReference.FirstOrDefault(a => a.Attachment?.EmbeddedDocumentBinaryObject?.Value != null);
                 }
             }
 

@@ -78,7 +78,7 @@ namespace Brabetia.Controls.Excel
 
             DataTable tbl = _data.ToDataTable();
 
-            ExcelPackage excel = new ExcelPackage();
+            using ExcelPackage excel = new ExcelPackage();
 
             var workSheet = excel.Workbook.Worksheets.Add("Sheet1");
             workSheet.Cells[1, 1].LoadFromDataTable(tbl, true);
@@ -141,12 +141,20 @@ namespace Brabetia.Controls.Excel
             _httpListener.Start();
             _httpListener.BeginGetContext(ar =>
             {
-                var response = _httpListener.EndGetContext(ar).Response;
+                HttpListenerResponse response;
+                try
+                {
+                    response = _httpListener.EndGetContext(ar).Response;
+                }
+                catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException)
+                {
+                    return;
+                }
 
                 response.StatusCode = 200;
                 response.ContentType = _contentType;
 
-                var contentHeader = "attachment;filename='" + FileName + "'";
+                var contentHeader = "attachment;filename='" + _fileName + "'";
 
                 response.AddHeader("Content-disposition", contentHeader);
                 if (fileBytes != null)
@@ -163,6 +171,7 @@ namespace Brabetia.Controls.Excel
 
         void OnUnload(object sender, RoutedEventArgs e)
         {
+            _httpListener?.Close();
             VirtualServerViewer.Dispose();
         }
 

@@ -162,6 +162,11 @@ namespace Brabetia.Controls.Product
             return Convert.ToString(value).Replace("'", "''");
         }
 
+        private static decimal ToDecimalOrZero(object value)
+        {
+            return value == DBNull.Value ? 0 : Convert.ToDecimal(value);
+        }
+
         private void OnExcelImportButtonClick(object sender, RoutedEventArgs e)
         {
             WF.OpenFileDialog dlg = new WF.OpenFileDialog();
@@ -195,7 +200,7 @@ namespace Brabetia.Controls.Product
                 }
 
 
-                OleDbConnection dbConnection = new OleDbConnection("Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + excelPath + ";Extended Properties=\"Excel 12.0;HDR=No;IMEX=1\"");
+                using OleDbConnection dbConnection = new OleDbConnection("Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + excelPath + ";Extended Properties=\"Excel 12.0;HDR=No;IMEX=1\"");
                 dbConnection.Open();
                 DataTable schema = dbConnection.GetSchema("Tables");
                 string sheetName = "";
@@ -209,11 +214,11 @@ namespace Brabetia.Controls.Product
 
                 if (!string.IsNullOrEmpty(sheetName))
                 {
-                    OleDbCommand dbCommand = dbConnection.CreateCommand();
+                    using OleDbCommand dbCommand = dbConnection.CreateCommand();
                     dbCommand.CommandText = "Select * From [" + sheetName + "]";
                     dbCommand.CommandType = CommandType.Text;
 
-                    OleDbDataReader dbReader = dbCommand.ExecuteReader();
+                    using OleDbDataReader dbReader = dbCommand.ExecuteReader();
 
                     DataTable tb = new DataTable();
                     tb.Load(dbReader);
@@ -239,7 +244,7 @@ namespace Brabetia.Controls.Product
                     int idxMP = rawBrabetiaObject != null ? (!rawBrabetiaObject["MaloprodajnaCena"].IsNullOrEmpty() ? Convert.ToInt16(rawBrabetiaObject["MaloprodajnaCena"]) : 0) : (0);
                     string sqlProductQuery = "BEGIN TRANSACTION;" + Environment.NewLine;
                     string sqlQuery1 = $"INSERT INTO Product (Id,Sifra,BarKod,Naziv,OznakaProizvoda,KategorijaID,StandardnaKolicina,JedinicaMere,DobavljacID,VPCDobavljaca,RabatPr,PorezPrDobavljaca,MPCDobavljaca,ZavisniTrosak,ZadnjaNabavnaCena,MarzaPr,MarzaIznos,VeleprodajnaCena,Porez,MaloprodajnaCena,Jemstvo,Popust) ";
-                    for (int i = 1; i < tb.Rows.Count - 1; i++)
+                    for (int i = 1; i < tb.Rows.Count; i++)
                     {
                         DataRow red = tb.Rows[i];
 
@@ -253,17 +258,17 @@ namespace Brabetia.Controls.Product
                             $"'{0}'," + /*StndKol*/
                             $"'{EscapeSqlText(red[idxJ])}'," +
                             $"'{EscapeSqlText(red[idxD])}'," +
-                            $"'{Convert.ToDecimal(red[idxVPCD]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
-                            $"'{Convert.ToDecimal(red[idxRabPr]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}', "+
+                            $"'{ToDecimalOrZero(red[idxVPCD]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
+                            $"'{ToDecimalOrZero(red[idxRabPr]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}', "+
                             $"'{0}',"+ //Porez na dobavljaca je prosledjen u Porez kolonu(uvek)
-                            $"'{Convert.ToDecimal(red[idxMCPD]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
-                            $"'{Convert.ToDecimal(red[idxZav]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
-                            $"'{Convert.ToDecimal(red[idxZNC]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
-                            $"'{Convert.ToDecimal(red[idxMarPr]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
-                            $"'{Convert.ToDecimal(red[idxMarIzn]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
-                            $"'{Convert.ToDecimal(red[idxVP]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
-                            $"'{Convert.ToDecimal(red[idxPor]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}', " +
-                            $"'{Convert.ToDecimal(red[idxMP]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}', " +
+                            $"'{ToDecimalOrZero(red[idxMCPD]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
+                            $"'{ToDecimalOrZero(red[idxZav]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
+                            $"'{ToDecimalOrZero(red[idxZNC]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
+                            $"'{ToDecimalOrZero(red[idxMarPr]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
+                            $"'{ToDecimalOrZero(red[idxMarIzn]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
+                            $"'{ToDecimalOrZero(red[idxVP]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}'," +
+                            $"'{ToDecimalOrZero(red[idxPor]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}', " +
+                            $"'{ToDecimalOrZero(red[idxMP]).ToString(CultureInfo.CreateSpecificCulture("en-US"))}', " +
                             $"'{0}', " + //Jemstvo
                             $"'{0}');"; //Popust
 
@@ -323,7 +328,7 @@ namespace Brabetia.Controls.Product
             if (_currentBlade.ParentBlade.Id != BladeEnums.BladeNames.Bottom.ToString())
             {
                 Stavka.Item itemControl = _currentBlade.ParentBlade.Content as Stavka.Item;
-                if (itemControl != null)
+                if (itemControl != null && selected != null)
                 {
                     itemControl.txtOpis.Text = selected.Naziv;
                     itemControl.txtSifra.Text = selected.Sifra;
