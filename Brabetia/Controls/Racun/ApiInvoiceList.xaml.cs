@@ -499,6 +499,7 @@ namespace Brabetia.Controls.Racun
             catch (Exception ex)
             {
                 Log.LogToFile(ex);
+                notifier.ShowError("Greška prilikom preuzimanja promena!");
             }
 
             ToolbarCommands.StopSpin();
