@@ -154,7 +154,7 @@ namespace Brabetia.Controls.Racun
         {
             ToolbarCommands.StartSpin();
 
-            if(string.IsNullOrWhiteSpace(_api.ClientId) && string.IsNullOrWhiteSpace(_api.ApiKeySecret))
+            if(string.IsNullOrWhiteSpace(_api.ApiKeySecret))
             {
                 notifier.ShowError("Niste podesili DF konekciju!");
             }
