@@ -295,6 +295,7 @@ namespace Brabetia.Controls.Racun
                     }
                 }
 
+                dgInvoices.ItemsSource = null;
                 dgInvoices.ItemsSource = _listOfInvoices;
                 notifier.ShowSuccess("Uspešno ste učitali bazu!");
             }
