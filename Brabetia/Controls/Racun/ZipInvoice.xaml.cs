@@ -300,7 +300,7 @@ namespace Brabetia.Controls.Racun
                 notifier.ShowSuccess("Uspešno ste učitali bazu!");
             }
 
-            ToolbarCommands.tbBtnGrid.Children.OfType<System.Windows.Controls.Button>().FirstOrDefault(a => a.Name == "Send").IsEnabled = true;
+            ToolbarCommands.tbBtnGrid.Children.OfType<System.Windows.Controls.Button>().FirstOrDefault(a => a.Name == "Send").IsEnabled = _listOfInvoices.Count > 0;
         }
 
         private void OnRefreshButtonClick(object sender, RoutedEventArgs e)
