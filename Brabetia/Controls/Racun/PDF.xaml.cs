@@ -56,6 +56,7 @@ namespace Brabetia.Controls.Racun
         private void OnUnload(object sender, RoutedEventArgs e)
         {
             webPdf.Dispose();
+            _httpListener.Close();
         }
 
         private void CreatePdfServer(byte[] pdfBytes)
