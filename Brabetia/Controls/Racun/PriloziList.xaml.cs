@@ -74,6 +74,7 @@ namespace Brabetia.Controls.Racun
             var value = (PrilogViewModel)dgPrilozi.SelectedValue;
 
             _parent.Prilozi.Remove(value);
+            _parent.Prilozi.ForEach(a => a.RedniBroj = (_parent.Prilozi.IndexOf(a) + 1).ToString());
 
             dgPrilozi.ItemsSource = null;
             dgPrilozi.ItemsSource = _parent.Prilozi;
