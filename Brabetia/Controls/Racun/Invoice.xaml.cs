@@ -1466,6 +1466,10 @@ namespace Brabetia.Controls.Racun
             if (_invoiceType == InvoiceType_F.UlazniRacun.ToString())
             {
                 string xml = await GetInvoiceXml(CurrentEntity.PurchaseInvoiceId);
+                if (string.IsNullOrEmpty(xml))
+                {
+                    return;
+                }
 
                 using (System.Windows.Forms.SaveFileDialog dlg = new System.Windows.Forms.SaveFileDialog())
                 {
