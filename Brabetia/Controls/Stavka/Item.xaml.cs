@@ -201,6 +201,8 @@ namespace Brabetia.Controls.Stavka
                         if (_parent.Stavke.Exists(a => a.SifraArtikla == Stavka.SifraArtikla))
                         {
                             notifier.ShowWarning("Ne možete isti artikal dodati više puta na račun!");
+                            ToolbarCommands.StopSpin();
+                            return;
                         }
                         else
                         {
