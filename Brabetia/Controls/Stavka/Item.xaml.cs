@@ -232,11 +232,11 @@ namespace Brabetia.Controls.Stavka
                         EditStavka.Opis = txtOpis.Text;
                         EditStavka.JedinicaMere = cmbJedinicaMere.SelectedValue.ToString();
                         EditStavka.JedinicaMereName = JedMereList.FirstOrDefault(a => a.Code == cmbJedinicaMere.SelectedValue.ToString()).NameSrbLtn;
-                        EditStavka.Kolicina = Decimal.Parse(txtKolicina.Text);
-                        EditStavka.JedinicnaCena = Decimal.Parse(txtJedCena.Text);
+                        EditStavka.Kolicina = Math.Round(Decimal.Parse(txtKolicina.Text), 2);
+                        EditStavka.JedinicnaCena = Math.Round(Decimal.Parse(txtJedCena.Text), 2);
                         EditStavka.BrutoCena = Decimal.Parse(txtCenaBt.Text);
-                        EditStavka.RabatProcenat = string.IsNullOrEmpty(txtRabata.Text) ? 0 : Decimal.Parse(txtRabata.Text);
-                        EditStavka.RabatIznos = EditStavka.BrutoCena * (EditStavka.RabatProcenat / 100);
+                        EditStavka.RabatProcenat = string.IsNullOrEmpty(txtRabata.Text) ? 0 : Math.Round(Decimal.Parse(txtRabata.Text), 2);
+                        EditStavka.RabatIznos = Math.Round(EditStavka.BrutoCena * (EditStavka.RabatProcenat / 100), 2);
                         EditStavka.PoreskaStopa = Int32.Parse(cmbPDV.SelectedValue.ToString());
                         EditStavka.PoreskaOsnovica = Decimal.Parse(txtCenaNt.Text);
                         EditStavka.IznosPdv = Decimal.Parse(txtIznosPDV.Text);
