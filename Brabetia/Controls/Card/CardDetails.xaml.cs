@@ -93,7 +93,11 @@ namespace Brabetia.Controls.Card
             ToolbarCommands.StartSpin();
             try
             {
-                if (CheckNumbers())
+                if (cmbDocumentType.SelectedItem == null)
+                {
+                    notifier.ShowError("Niste izabrali tip dokumenta!");
+                }
+                else if (CheckNumbers())
                 {
                     var partner = _currentBlade.Entity as PartnerViewModel;
                     var card = new CardViewModel
