@@ -154,7 +154,7 @@ namespace Brabetia.Controls.Racun
         {
             ToolbarCommands.StartSpin();
 
-            if(string.IsNullOrWhiteSpace(_api.ClientId) && string.IsNullOrWhiteSpace(_api.ApiKeySecret))
+            if(string.IsNullOrWhiteSpace(_api.ApiKeySecret))
             {
                 notifier.ShowError("Niste podesili DF konekciju!");
             }
@@ -295,11 +295,12 @@ namespace Brabetia.Controls.Racun
                     }
                 }
 
+                dgInvoices.ItemsSource = null;
                 dgInvoices.ItemsSource = _listOfInvoices;
                 notifier.ShowSuccess("Uspešno ste učitali bazu!");
             }
 
-            ToolbarCommands.tbBtnGrid.Children.OfType<System.Windows.Controls.Button>().FirstOrDefault(a => a.Name == "Send").IsEnabled = true;
+            ToolbarCommands.tbBtnGrid.Children.OfType<System.Windows.Controls.Button>().FirstOrDefault(a => a.Name == "Send").IsEnabled = _listOfInvoices.Count > 0;
         }
 
         private void OnRefreshButtonClick(object sender, RoutedEventArgs e)
