@@ -47,7 +47,7 @@ namespace Brabetia.Controls.Racun
         #region Private Props
 
         private Blade _currentBlade;
-        private InvoiceSearchModel searchModel = new InvoiceSearchModel();
+        private InvoiceSearchModel searchModel = new InvoiceSearchModel { CurrentPage = 1 };
         private ApiReceiverViewModel _apiReceiver = new ApiReceiverViewModel();
         private PurchaseChangesResponse selektovanaUlaznaIzmena;
         private SalesChangesResponse selektovanaIzlaznaIzmena;
@@ -453,6 +453,12 @@ namespace Brabetia.Controls.Racun
             GetAll_Click(sender, e);
         }
 
+        private List<T> TrenutnaStrana<T>(List<T> promene)
+        {
+            int velicina = Convert.ToInt32(cbPageSize.SelectedValue ?? "10");
+            return promene?.Skip(((searchModel.CurrentPage ?? 1) - 1) * velicina).Take(velicina).ToList();
+        }
+
         private async void GetAll_Click(object sender, RoutedEventArgs e)
         {
             ToolbarCommands.StartSpin();
@@ -465,13 +471,13 @@ namespace Brabetia.Controls.Racun
                 {
 
                     var promene = await SefClient.GetUlazneFaktureChanges(dates);
-                    dgInvoices.ItemsSource = promene.Data;
+                    dgInvoices.ItemsSource = TrenutnaStrana(promene.Data);
                     if (promene.Status != RequestStatus.Success) notifier.ShowError(promene.Message);
                 }
                 else if (_currentBlade.HelpEntity.ToString() == InvoiceType_F.Racun.ToString())
                 {
                     var promene = await SefClient.GetIzlazneFaktureChanges(dates);
-                    dgInvoices.ItemsSource = promene.Data;
+                    dgInvoices.ItemsSource = TrenutnaStrana(promene.Data);
                     if (promene.Status != RequestStatus.Success) notifier.ShowError(promene.Message);
                     promene.Data.ForEach(promena =>
                     {
