@@ -44,7 +44,7 @@ namespace Brabetia.Business.Repo
                 NbsCoreService.AuthenticationHeader authenticationHeader = new NbsCoreService.AuthenticationHeader()
                 { UserName = "USERNAME", Password = "PASSWORD", LicenceID = new Guid("00000000-0000-0000-0000-000000000000")};
                 var nbsHost = ConfigurationManager.AppSettings["NbsHost"];
-                using NbsCoreService.CoreServiceSoapClient soapApi = new NbsCoreService.CoreServiceSoapClient(new BasicHttpBinding(nbsHost.StartsWith("https") ? BasicHttpSecurityMode.Transport : BasicHttpSecurityMode.None), new EndpointAddress(nbsHost));
+                NbsCoreService.CoreServiceSoapClient soapApi = new NbsCoreService.CoreServiceSoapClient(new BasicHttpBinding(nbsHost.StartsWith("https") ? BasicHttpSecurityMode.Transport : BasicHttpSecurityMode.None), new EndpointAddress(nbsHost));
                 var nbsPib = pib.ToNullableInt();
                 var nbsMatBroj = matBroj.ToNullableInt();
                 var tabelaKompanije = soapApi.GetCompanyAsync(authenticationHeader, null, null, null, null, nbsMatBroj, nbsPib, null, null).Result.GetCompanyResult.Tables["Company"];

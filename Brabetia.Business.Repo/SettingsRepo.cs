@@ -19,7 +19,7 @@ namespace Brabetia.Business.Repo
     {
         public X509Certificate2 GetCertificate(string serialNumber)
         {
-            using X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+            X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
             store.Open(OpenFlags.OpenExistingOnly);
             return store.Certificates.Find(X509FindType.FindBySerialNumber, serialNumber, false).OfType<X509Certificate2>().FirstOrDefault();
         }

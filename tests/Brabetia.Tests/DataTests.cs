@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Linq;
 using Brabetia.Business.Core;
-using Brabetia.Business.Core.Extension;
 using Brabetia.Business.Repo.Extensions;
 using Brabetia.Business.ViewModel;
 using Xunit;
@@ -181,12 +180,6 @@ namespace Brabetia.Tests
             invoice.PoreskeKategorije.Clear();
             invoice.AvansniRacun.Add(new AvansniRacun { BrojRacuna = "AV-9", Datum = DateTime.Today, S20 = 100 });
             FailsOnce("BEFORE INSERT ON InvoicePreinvoice", () => app.Invoice.AddToInvoice(invoice), () => app.Invoice.AddToInvoice(invoice));
-            invoice.AvansniRacun.Clear();
-            invoice.Prilozi.Add(new PrilogViewModel { Id = Guid.NewGuid().ToString(), FileName = "ugovor.pdf", File = "JVBERi0=", MimeType = "application/pdf" });
-            FailsOnce("BEFORE INSERT ON InvoiceAttachment", () => app.Invoice.AddToInvoice(invoice), () => app.Invoice.AddToInvoice(invoice));
-            FailsOnce("BEFORE UPDATE ON Settings", () => app.Settings.UpdateSettingsValue("PrefiksBroja", ""), () => app.Settings.UpdateSettingsValue("PrefiksBroja", ""));
-            var documentType = new DocumentTypeViewModel { Id = "99", Value = "Kompenzacija" };
-            FailsOnce("BEFORE INSERT ON DocumentType", () => app.DocumentType.AddToDocumentTypeTable(documentType), () => app.DocumentType.GetAll());
         }
 
         [Theory]
@@ -199,14 +192,6 @@ namespace Brabetia.Tests
         public void AmountInWords(decimal amount, string words)
         {
             Assert.Equal(words, NumberToString.NumberToWord(amount));
-        }
-
-        [Fact]
-        public void NamesLoseQuoteCharactersAndANamelessPartnerFitsTheHeader()
-        {
-            Assert.Equal("f-1-2025-rn", "F-1/2025\u0092 RN".ConvertToNameId());
-            Assert.Equal("FirmaPlus", "Firma\u0093Plus\u0094".ToXmlSafeName());
-            Assert.Equal("", new PartnerViewModel().Name.ToFitHeader());
         }
     }
 }

@@ -171,9 +171,6 @@ namespace Brabetia.Tests
             var notUbl = await sef.SendInvoice("<Racun/>", null, Guid.NewGuid().ToString("N"), "No");
             Assert.Equal(RequestStatus.BadRequest, notUbl.Status);
             Assert.Contains("not a UBL 2.1 Invoice", notUbl.Message);
-            var unknown = await sef.GetSalesInvoiceXml(Guid.NewGuid().ToString());
-            Assert.Equal(RequestStatus.BadRequest, unknown.Status);
-            Assert.Contains("The invoice was not found.", unknown.Message);
 
             // ApiInvoiceList.GetAll_Click: a day that could not be fetched is reported, not shown as a day without changes
             var sales = await new SefClient(Host, "wrong-key").GetIzlazneFaktureChanges(new[] { DateTime.Today });

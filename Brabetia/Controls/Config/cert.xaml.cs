@@ -103,8 +103,6 @@ namespace Brabetia.Controls.Config
 
             }).ToList();
 
-            store.Close();
-
             dgCert.ItemsSource = certList;
         }
 
