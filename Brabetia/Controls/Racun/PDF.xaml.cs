@@ -1,4 +1,5 @@
 using Brabetia.Business.Core;
+using System;
 using System.IO;
 using System.Net;
 using System.Windows;
@@ -68,7 +69,15 @@ namespace Brabetia.Controls.Racun
 
             _httpListener.BeginGetContext((ar) =>
             {
-                var context = _httpListener.EndGetContext(ar);
+                HttpListenerContext context;
+                try
+                {
+                    context = _httpListener.EndGetContext(ar);
+                }
+                catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException)
+                {
+                    return;
+                }
                 var response = context.Response;
 
                 response.StatusCode = 200;
